@@ -1,0 +1,171 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+namespace GalleLio.Windows.Forms
+{
+	public class KDataGridNumericColumn : KDataGridTextBoxColumn
+	{
+		string format;
+		#region Properties
+		[Category("Example Components"), Description("Format wyświetlanej liczby zgodny z Numeric Format Strings")]
+		public string Format
+		{
+			get
+			{
+				return this.format;
+			}
+			set
+			{
+				this.format = value;
+			}
+		}
+		#endregion
+		#region Constructors
+		public KDataGridNumericColumn() : base()
+		{
+		}
+		#endregion
+		#region Paint
+		protected override void Edit(System.Windows.Forms.CurrencyManager source,
+			int rowNum,
+			System.Drawing.Rectangle bounds,
+			bool readOnly,
+			string instantText,
+			bool cellIsVisible)
+		{
+			object value;
+			value = GetColumnValueAtRow(source, rowNum);
+			if (value != null && value != System.DBNull.Value)
+			{
+				try
+				{
+					// The editor shows the formatted text, so Format must give text the column can
+					// read back when the edit is committed.
+					value = System.Convert.ToDouble(value).ToString(this.Format);
+				}
+				catch(System.InvalidCastException)
+				{
+					MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
+				}
+			}
+			else
+				value = "";
+
+			if (cellIsVisible)
+			{
+				this.TextBox.Bounds = new Rectangle(bounds.X,
+					bounds.Y,
+					bounds.Width,
+					bounds.Height);
+
+				this.TextBox.Text = (string)value;
+				this.TextBox.SelectionLength = 0;
+				this.TextBox.Visible = true;
+				this.TextBox.RightToLeft = this.DataGrid.RightToLeft;
+				this.TextBox.Focus();
+				if (!ReadOnly)
+				{
+					// The handlers are added on every Edit call and are not removed here, so each
+					// edit attaches another handler.
+					this.TextBox.TextChanged += new EventHandler(
+						this.TextBoxValueChanged);
+				}
+				this.TextBox.KeyPress += new KeyPressEventHandler(
+					this.TextBox_KeyPress);
+			}
+			else
+			{
+				this.TextBox.Text = (string)value;
+				this.TextBox.Visible = false;
+			}
+			this.DataGridTableStyle.DataGrid.Invalidate();
+		}
+
+		protected override void Paint(Graphics g,
+			Rectangle bounds,
+			System.Windows.Forms.CurrencyManager source,
+			int rowNum,
+			Brush backBrush,
+			Brush foreBrush,
+			bool alignToRight)
+		{
+			//stack do przechowywania atrybutów kontrolki
+			ArrayList stack = new ArrayList();
+			// The column's colours and font are saved before the row checks run and restored after
+			// drawing, so per-row changes made by OnCheckConditions stay with one cell.
+			stack.AddRange(
+				new System.Drawing.Color[3]{
+											   this.BackColor,
+											   this.AlternatingBackColor,
+											   this.ForeColor });
+			stack.Add(this.Font);
+
+			// Runs with the bound row object first, so any colour or font changes apply before the
+			// brushes below are built.
+			OnCheckConditions(source.List[rowNum]);
+
+			object value;
+			value = GetColumnValueAtRow(source, rowNum);
+
+			string svalue = "";
+			if(value != System.DBNull.Value && value != null)
+			{
+				try
+				{
+					double v = System.Convert.ToDouble(GetColumnValueAtRow(source, rowNum));
+					svalue = v.ToString(this.Format);
+				}
+				catch(System.InvalidCastException)
+				{
+					MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
+				}
+			}
+			else
+				svalue = this.NullText;
+
+			SolidBrush cellBackBrush = new SolidBrush(this.BackColor);
+			SolidBrush cellForeBrush = new SolidBrush(this.ForeColor);
+			// Even rows take BackColor and odd rows AlternatingBackColor; the current row
+			// overrides both just below.
+			if (rowNum % 2 == 0)
+				cellBackBrush.Color = this.BackColor;
+			else
+				cellBackBrush.Color = this.AlternatingBackColor;
+
+			if (rowNum == this.DataGrid.CurrentRowIndex)
+			{
+				if (this.DataGrid.ContainsFocus)
+				{
+					cellBackBrush.Color = this.DataGridTableStyle.SelectionBackColor;
+					cellForeBrush.Color = this.DataGridTableStyle.SelectionForeColor;
+				}
+				else
+				{
+					// Assumes the table style is a KTableStyle; with any other style the cast
+					// yields null and this line throws.
+					cellBackBrush.Color = (this.DataGridTableStyle as KTableStyle).InactiveSelectionBackColor;
+					cellForeBrush.Color = (this.DataGridTableStyle as KTableStyle).InactiveSelectionForeColor;
+				}
+			}
+
+			g.FillRectangle(cellBackBrush,
+				bounds);
+
+			g.DrawString(svalue,
+				this.Font,
+				cellForeBrush,
+				bounds,
+				this.stringFormat);
+
+			this.BackColor = (Color)stack[0];
+			this.AlternatingBackColor = (Color)stack[1];
+			this.ForeColor = (Color)stack[2];
+			this.Font = (Font)stack[3];
+
+			this.OnAfterCellPaint();
+		}
+		#endregion
+	}
+}

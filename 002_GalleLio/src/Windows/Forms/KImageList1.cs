@@ -1,0 +1,24 @@
+using GalleLio.Grids;
+
+namespace GalleLio.Windows.Forms
+{
+	/// <summary>
+	/// Kept beside ImageSource with the same sender-plus-args shape as the other handlers.
+	/// </summary>
+	public delegate void CheckConditionsEventHandler(object sender, KCheckConditionEventArgs e); 
+
+
+	/// <summary>
+	/// źródło ikony
+	/// </summary>
+	public enum ImageSource
+	{
+		/// <summary>
+		/// Names where an icon is taken from.
+		/// </summary>
+		Assembly,
+		File, 
+		DataSet,
+		ImageList
+	}
+}
