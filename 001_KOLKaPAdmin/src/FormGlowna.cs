@@ -12,12 +12,11 @@ using DevExpress.XtraGrid.Views.Grid;
 using GalleLio;
 using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET;
-using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Prawa;
 
 using System.Text.RegularExpressions;
 using System.IO;
 using System.Text;
-using Szyfrowanie;
+using static KOLKaP_Admin.Szyfrowanie;
 
 namespace KOLKaP_Admin
 {
@@ -159,77 +158,77 @@ namespace KOLKaP_Admin
 
 			if (backup=="") 
 			{
-                OknoKomunikatu.Wyswietl("Nie zdefiniowano pliku z bazą.", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Nie zdefiniowano pliku z bazą.", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 			FileInfo fi=new FileInfo(backup);
 			if (!fi.Exists)
 			{
-                OknoKomunikatu.Wyswietl("Plik: "+backup+" nie został odnaleziony.", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Plik: "+backup+" nie został odnaleziony.", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 			if (baza==null || baza.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Baza", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Baza", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 			if (serwer==null || serwer.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Serwer", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Serwer", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 			if (login==null || login.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Login", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Login", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 			if (backup==null || backup.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Backup", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Backup", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 			if (data==null || data.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Data", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Data", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 			if (log==null || log.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Log", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Log", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 
 			if (baza.ToUpper() == "MASTER" || baza.ToUpper() == "TEMPDB" || baza.ToUpper() == "MSDB" || baza.ToUpper() == "MODEL")
 			{
-                OknoKomunikatu.Wyswietl("Baza " + baza + " jest bazą systemową i nie może zostać zastąpiona", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Baza " + baza + " jest bazą systemową i nie może zostać zastąpiona", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 			if (loginAplikacji.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Użytkownik Aplikacji", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Użytkownik Aplikacji", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 			if (hasloAplikacji.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Hasło użytkownika aplikacji", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Hasło użytkownika aplikacji", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 			if (hasloAplikacji2.Length==0)
 			{
-                OknoKomunikatu.Wyswietl("Błędny parametr Hasło powtórzone użytkownika aplikacji", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Błędny parametr Hasło powtórzone użytkownika aplikacji", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
 			if (hasloAplikacji!=hasloAplikacji2)
 			{
-                OknoKomunikatu.Wyswietl("Hasło użytkownika aplikacji i powtórzone hasło użytkownika aplikacji różnią się", "", OknoKomunikatu.Rodzaj.Bledny);
+                OknoKomunikatu.Wyswietl("Hasło użytkownika aplikacji i powtórzone hasło użytkownika aplikacji różnią się", "", OknoKomunikatu.Rodzaj.Blad);
 				return false;
 			}
 
@@ -246,7 +245,7 @@ namespace KOLKaP_Admin
 
 				if (bazaIstnieje)
 				{
-					if (OknoKomunikatu.Wyswietl("Baza "+baza+" już istnieje, nadpisać?", "", OknoKomunikatu.Rodzaj.TakNie)!=DialogResult.Yes)
+					if (OknoKomunikatu.Wyswietl("Baza "+baza+" już istnieje, nadpisać?", "", OknoKomunikatu.Rodzaj.Pytanie)!=DialogResult.Yes)
 						return false;
 				}
 
@@ -268,7 +267,7 @@ namespace KOLKaP_Admin
 				}
 				else
 				{
-                    OknoKomunikatu.Wyswietl("Zapytanie " + cmd.CommandText + " nie zwróciło żadnego rekordu", "", OknoKomunikatu.Rodzaj.Bledny);
+                    OknoKomunikatu.Wyswietl("Zapytanie " + cmd.CommandText + " nie zwróciło żadnego rekordu", "", OknoKomunikatu.Rodzaj.Blad);
 					return false;
 				}
 
@@ -318,7 +317,7 @@ namespace KOLKaP_Admin
 				return false;
 			}
 
-			OknoKomunikatu.Wyswietl("Odtwarzanie bazy zakończono", "", OknoKomunikatu.Rodzaj.Informacyjny);
+			OknoKomunikatu.Wyswietl("Odtwarzanie bazy zakończono", "", OknoKomunikatu.Rodzaj.Informacja);
 			return true;
 		}
 
@@ -329,7 +328,7 @@ namespace KOLKaP_Admin
 
 		private void sbOdtworzBaze_Click(object sender, EventArgs e)
 		{
-			if (OknoKomunikatu.Wyswietl("Baza "+baza+" zostanie odtworzona, użytkownik "+loginAplikacji+" zostanie dodany', kontynuować?", "", OknoKomunikatu.Rodzaj.TakNie)==DialogResult.Yes)
+			if (OknoKomunikatu.Wyswietl("Baza "+baza+" zostanie odtworzona, użytkownik "+loginAplikacji+" zostanie dodany', kontynuować?", "", OknoKomunikatu.Rodzaj.Pytanie)==DialogResult.Yes)
 				if (OdtworzBaze())
 				{
 					DodajLogin(loginAplikacji, hasloAplikacji, baza);
@@ -343,7 +342,7 @@ namespace KOLKaP_Admin
 
 		private void sbDodajUzytkownika_Click(object sender, EventArgs e)
 		{
-			if (OknoKomunikatu.Wyswietl("Użytkownik "+loginAplikacji+" zostanie dodany, kontynuować?", "", OknoKomunikatu.Rodzaj.TakNie)==DialogResult.Yes)
+			if (OknoKomunikatu.Wyswietl("Użytkownik "+loginAplikacji+" zostanie dodany, kontynuować?", "", OknoKomunikatu.Rodzaj.Pytanie)==DialogResult.Yes)
 			{
 				{
 					DodajLogin(loginAplikacji, hasloAplikacji, baza);
@@ -1224,12 +1223,12 @@ namespace KOLKaP_Admin
 			if (TestujPolaczenie(ref bazaIstnieje))
 				if (bazaIstnieje)
                 {
-                    OknoKomunikatu.Wyswietl("Test zakończony powodzeniem.\nISTNIEJE już baza o podanej nazwie", "", OknoKomunikatu.Rodzaj.Informacyjny);
+                    OknoKomunikatu.Wyswietl("Test zakończony powodzeniem.\nISTNIEJE już baza o podanej nazwie", "", OknoKomunikatu.Rodzaj.Informacja);
 					UstawPanelPrzyciski(true);
                 }
 				else
 				{
-                    OknoKomunikatu.Wyswietl("Test zakończony powodzeniem.\nBRAK bazy o podanej nazwie", "", OknoKomunikatu.Rodzaj.Informacyjny);
+                    OknoKomunikatu.Wyswietl("Test zakończony powodzeniem.\nBRAK bazy o podanej nazwie", "", OknoKomunikatu.Rodzaj.Informacja);
 					UstawPanelPrzyciski(false);
 				}
 			else
@@ -1258,7 +1257,7 @@ namespace KOLKaP_Admin
 						if (con.State!=ConnectionState.Closed)
 							con.Close();
 
-                        OknoKomunikatu.Wyswietl("Nieudana próba połączenia do bazy","connection string:\n"+this.connStr+"\nerror:\n"+err.Message, OknoKomunikatu.Rodzaj.Bledny);
+                        OknoKomunikatu.Wyswietl("Nieudana próba połączenia do bazy","connection string:\n"+this.connStr+"\nerror:\n"+err.Message, OknoKomunikatu.Rodzaj.Blad);
 						return false;
 					}
 

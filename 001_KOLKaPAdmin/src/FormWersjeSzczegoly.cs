@@ -1,9 +1,8 @@
 using System;
 using GalleLio;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET;
 using GalleLio.Windows.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe;
 
 namespace KOLKaP_Admin
@@ -27,13 +26,13 @@ namespace KOLKaP_Admin
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad (e);
-            if( tryb != AkcjaOtwierania.DODAWANIE )
+            if( tryb != AkcjaOtwierania.actDodaj )
                 teWartosc.BackColor=GalleLio.Colors.KolorPolaWymaganego;
         }
 
         protected override void OnZapisz(object sender, EventArgs e)
         {
-            if( tryb != AkcjaOtwierania.DODAWANIE )
+            if( tryb != AkcjaOtwierania.actDodaj )
             {
                 this.dsAdmin.KONFIGURACJA_PERSONEL_LIST.Rows[0].EndEdit();
                 this.dsAdmin.KONFIGURACJA_PERSONEL_LIST.Rows[0]["NAZWA"]="WERSJA";

@@ -31,7 +31,7 @@ namespace GalleLio
 			#endregion
 			//
 			private string format = "dd MMMM yyyy";
-			private Color foreColor = GalleLio.Windows.Forms.Colors.KolorTekstuEdycja;
+			private Color foreColor = GalleLio.Colors.KolorTekstuEdycja;
 			//
 			public KDataGridDateTimeColumn ()
 			{

@@ -674,7 +674,7 @@ namespace GalleLio
             // The presence check always looks at InsertCommand, even in the edit branch. An
             // UpdateCommand carrying @P_OPERACJA is therefore assigned only when InsertCommand has
             // that parameter too.
-            if (akcja == Forms.AkcjaOtwierania.actWstaw && da.InsertCommand.Parameters.Contains("@P_OPERACJA")) da.InsertCommand.Parameters["@P_OPERACJA"].Value = "INSERT";
+            if (akcja == Forms.AkcjaOtwierania.actDodaj && da.InsertCommand.Parameters.Contains("@P_OPERACJA")) da.InsertCommand.Parameters["@P_OPERACJA"].Value = "INSERT";
             else if (akcja == Forms.AkcjaOtwierania.actEdytuj && da.InsertCommand.Parameters.Contains("@P_OPERACJA")) da.UpdateCommand.Parameters["@P_OPERACJA"].Value = "UPDATE";
             else if (da.InsertCommand.Parameters.Contains("@P_OPERACJA"))
             {
@@ -731,7 +731,7 @@ namespace GalleLio
         {
             bool Wynik = true;
 
-            if (akcja == Forms.AkcjaOtwierania.actWstaw && da.InsertCommand.Parameters.Contains("@P_OPERACJA")) da.InsertCommand.Parameters["@P_OPERACJA"].Value = "INSERT";
+            if (akcja == Forms.AkcjaOtwierania.actDodaj && da.InsertCommand.Parameters.Contains("@P_OPERACJA")) da.InsertCommand.Parameters["@P_OPERACJA"].Value = "INSERT";
             else if (akcja == Forms.AkcjaOtwierania.actEdytuj && da.InsertCommand.Parameters.Contains("@P_OPERACJA")) da.UpdateCommand.Parameters["@P_OPERACJA"].Value = "UPDATE";
             else if (da.InsertCommand.Parameters.Contains("@P_OPERACJA"))
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using WatkiParametry;
 
 using Dev = DevExpress.XtraEditors;
 
@@ -69,14 +68,14 @@ namespace GalleLio
             else if (frm is TextBoxBase)
             {
                 (frm as TextBoxBase).ReadOnly = true;
-                (frm as TextBoxBase).BackColor = WatkiParametry.Colors.KolorPolaNieAktywnego;
+                (frm as TextBoxBase).BackColor = Colors.KolorPolaNieAktywnego;
             }
             else if (frm is Dev.BaseButton)
                 (frm as Dev.BaseButton).Enabled = false;
             else if (frm is Dev.ButtonEdit)
             {
                 (frm as Dev.ButtonEdit).Properties.ReadOnly = true;
-                (frm as Dev.ButtonEdit).BackColor = WatkiParametry.Colors.KolorPolaNieAktywnego;
+                (frm as Dev.ButtonEdit).BackColor = Colors.KolorPolaNieAktywnego;
                 // Every side button of a ButtonEdit is disabled so that read-only mode cannot be
                 // bypassed through its buttons. This branch is tested before the general BaseEdit
                 // branch.
@@ -87,7 +86,7 @@ namespace GalleLio
             {
                 (frm as Dev.DateEdit).Properties.Buttons[0].Enabled = false;
                 (frm as Dev.DateEdit).Properties.ReadOnly = true;
-                (frm as Dev.DateEdit).BackColor = WatkiParametry.Colors.KolorPolaNieAktywnego;
+                (frm as Dev.DateEdit).BackColor = Colors.KolorPolaNieAktywnego;
             }
             else if (frm is Dev.CheckEdit)
                 (frm as Dev.CheckEdit).Properties.ReadOnly = true;
@@ -138,7 +137,7 @@ namespace GalleLio
             {
                 (frm as Dev.DateEdit).Properties.Buttons[0].Enabled = true;
                 (frm as Dev.DateEdit).Properties.ReadOnly = false;
-                (frm as Dev.DateEdit).BackColor = WatkiParametry.Colors.KolorPolaNieWymaganego;
+                (frm as Dev.DateEdit).BackColor = Colors.KolorPolaNieWymaganego;
             }
             else if (frm is Dev.CheckEdit)
                 (frm as Dev.CheckEdit).Properties.ReadOnly = false;
@@ -199,7 +198,7 @@ namespace GalleLio
                             {
                                 continue;
                             }
-                            control.BackColor = WatkiParametry.Colors.KolorPolaWymaganego;
+                            control.BackColor = Colors.KolorPolaWymaganego;
                         }
                     }
                 }

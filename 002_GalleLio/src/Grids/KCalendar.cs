@@ -4,7 +4,7 @@ namespace GalleLio.Grids
 /// <summary>
 /// Komponent kalendarz.
 /// </summary>
-[System.Drawing.ToolboxBitmap(typeof(GalleLio.Grids.Icons), @"Icons.KCalendar.bmp")]
+[System.Drawing.ToolboxBitmap(typeof(GalleLio.Icons), @"Icons.KCalendar.bmp")]
 public class KCalendar : GalleLio.Grids.KGrid
 {
     private System.Drawing.Color kolorDat;
@@ -258,7 +258,7 @@ public class KCalendar : GalleLio.Grids.KGrid
 		ColCount = 1;
 		while(data < dataDo)
 		{
-			ColCount = ColCount + TimeTable.Miesiac.IleTygodni(data);
+			ColCount = ColCount + Miesiac.IleTygodni(data);
 			data = data.AddMonths(1);
 		}
 
@@ -277,7 +277,7 @@ public class KCalendar : GalleLio.Grids.KGrid
 			{  
 				if (i >= FixedColCount && j >= FixedRowCount) 
 				{
-					if (TimeTable.Tydzien.DzienTygodnia(data) == j) 
+					if (Tydzien.DzienTygodnia(data) == j) 
 					{   
 						UstawDzien(data, i, j, x, y);
 						data = data.AddDays(1);
@@ -345,7 +345,7 @@ public class KCalendar : GalleLio.Grids.KGrid
         cells[col, row].WyrownaniePoziome= FixedRowsWyrownaniePoziome;
 
         cells[col, row].rect.X = x;
-        cells[col, row].rect.Width = TimeTable.Miesiac.IleTygodni(data) * DefaultColWidth;
+        cells[col, row].rect.Width = Miesiac.IleTygodni(data) * DefaultColWidth;
 
         cells[col, row].Tekst = string.Format("{0:MMMM} ({0:yyyy})", data);
     }

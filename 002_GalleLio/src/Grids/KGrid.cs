@@ -1491,13 +1491,13 @@ namespace GalleLio.Grids
 		}
 		private void hScrollBar_ValueChanged(object sender, System.EventArgs e)
 		{
-			ScrollEventArgs scrE = new ScrollEventArgs(ScrollEventType.ThumbPosition, hScrollBar.Value);
+			ScrollEventArgs scrE = new ScrollEventArgs(hScrollBar.Value);
 			this.OnHorizontalScrolling(scrE);
 			Invalidate();
 		}
 		private void vScrollBar_ValueChanged(object sender, System.EventArgs e)
 		{
-			ScrollEventArgs scrE = new ScrollEventArgs(ScrollEventType.ThumbPosition, vScrollBar.Value);
+			ScrollEventArgs scrE = new ScrollEventArgs(vScrollBar.Value);
 			this.OnVerticalScrolling(scrE);
 			Invalidate();
 		}

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.Data.Filtering;
 namespace GalleLio.Grids
 {
 	public class	KScheduleGrid	 : KGrid

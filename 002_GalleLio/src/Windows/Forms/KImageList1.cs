@@ -7,18 +7,4 @@ namespace GalleLio.Windows.Forms
 	/// </summary>
 	public delegate void CheckConditionsEventHandler(object sender, KCheckConditionEventArgs e); 
 
-
-	/// <summary>
-	/// źródło ikony
-	/// </summary>
-	public enum ImageSource
-	{
-		/// <summary>
-		/// Names where an icon is taken from.
-		/// </summary>
-		Assembly,
-		File, 
-		DataSet,
-		ImageList
-	}
 }

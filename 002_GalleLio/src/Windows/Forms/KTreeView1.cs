@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace GalleLio.Windows.Forms
 {
-	[ToolboxBitmap(typeof(GalleLio.Windows.Forms.Icons), "Icons.KTreeView.bmp")]
+	[ToolboxBitmap(typeof(GalleLio.Icons), "Icons.KTreeView.bmp")]
 	public class KTreeView : TreeView
 	{
 		/// <summary>

@@ -81,7 +81,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 
 		public virtual void EdytujPrzygotuj(DataRow dataRow)
 		{
-			tryb = GalleLio.Forms.AkcjaOtwierania.Edytuj;
+			tryb = GalleLio.Forms.AkcjaOtwierania.actEdytuj;
 
 			UsunIkonkiBledow(this);
 			this.nazwaTabeli = dataRow.Table.TableName;
@@ -115,7 +115,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 
 		public virtual void DodajPrzygotuj(String tableName, object parent)
 		{
-			tryb = GalleLio.Forms.AkcjaOtwierania.Dodaj;
+			tryb = GalleLio.Forms.AkcjaOtwierania.actDodaj;
 
 			UsunIkonkiBledow(this);
 			this.nazwaTabeli = tableName;
@@ -163,7 +163,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 
 		public virtual void PrzegladajPrzygotuj(DataRow dataRow)
 		{
-			tryb = GalleLio.Forms.AkcjaOtwierania.Przegladaj;
+			tryb = GalleLio.Forms.AkcjaOtwierania.actPrzegladaj;
 
 			UsunIkonkiBledow(this);
 			this.nazwaTabeli = dataRow.Table.TableName;
