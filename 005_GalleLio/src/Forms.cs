@@ -109,6 +109,20 @@ namespace GalleLio
         }
 
         /// <summary>
+        /// Narzędzia okienek wołane przez nazwę Forms.FormUtils
+        /// </summary>
+        public static class FormUtils
+        {
+            /// <summary>
+            /// Ustawia kontrolkę i jej dzieci na przeglądanie (jak Forms.UstawDoPrzegladaj)
+            /// </summary>
+            public static void UstawDoPrzegladaj(Control frm)
+            {
+                Forms.UstawDoPrzegladaj(frm);
+            }
+        }
+
+        /// <summary>
         /// Ustawia wszyskie kontrolki systemu w windowsie na edycję
         /// </summary>
         /// <param name="frm"></param>

@@ -7,7 +7,7 @@ using GalleLio.Windows.Forms;
 using GalleLio.Actions;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 {
@@ -135,7 +135,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
       {
         if (this.tvGrupyUzytkownikow.SelectedNode == null)
         {
-          OknoKomunikatu.Wyswietl("Żaden rekord nie został wybrany", "", OknoKomunikatu.Rodzaj.informacja);
+          OknoKomunikatu.Wyswietl("Żaden rekord nie został wybrany", "", OknoKomunikatu.Rodzaj.Informacja);
           return;
         }
 
@@ -149,19 +149,19 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 
     private void actEdytuj_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.edytuj);
+      FormatkaSzczegolow(AkcjaOtwierania.actEdytuj);
       Odswiez();
     }
 
     private void actPrzegladaj_OnExecute(object sender, EventArgs e)
     {
       // No refresh follows, because viewing does not change the data.
-      FormatkaSzczegolow(AkcjaOtwierania.przegladaj);
+      FormatkaSzczegolow(AkcjaOtwierania.actPrzegladaj);
     }
     
     private void actDodaj_OnExecute(object sender,EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.dodaj);
+      FormatkaSzczegolow(AkcjaOtwierania.actDodaj);
       Odswiez();
     }
 
@@ -185,7 +185,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     {
       // The confirmation is shown only when a node is selected.
       if ((this.tvGrupyUzytkownikow.SelectedNode != null) &&
-          (OknoKomunikatu.Wyswietl("Usunąć grupę?", null, OknoKomunikatu.Rodzaj.yesno) == DialogResult.Yes))
+          (OknoKomunikatu.Wyswietl("Usunąć grupę?", null, OknoKomunikatu.Rodzaj.Pytanie) == DialogResult.Yes))
       {
 
         cmdGrupyUzytkUsun.Parameters["@P_ID_DRZEWA"].Value = 
@@ -199,7 +199,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
         catch (SqlException ex)
         {
           OknoKomunikatu.Wyswietl("Błąd w czasie w czasie wykonywania procedury sql",
-            ex.Procedure.ToString() + "\n\n" + ex.Message + "\n" + this.ToString(), OknoKomunikatu.Rodzaj.blad);
+            ex.Procedure.ToString() + "\n\n" + ex.Message + "\n" + this.ToString(), OknoKomunikatu.Rodzaj.Blad);
         }
         finally
         {

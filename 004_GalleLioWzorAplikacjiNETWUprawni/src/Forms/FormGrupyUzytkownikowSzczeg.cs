@@ -3,14 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GalleLio.Actions;
-using GalleLio.Forms;
-using GalleLio.Validation;
-using GalleLio.Data.SqlClient;
+using static GalleLio.Forms;
 using GalleLio.Windows.Forms;
-using GalleLio.WzorAplikacji_NET.WParametry_NET.Forms;
-using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Data;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET.Forms;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 {
@@ -66,7 +61,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
             bool czyZapisacZmianyPrzezIstniejaceObiekty = true;
             if (zapiszPrawa)
             {
-                if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.Podglad)
+                if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.actPrzegladaj)
                 {
                     if (!grupyUzytkownikowPrawa.WprowadzZmiany(dialogResult))
                     {
@@ -78,7 +73,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
                     }
                 }
             }
-            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.Podglad)
+            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.actPrzegladaj)
             {
                 if (!grupyUzytkownikow.WprowadzZmiany(dialogResult))
                 {
@@ -218,10 +213,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
         {
             switch ((AkcjaOtwierania)OdczytajParametr("AKCJA"))
             {
-                case AkcjaOtwierania.Podglad:
+                case AkcjaOtwierania.actPrzegladaj:
                     GalleLio.Forms.FormUtils.UstawDoPrzegladaj(tcGlowny); 
                 break;
-                case AkcjaOtwierania.Nowy:
+                case AkcjaOtwierania.actDodaj:
                     actAnuluj.Visible = false;
                     break;
             }
@@ -234,14 +229,14 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
         {
             // Preview closes at once. In the other modes the form closes only on a Yes answer, and
             // any other answer leaves it open.
-            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Podglad)
+            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actPrzegladaj)
             {
                 Close();
             }
             else
             {
                 DialogResult dialogResult = OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?", "",
-                    OknoKomunikatu.Rodzaj.Zapytanie);
+                    OknoKomunikatu.Rodzaj.Pytanie);
 
                 if (dialogResult == DialogResult.Yes)
                 {
@@ -257,7 +252,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
             if (grupyUzytkownikow.DoZapisu() && grupyUzytkownikowPrawa.DoZapisu())
             {
                 DialogResult dialogResult = OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?", "",
-                    OknoKomunikatu.Rodzaj.Zapytanie);
+                    OknoKomunikatu.Rodzaj.Pytanie);
                 if (ZapiszZmiany(dialogResult))
                 {
                     Close();
@@ -279,7 +274,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
             {
                 // Leaving General in edit mode validates it. On failure the user is sent back.
                 // Once it is accepted, Cancel is hidden.
-                if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Edycja)
+                if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actEdytuj)
                 {
                     if (grupyUzytkownikow.WprowadzZmiany(DialogResult.None) == false)
                     {
@@ -305,7 +300,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
             else if (tcGlowny.SelectedTab == tpOpcje)
             {
                 // The options panel is read-only in preview mode.
-                grupyUzytkownikowOpcje.Wyswietl(newId, (AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Podglad);
+                grupyUzytkownikowOpcje.Wyswietl(newId, (AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actPrzegladaj);
             }
         }
         #endregion    

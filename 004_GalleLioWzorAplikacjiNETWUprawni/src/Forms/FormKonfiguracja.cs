@@ -3,14 +3,9 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GalleLio.Actions;
-using GalleLio.Forms;
-using GalleLio.Validation;
-using GalleLio.Data.SqlClient;
+using static GalleLio.Forms;
 using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET.Forms;
-using GalleLio.WzorAplikacji_NET.WParametry_NET.Forms;
-using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Data;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 {

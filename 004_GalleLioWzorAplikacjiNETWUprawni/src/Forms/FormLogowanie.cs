@@ -3,10 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GalleLio.Windows.Forms;
-using GalleLio.Komponenty_NET;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET.Forms;
-using ObslugaCSKU;
 using Microsoft.Win32;
 
 

@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET;
@@ -54,7 +54,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     private void Usun()
     {
       DialogResult vKom = OknoKomunikatu.Wyswietl("Wybrany rekord zostanie usunięty" + "\n" +
-                                                  "Chcesz kontynuować?", "", OknoKomunikatu.Rodzaj.TakNie);
+                                                  "Chcesz kontynuować?", "", OknoKomunikatu.Rodzaj.Pytanie);
       //--- 
       if (vKom == DialogResult.Yes)
       {
@@ -74,7 +74,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
         {
           OknoKomunikatu.Wyswietl("Usunięcie rekordu nie powiodło się", vExSql.Procedure.ToString() + "\n\n" +
                           vExSql.Message + "\n" +
-                           this.ToString(), OknoKomunikatu.Rodzaj.Uwaga);
+                           this.ToString(), OknoKomunikatu.Rodzaj.Blad);
         }
         finally
         {
@@ -314,12 +314,12 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     //---
     private void actDodaj_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.Dodaj);
+      FormatkaSzczegolow(AkcjaOtwierania.actDodaj);
     }
     //---
     private void actEdytuj_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.Edytuj);
+      FormatkaSzczegolow(AkcjaOtwierania.actEdytuj);
     }
     //---
     private void actUsun_OnExecute(object sender, EventArgs e)
@@ -329,7 +329,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     //---
     private void actPrzegladaj_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.Przegladaj);
+      FormatkaSzczegolow(AkcjaOtwierania.actPrzegladaj);
     }
     //---
     private void actOk_OnExecute(object sender, EventArgs e)

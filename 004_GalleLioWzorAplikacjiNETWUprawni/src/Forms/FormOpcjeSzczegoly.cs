@@ -47,19 +47,19 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		{
 		    switch(akcjaOtwiera)
 		    {
-		        case GalleLio.Forms.AkcjaOtwierania.PokazSzczegoly:
+		        case GalleLio.Forms.AkcjaOtwierania.actPrzegladaj:
 					daOpcje.SelectCommand.Parameters["@P_ID_OPCJI"].Value = new Guid(id);
 					daOpcje.Fill(dsOpcje);
 					GalleLio.Forms.UstawDoPrzegladaj(pnGlowny);
 				    break;
-		        case GalleLio.Forms.AkcjaOtwierania.EdytujDane:
+		        case GalleLio.Forms.AkcjaOtwierania.actEdytuj:
 					daOpcje.SelectCommand.Parameters["@P_ID_OPCJI"].Value= new Guid(id);
 					daOpcje.Fill(dsOpcje);
 					GalleLio.Forms.KolorujWymagane(pnGlowny);
 				    break;
 		        // The ID_OPCJI parameter is ignored here. A fresh Guid is stored as parameter
 		        // "id".
-		        case GalleLio.Forms.AkcjaOtwierania.DodajDane:
+		        case GalleLio.Forms.AkcjaOtwierania.actDodaj:
                     idOpcji = Guid.NewGuid().ToString();
                     UstawParametr("id",idOpcji);
 					daOpcje.SelectCommand.Parameters["@P_ID_OPCJI"].Value=new Guid(idOpcji);
@@ -362,7 +362,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 					}
 					catch(System.Data.SqlClient.SqlException wyjatek)
 					{
-						GalleLio.Windows.Forms.OknoKomunikatu.Wyswietl("Bląd DataAdapter.Update(...)", "" +wyjatek.Procedure+"\n\n"+wyjatek.Message+"\n"+this.ToString()+"" ,GalleLio.Windows.Forms.OknoKomunikatu.Rodzaj.Bledny);
+						GalleLio.Windows.Forms.OknoKomunikatu.Wyswietl("Bląd DataAdapter.Update(...)", "" +wyjatek.Procedure+"\n\n"+wyjatek.Message+"\n"+this.ToString()+"" ,GalleLio.Windows.Forms.OknoKomunikatu.Rodzaj.Blad);
 					}
 					// Closes whether the save succeeded or failed.
 					this.Close();
@@ -373,7 +373,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 
 		private void btnAnuluj_Click(object sender, System.EventArgs e)
 		{
-			if(((GalleLio.Forms.AkcjaOtwierania)this.OdczytajParametr("AKCJA"))==GalleLio.Forms.AkcjaOtwierania.PokazSzczegoly)
+			if(((GalleLio.Forms.AkcjaOtwierania)this.OdczytajParametr("AKCJA"))==GalleLio.Forms.AkcjaOtwierania.actPrzegladaj)
 			{
 				this.Close();
 				return;

@@ -8,9 +8,8 @@ using System.Data.SqlClient;
 
 using GalleLio;
 using GalleLio.Windows.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 using GalleLio.Actions;
-using GalleLio.EntLib.DataHandlers;
 
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET;
@@ -277,7 +276,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     private void actEdytuj_OnExecute(object sender, EventArgs e)
     {
       // The tree is reloaded after the modal dialog closes, whether or not anything was saved.
-      FormatkaSzczegolow(AkcjaOtwierania.Edycja,' ');
+      FormatkaSzczegolow(AkcjaOtwierania.actEdytuj,' ');
       this.Odswiez();
     }
 
@@ -285,7 +284,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     private void actPrzegladaj_OnExecute(object sender, EventArgs e)
     {
       // Viewing changes no data, so the tree is not reloaded.
-      FormatkaSzczegolow(AkcjaOtwierania.Podglad,' ');
+      FormatkaSzczegolow(AkcjaOtwierania.actPrzegladaj,' ');
     }
 
 		/// <summary> Usunięcie rekordu -> akcja actUsun_OnExecute </summary>
@@ -330,7 +329,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
         }
       }
       else
-        OknoKomunikatu.Wyswietl("Wybrany rekord nie może zostać usunięty.", "", OknoKomunikatu.Rodzaj.Info);
+        OknoKomunikatu.Wyswietl("Wybrany rekord nie może zostać usunięty.", "", OknoKomunikatu.Rodzaj.Informacja);
     }
 
 		/// <summary> Zamknięcie formatki -> akcja actOk_OnExecute </summary>
@@ -342,28 +341,28 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		/// <summary> Dodawanie grupy -> akcja actDodajGrupe_OnExecute </summary>
     private void actDodajGrupe_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.Dodanie,'G');
+      FormatkaSzczegolow(AkcjaOtwierania.actDodaj,'G');
       this.Odswiez();
     }
 
 		/// <summary> Dodawanie podgrupy -> akcja actDodajPodgrupe_OnExecute </summary>
     private void actDodajPodgrupe_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.Dodanie,'P');
+      FormatkaSzczegolow(AkcjaOtwierania.actDodaj,'P');
       this.Odswiez();
     }
 
 		/// <summary> Dodawanie tabeli -> akcja actDodajTabele_OnExecute </summary>
     private void actDodajTabele_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.Dodanie,'T');
+      FormatkaSzczegolow(AkcjaOtwierania.actDodaj,'T');
       this.Odswiez();
     }
 
 		/// <summary> Dodawanie opcji -> akcja actDodajOpcje_OnExecute </summary>
     private void actDodajOpcje_OnExecute(object sender, EventArgs e)
     {
-      FormatkaSzczegolow(AkcjaOtwierania.Dodanie,'O');
+      FormatkaSzczegolow(AkcjaOtwierania.actDodaj,'O');
       this.Odswiez();
     }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using GalleLio.Actions;
 using GalleLio.Windows.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 {
@@ -70,20 +70,20 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 			// every new type except 'G', and TYP for new entries.
 			switch ((AkcjaOtwierania)OdczytajParametr("AKCJA"))
 			{
-				case AkcjaOtwierania.Oglądaj :
+				case AkcjaOtwierania.actPrzegladaj :
 					daPrawaSzczegoly.SelectCommand.Parameters["@P_ID_OPERACJI"].Value = 
 							new Guid (OdczytajParametr("ID_OPERACJI").ToString ());
 					daPrawaSzczegoly.Fill (dsPrawaSzczegoly.Tables["W_PRAWA_DRZEWO"]);
 					gbDomyslnePrawa.Visible = false;
 					UstawDoPrzegladaj (pnObowiazkowy);
 					break;
-				case AkcjaOtwierania.Edytuj :
+				case AkcjaOtwierania.actEdytuj :
 					daPrawaSzczegoly.SelectCommand.Parameters["@P_ID_OPERACJI"].Value = 
 							new Guid (OdczytajParametr("ID_OPERACJI").ToString ());
 					daPrawaSzczegoly.Fill (dsPrawaSzczegoly.Tables["W_PRAWA_DRZEWO"]);
 					gbDomyslnePrawa.Visible = false;
 					break;
-				case AkcjaOtwierania.Nowy:
+				case AkcjaOtwierania.actDodaj:
 					NowyWiersz ((char)OdczytajParametr("TYP"));
 					switch ((char)OdczytajParametr("TYP"))
 					{
@@ -112,7 +112,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 			// Raising MinimumSize to the computed height keeps the user from shrinking the form
 			// below its content.
 			MinimumSize = rozmiar;
-			if ((AkcjaOtwierania)OdczytajParametr("AKCJA")!=AkcjaOtwierania.Oglądaj)
+			if ((AkcjaOtwierania)OdczytajParametr("AKCJA")!=AkcjaOtwierania.actPrzegladaj)
 			{
 				KolorujWymagane(this);
 				// This assumes Rows[0] exists. In view and edit mode the Fill above must return at
@@ -651,7 +651,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 
 		private void actOk_OnExecute(object sender, EventArgs e)
 		{			
-			if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Edytuj)
+			if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actEdytuj)
 			{
 				// The rights are passed as 'T'/'N' parameters outside the row, so they must be set
 				// before Update runs the edit procedure.
@@ -662,7 +662,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 				daPrawaSzczegoly.UpdateCommand.Parameters["@P_WYKONANIE"]	.Value = ZwrocTN(cbWykonanie);
 			}
 			else
-				if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Nowy)
+				if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actDodaj)
 			{
 				daPrawaSzczegoly.InsertCommand.Parameters["@P_ODCZYT"]		.Value = ZwrocTN(cbOdczyt);
 				daPrawaSzczegoly.InsertCommand.Parameters["@P_ZMIANA"]		.Value = ZwrocTN(cbZmiana);
@@ -679,7 +679,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 				DataTable dt = dsPrawaSzczegoly.Tables["W_PRAWA_DRZEWO"].GetChanges ();
 				if (dt!=null)
 				{
-					if ((AkcjaOtwierania)OdczytajParametr("AKCJA")!=AkcjaOtwierania.Oglądaj)
+					if ((AkcjaOtwierania)OdczytajParametr("AKCJA")!=AkcjaOtwierania.actPrzegladaj)
 					{
 						// sprawdzenie czy wszystkie kontrolki obowiazkowe sa wypelnione
 						if (!SprawdzCzyWpisane())
@@ -689,7 +689,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 							dsPrawaSzczegoly.Tables["W_PRAWA_DRZEWO"].Rows[0].BeginEdit ();
 							return;
 						}
-						if (OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?", "", OknoKomunikatu.Rodzaj.TakNie) == DialogResult.Yes)
+						if (OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?", "", OknoKomunikatu.Rodzaj.Pytanie) == DialogResult.Yes)
 						{
 							try
 							{
@@ -703,7 +703,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 								// After this message, the code goes on to AcceptChanges and Close.
 								OknoKomunikatu.Wyswietl("Bląd DataAdapter.Update(...)",
 									exc.Procedure.ToString() + "\n\n" + exc.Message + "\n"+this.ToString (),
-									OknoKomunikatu.Rodzaj.Ok);
+									OknoKomunikatu.Rodzaj.Blad);
 							}
 						}
 						else
@@ -719,13 +719,13 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 
 		private void actAnuluj_OnExecute(object sender, EventArgs e)
 		{
-			if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Oglądaj)
+			if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actPrzegladaj)
 				Close ();
 			else
 			{
 				// Outside view mode, closing needs confirmation. The row is not saved either way.
 				if (OknoKomunikatu.Wyswietl("Chcesz zrezygnowac z wprowadzonych zmian?", "", 
-					OknoKomunikatu.Rodzaj.TakNie) == DialogResult.Yes)
+					OknoKomunikatu.Rodzaj.Pytanie) == DialogResult.Yes)
 					Close ();
 			}
 		}

@@ -14,7 +14,6 @@ using System.Resources;
 using GalleLio;
 using GalleLio.Actions;
 using GalleLio.Windows.Forms;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 {

@@ -8,7 +8,7 @@ using GalleLio;
 using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 {
@@ -200,7 +200,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		/// </summary>
 		private void Usun()
 		{
-			DialogResult dialogResult=OknoKomunikatu.Wyswietl("Wybrany użytkownik zostanie usunięty\nChcesz kontynuować?","",OknoKomunikatu.Rodzaj.TakNie);
+			DialogResult dialogResult=OknoKomunikatu.Wyswietl("Wybrany użytkownik zostanie usunięty\nChcesz kontynuować?","",OknoKomunikatu.Rodzaj.Pytanie);
 			if (dialogResult==DialogResult.Yes)
 			{
 				// The row is taken from the binding context's current position, so a delete needs
@@ -232,7 +232,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 			FormUzytkownicySzczegoly formUzytkownicySzczegoly=new FormUzytkownicySzczegoly((SqlConnection)parametry.Odczytaj("CONNECTION"));
 			// For Dodaj no row is read, so adding works on an empty list; view and edit pass the
 			// current row's id and names.
-			if ((int)akcjaOtwieraniaFormatki!=(int)AkcjaOtwierania.Dodaj) 
+			if ((int)akcjaOtwieraniaFormatki!=(int)AkcjaOtwierania.actDodaj) 
 			{
 				formUzytkownicySzczegoly.UstawParametr("idUzytkownika",((DataRowView)this.BindingContext[dsUzytkownicy,"UZYTKOWNICY"].Current).Row["ID_UZYTKOWNIKA"].ToString());
 				formUzytkownicySzczegoly.UstawParametr("imie",((DataRowView)this.BindingContext[dsUzytkownicy,"UZYTKOWNICY"].Current).Row["IMIE"].ToString());
@@ -764,7 +764,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		/// </summary>
 		private void actPrzegladaj_OnExecute(object sender, System.EventArgs e)
 		{
-			this.FormatkaSzczegolow(AkcjaOtwierania.Przegladaj);
+			this.FormatkaSzczegolow(AkcjaOtwierania.actPrzegladaj);
 		}
 		/// <summary>
 		/// Btn Dodaj - Wyświetlenie MenuOdKontekstem cmUzytkownicy 
@@ -780,7 +780,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		/// </summary>
 		private void actEdytuj_OnExecute(object sender, System.EventArgs e)
 		{
-			this.FormatkaSzczegolow(AkcjaOtwierania.Edytuj);
+			this.FormatkaSzczegolow(AkcjaOtwierania.actEdytuj);
 		}
 		/// <summary>
 		/// Btn Usuń
@@ -812,7 +812,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		/// </summary>
 		private void actDodajNowego_OnExecute(object sender, System.EventArgs e)
 		{
-			this.FormatkaSzczegolow(AkcjaOtwierania.Dodaj);
+			this.FormatkaSzczegolow(AkcjaOtwierania.actDodaj);
 		}
 		private void actDodajZFirmy_OnExecute(object sender, System.EventArgs e)
 		{

@@ -4,20 +4,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
-using Komponenty.Data;
-using Komponenty.Kolekcje;
-using Komponenty.Formatki;
-using Komponenty.Repozytorium;
-using Komponenty.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 using GalleLio.Windows.Forms;
 using GalleLio.Utils;
-using GalleLio.DataCommon;
-using GalleLio.Parametry;
-using GalleLio.Repozytorium.Komunikaty;
 using GalleLio.Repozytorium.Uzytkownicy;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
-using GalleLio.WzorAplikacji_NET.WParametry_NET.PoleWartosci;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe;
 
@@ -66,15 +57,15 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
 
         private void UstawFormText() {
             switch ((AkcjaOtwierania)OdczytajParametr("AKCJA")) {
-                case AkcjaOtwierania.Przegladanie:
+                case AkcjaOtwierania.actPrzegladaj:
                     Text = "Przegląd uzytkownika: " + OdczytajParametr("nazwisko").ToString() + " " + OdczytajParametr("imie").ToString();
                     tcGlowny.UstawDoPrzegladaj();
                     break;
-                case AkcjaOtwierania.Edycja:
+                case AkcjaOtwierania.actEdytuj:
                     Text = "Edycja użytkownika: " + OdczytajParametr("nazwisko").ToString() + " " + OdczytajParametr("imie").ToString();
                     actAnuluj.Visible = false;
                     break;
-                case AkcjaOtwierania.Nowy:
+                case AkcjaOtwierania.actDodaj:
                     Text = "Nowy użytkownik";
                     break;
             }
@@ -88,14 +79,14 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
         private bool ZapiszZmiany(DialogResult dialogResult) {
             bool dalej = true;
             // In browse mode nothing is written.
-            if (zapiszPrawa && ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.Przegladanie)) {
+            if (zapiszPrawa && ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.actPrzegladaj)) {
                 if (!uzytkownicyPrawa.WprowadzZmiany(dialogResult)) {
                     opuszczonaZakladka = "inna";
                     tcGlowny.SelectedTab = tpPrawa;
                     dalej = false;
                 }
             } 
-            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.Przegladanie){
+            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.actPrzegladaj){
                 if (!uzytkownicy.WprowadzZmiany(dialogResult)) {
                     opuszczonaZakladka = "inna";
                     tcGlowny.SelectedTab = tpOgolne;
@@ -228,7 +219,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
 
         private void FormUzytkownicySzczegoly_Load(object sender, System.EventArgs e) {
             // A new user starts with an empty id and surname.
-            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.Nowy)
+            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") != AkcjaOtwierania.actDodaj)
                 uzytkownicy.Wyswietl(OdczytajParametr("idUzytkownika").ToString(), OdczytajParametr("nazwisko").ToString(), (AkcjaOtwierania)OdczytajParametr("AKCJA"));
             else
                 uzytkownicy.Wyswietl("","",(AkcjaOtwierania)OdczytajParametr("AKCJA"));
@@ -244,10 +235,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
         }
 
         private void actAnuluj_OnExecute(object sender, EventArgs e) {
-            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Przegladanie)
+            if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actPrzegladaj)
                 Close();
             else {
-                if (OknoKomunikatu.Wyswietl("Chcesz zrezygnowac z wprowadzonych zmian?", "", OknoKomunikatu.Rodzaj.TakNie) == DialogResult.Yes) {
+                if (OknoKomunikatu.Wyswietl("Chcesz zrezygnowac z wprowadzonych zmian?", "", OknoKomunikatu.Rodzaj.Pytanie) == DialogResult.Yes) {
                     Close();
                 }
             }
@@ -257,7 +248,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
             // The user is asked to confirm only when both pages report something to save.
             // Otherwise DialogResult.None is passed.
             if (uzytkownicy.DoZapisu() && uzytkownicyPrawa.DoZapisu()) {
-                if (ZapiszZmiany(OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?", "", OknoKomunikatu.Rodzaj.TakNie))) {
+                if (ZapiszZmiany(OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?", "", OknoKomunikatu.Rodzaj.Pytanie))) {
                     // The id is published before closing so the caller can read the saved user.
                     UstawParametr("idUzytkownika", uzytkownicy.IdUzytkownika);
                     Close();
@@ -276,7 +267,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
             // data first. This gives the rights and options pages a user id. If that fails, the
             // form jumps back to the general tab.
             if ((opuszczonaZakladka == tpOgolne.Name) || (opuszczonaZakladka == "start")) {
-                if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Nowy) {
+                if ((AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actDodaj) {
                     if (!uzytkownicy.WprowadzZmiany(DialogResult.None)) {
                         opuszczonaZakladka = "inna";
                         tcGlowny.SelectedTab = tpOgolne;
@@ -300,7 +291,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
             if (tcGlowny.SelectedTab == tpOgolne) {
             } else if (tcGlowny.SelectedTab == tpOpcje) {
                 // The second argument makes the options page read-only in browse mode.
-                opcjeUzytkownika.Wyswietl(uzytkownicy.IdUzytkownika, (AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.Przegladanie);
+                opcjeUzytkownika.Wyswietl(uzytkownicy.IdUzytkownika, (AkcjaOtwierania)OdczytajParametr("AKCJA") == AkcjaOtwierania.actPrzegladaj);
 
             }
         }

@@ -69,7 +69,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms {
             if (teNoweHaslo.Text.ToUpper() != tePotwierdzenieHasla.Text.ToUpper()) {
                 OknoKomunikatu.Wyswietl("Hasła nie są zgodne.\nPodpowiedź: Wielkość liter ma znaczenie", "", OknoKomunikatu.Rodzaj.Blad);
             } else if (teNoweHaslo.Text == "") {
-                OknoKomunikatu.Wyswietl("Hasło nie może być puste", "", OknoKomunikatu.Rodzaj.Ostrzezenie);
+                OknoKomunikatu.Wyswietl("Hasło nie może być puste", "", OknoKomunikatu.Rodzaj.Informacja);
             } else  {
                 // Haslo is set before the database call, so it holds the hash even when no
                 // connection is given.

@@ -3,7 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 using GalleLio.Actions;
 using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
@@ -39,18 +39,18 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
             akcjaFormatki = akcja;
             switch (akcja)
             {
-                case GalleLio.Forms.AkcjaOtwierania.WyswietlPodglad:
+                case GalleLio.Forms.AkcjaOtwierania.actPrzegladaj:
                     daGrupyUzytkownikow.Fill(dsUzytkownicy.Tables["W_UZYTK_GRUPY_DRZEWO"]);
                     // Preview hides the save and revert buttons, leaving the panel read-only in
                     // practice.
                     pnPrawyPodPrzyciski.Visible = false;
                     break;
 
-                case GalleLio.Forms.AkcjaOtwierania.WyswietlEdycja:
+                case GalleLio.Forms.AkcjaOtwierania.actEdytuj:
                     daGrupyUzytkownikow.Fill(dsUzytkownicy.Tables["W_UZYTK_GRUPY_DRZEWO"]);
                     break;
 
-                case GalleLio.Forms.AkcjaOtwierania.Dodaj:
+                case GalleLio.Forms.AkcjaOtwierania.actDodaj:
 
                     // A new group gets its own id at once and is placed under the node passed in
                     // id; the new id is returned so the caller can track it.
@@ -136,7 +136,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                         WyszarzPrzyciski();
                             // Once a new group is stored there is nothing left to cancel, so the
                             // host form's cancel action is hidden.
-                            if (akcjaFormatki == GalleLio.Forms.AkcjaOtwierania.Dodaj && this.FindForm() is WzorAplikacji_NET.WUprawnienia_NET.Forms.FormGrupyUzytkownikowSzczeg)
+                            if (akcjaFormatki == GalleLio.Forms.AkcjaOtwierania.actDodaj && this.FindForm() is WzorAplikacji_NET.WUprawnienia_NET.Forms.FormGrupyUzytkownikowSzczeg)
                                 (this.FindForm() as WzorAplikacji_NET.WUprawnienia_NET.Forms.FormGrupyUzytkownikowSzczeg).actAnuluj.Visible = false;
                     }
                     catch (System.Data.SqlClient.SqlException Ex)

@@ -7,11 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using GalleLio.Windows.Forms;
-using GalleLio.Windows.Forms.DataGridAutocompletionColumn;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET.FormsUzytkowe;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET.Otwieranie;
-using GalleLio.WzorAplikacji_NET.WUzytki_NET.FormatTabeli;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 {

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using GalleLio.Forms;
+using static GalleLio.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.Windows.Forms;
 
@@ -106,7 +106,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 
 		void WlaczCheckBoxGrupa()
 		{
-			if(akcjaZakladki!=AkcjaOtwierania.Podglad)
+			if(akcjaZakladki!=AkcjaOtwierania.actPrzegladaj)
 			{
 			// A group right can be toggled only where the editor holds it. In Podglad mode the
 			// enabled state is left untouched.
@@ -170,7 +170,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 					if(dialogResult==DialogResult.None)
 					dialogResult=OknoKomunikatu.Wyswietl(
 								"Chcesz zapisać wprowadzone zmiany\nna zakładce "+Parent.Text+"?","",
-								OknoKomunikatu.Rodzaj.PytanieTakNie
+								OknoKomunikatu.Rodzaj.Pytanie
 								);
 					if(dialogResult==DialogResult.Yes)
 					{

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET; 
 using GalleLio.Actions; 
 using GalleLio.Windows.Forms;
-using GalleLio.Grids;
 
 namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 { 
@@ -715,7 +714,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   {
 					  globalne=true;
                         idUzytkownika=idUzytk;
-                        Forms.UstawDoPrzegladaj(tbParametr);
+                        GalleLio.Forms.UstawDoPrzegladaj(tbParametr);
                         tbOpis.BackColor=Colors.KolorPolaNieAktywnego;
                         //ustawienie parametrów
                         cmdOpcjeGlobalneLista.Connection=(SqlConnection)parametry.Odczytaj("CONNECTION");
@@ -731,7 +730,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                         aktualnaTabela="W_KONFIG_OPCJE_GLOBALNE_LISTA";
                         
                         UstawAktualneDane();
-                        Forms.UstawDoPrzegladaj(cbPoziom);
+                        GalleLio.Forms.UstawDoPrzegladaj(cbPoziom);
                         //wylacza akcje edytuj i przegladaj jeżeli brak danych
                         if ((dsKonfigOpcje.Tables.Contains("W_KONFIG_OPCJE_UZYTK_LISTA") && BindingContext[dsKonfigOpcje,"W_KONFIG_OPCJE_UZYTK_LISTA"].Count<=0)||(dsKonfigOpcje.Tables.Contains("W_KONFIG_OPCJE_GLOBALNE_LISTA") && BindingContext[dsKonfigOpcje,"W_KONFIG_OPCJE_GLOBALNE_LISTA"].Count<=0))
                         {
@@ -1214,7 +1213,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                         pnPrawy.Show();
                         // The level combo returns to view mode after saving, as it does after
                         // cancel.
-                        Forms.UstawDoPrzegladaj(cbPoziom);
+                        GalleLio.Forms.UstawDoPrzegladaj(cbPoziom);
                         // The list is reloaded first, and then the editor is rebuilt read-only
                         // from the refreshed current row.
                         Odswiez();
@@ -1234,7 +1233,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                         // the current record.
                         dgKonfigOpcje.Enabled=true;
                         UstawAktualneDane();
-                        Forms.UstawDoPrzegladaj(cbPoziom);
+                        GalleLio.Forms.UstawDoPrzegladaj(cbPoziom);
                         pnPrawy.Show();
                   }
 		//---------------------------------------------------------------------- 

@@ -338,7 +338,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			{
 				OknoKomunikatu.Wyswietl ("Błąd w czasie w czasie wykonywania procedury sql", 
 					se.Procedure.ToString() +"\n\n" + se.Message+"\n"+ this.ToString(), 
-					OknoKomunikatu.Rodzaj.BladKrytyczny);
+					OknoKomunikatu.Rodzaj.Blad);
 			}
 			finally
 			{}
@@ -364,7 +364,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			{
 				OknoKomunikatu.Wyswietl ("Błąd w czasie w czasie wykonywania procedury sql", 
 					se.Procedure.ToString() +"\n\n" + se.Message+"\n"+ this.ToString(), 
-					OknoKomunikatu.Rodzaj.BladKrytyczny);
+					OknoKomunikatu.Rodzaj.Blad);
 			}
 			finally
 			{

@@ -83,18 +83,18 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 
 			switch (akcja)
 			{
-				case GalleLio.Forms.AkcjaOtwierania.AkcjaWyswietlania:
+				case GalleLio.Forms.AkcjaOtwierania.actPrzegladaj:
 					daUzytkSzczeg.SelectCommand.Parameters["@P_ID_UZYTKOWNIKA"].Value = new System.Guid(idUzytkownika);
 					daUzytkSzczeg.SelectCommand.Parameters["@P_ID_FIRMY"].Value = new System.Guid(parametry.Odczytaj("ID_FIRMY").ToString());
 					daUzytkSzczeg.Fill(dsUzytkownicy.W_UZYTK_SZCZEG);
 					break;
-				case GalleLio.Forms.AkcjaOtwierania.AkcjaEdycji:
+				case GalleLio.Forms.AkcjaOtwierania.actEdytuj:
 					daUzytkSzczeg.SelectCommand.Parameters["@P_ID_UZYTKOWNIKA"].Value = new System.Guid(idUzytkownika);
 					daUzytkSzczeg.SelectCommand.Parameters["@P_ID_FIRMY"].Value = new System.Guid(parametry.Odczytaj("ID_FIRMY").ToString());
 					daUzytkSzczeg.Fill(dsUzytkownicy.W_UZYTK_SZCZEG);
 					GalleLio.Forms.KolorujWymagane(this);
 					break;
-				case GalleLio.Forms.AkcjaOtwierania.AkcjaDodawania:
+				case GalleLio.Forms.AkcjaOtwierania.actDodaj:
 					idUzytkownika = System.Guid.NewGuid().ToString();
 					System.Data.DataRow dr = dsUzytkownicy.W_UZYTK_SZCZEG.NewRow();
 					dr["ID_UZYTKOWNIKA"] = new System.Guid(idUzytkownika);
@@ -212,7 +212,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			{
 				Stan = true;
 
-                if (akcjaFormatki == GalleLio.Forms.AkcjaOtwierania.AkcjaDodawania)
+                if (akcjaFormatki == GalleLio.Forms.AkcjaOtwierania.actDodaj)
                     this.tbData.Focus();
 
 				((DataRowView)this.BindingContext[this.dsUzytkownicy, "W_UZYTK_SZCZEG"].Current).EndEdit();
@@ -222,7 +222,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 				{
 					if (dialogResult == DialogResult.None)
 						dialogResult = OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany\nna zakładce " + this.Parent.Text + "?",
-							"", OknoKomunikatu.Rodzaj.TakNie);
+							"", OknoKomunikatu.Rodzaj.Pytanie);
 
 					if (dialogResult == DialogResult.Yes)
 					{
@@ -234,7 +234,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 
 							WyszarzPrzyciski();
 
-							if (akcjaFormatki == GalleLio.Forms.AkcjaOtwierania.AkcjaDodawania)
+							if (akcjaFormatki == GalleLio.Forms.AkcjaOtwierania.actDodaj)
 								if (this.FindForm() is FormUzytkownicySzczegoly)
 									((FormUzytkownicySzczegoly)this.FindForm()).actAnuluj.Visible = false;
 						}
@@ -242,14 +242,14 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 						{
 							OknoKomunikatu.Wyswietl("Bląd DataAdapter.Update(...)",
 								exc.Procedure.ToString() + "\n\n" + exc.Message + "\n" + this.ToString(),
-								OknoKomunikatu.Rodzaj.OK);
+								OknoKomunikatu.Rodzaj.Blad);
 							return false;
 						}
-						akcjaFormatki = GalleLio.Forms.AkcjaOtwierania.AkcjaWyswietlania;
+						akcjaFormatki = GalleLio.Forms.AkcjaOtwierania.actPrzegladaj;
 
 
 						if ((OknoKomunikatu.Wyswietl("Czy nadpisać prawa \nużytkownika na podstawie praw domyślych grupy?",
-							"", OknoKomunikatu.Rodzaj.TakNie)) == DialogResult.Yes)
+							"", OknoKomunikatu.Rodzaj.Pytanie)) == DialogResult.Yes)
 						{
 							this.cmdUzytkPrawaPrzywroc.Parameters["@P_ID_FIRMY"].Value = new System.Guid(parametry.Odczytaj("ID_FIRMY").ToString());
 							this.cmdUzytkPrawaPrzywroc.Parameters["@P_ID_UZYTKOWNIKA"].Value = new System.Guid(this.idUzytkownika);
@@ -263,7 +263,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 							{
 								OknoKomunikatu.Wyswietl("Błąd w czasie w czasie wykonywania procedury sql",
 								exc.Procedure.ToString() + "\n\n" + exc.Message + "\n" + this.ToString(),
-								OknoKomunikatu.Rodzaj.OK);
+								OknoKomunikatu.Rodzaj.Blad);
 							}
 							finally
 							{
@@ -281,7 +281,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			else
 			{
 				OknoKomunikatu.Wyswietl("Pola: Nazwisko, Imię, Login, Hasło, Nazwa grupy \nsą wymagane",
-								"", OknoKomunikatu.Rodzaj.OK);
+								"", OknoKomunikatu.Rodzaj.Informacja);
 				Stan = false;
 			}
 

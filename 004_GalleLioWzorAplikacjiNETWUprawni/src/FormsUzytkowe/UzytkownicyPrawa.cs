@@ -162,7 +162,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
       }
       // In browse mode the whole control is switched to read only. WlaczCheckBoxUzytkownik then
       // also skips enabling the user's check boxes.
-      if (akcja == GalleLio.Forms.AkcjaOtwierania.PRZEGLADANIE)
+      if (akcja == GalleLio.Forms.AkcjaOtwierania.actPrzegladaj)
         GalleLio.Forms.UstawDoPrzegladaj(this);
       UstalPrawa();
       // The group and available-rights check boxes are display only. Only the user's own check
@@ -201,7 +201,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
     }
     private void WlaczCheckBoxUzytkownik()
     {
-      if (akcjaZakladki != GalleLio.Forms.AkcjaOtwierania.PRZEGLADANIE)
+      if (akcjaZakladki != GalleLio.Forms.AkcjaOtwierania.actPrzegladaj)
       {
         // A user right can be edited only where the user's own groups make it available.
         // Unavailable rights stay disabled even in edit mode.
@@ -354,7 +354,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
             catch (System.Data.SqlClient.SqlException SQLerr)
             {
               OknoKomunikatu.Wyswietl("Bląd DataAdapter.Update(...)", SQLerr.Procedure.ToString() + "\n\n" +
-                SQLerr.Message + "\n" + this.ToString(), OknoKomunikatu.Rodzaj.Bląd);
+                SQLerr.Message + "\n" + this.ToString(), OknoKomunikatu.Rodzaj.Blad);
               // On a database error the changes stay pending in the table, so the user can try
               // again or restore them.
               return false;
