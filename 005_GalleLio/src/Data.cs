@@ -1125,8 +1125,9 @@ namespace GalleLio
             bool Wynik = true;
 
             // Walks child controls recursively. Every bound control's error text is cleared before
-            // it is checked, so errors from an earlier run do not linger.
-            foreach (Control item in control.Controls)
+            // it is checked, so errors from an earlier run do not linger. The loop walks a copy: under
+            // Mono the error provider adds its icon beside the control.
+            foreach (Control item in new System.Collections.ArrayList(control.Controls))
             {
                 errorProvider.SetError(item, "");
                 foreach (Binding binding in item.DataBindings)

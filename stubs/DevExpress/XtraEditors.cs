@@ -116,6 +116,8 @@ namespace DevExpress.XtraEditors
 	public class ListBoxControl : BaseListBoxControl, ISupportInitialize
 	{
 		public ListBoxControl() { IntegralHeight = false; }
+		/// <summary>Without a DataSource the value of an item is the item itself.</summary>
+		public new object SelectedValue { get { return DataSource == null ? SelectedItem : base.SelectedValue; } }
 		public string GetItemText(int index) { return GetItemText(Items[index]); }
 		public void SetItemValue(object value, int index) { Items[index] = value; }
 		void ISupportInitialize.BeginInit() { BeginUpdate(); }

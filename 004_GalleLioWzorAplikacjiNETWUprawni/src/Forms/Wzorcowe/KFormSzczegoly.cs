@@ -257,7 +257,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 
 		private void UsunIkonkiBledow(Control frm)
 		{
-			foreach(Control control in frm.Controls)
+			// A copy: under Mono the error provider adds its icon beside the control.
+			foreach(Control control in new System.Collections.ArrayList(frm.Controls))
 				if(control is Panel || control is GroupBox) UsunIkonkiBledow(control); else epSzczegoly.SetError(control, "");
 		}
 
