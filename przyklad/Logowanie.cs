@@ -1,0 +1,56 @@
+using System;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using GalleLio.WzorAplikacji_NET.WParametry_NET;
+using GalleLio.WzorAplikacji_NET.WUprawnienia_NET;
+
+namespace Przyklad
+{
+	/// <summary>
+	/// Część hosta dla formularzy 004: łączy się z bazą danymi z FormLogowanie (login i hasło to
+	/// login SQL użytkownika aplikacji, taki sam jak jego LOGIN w tabeli użytkowników), ustawia
+	/// Parametry, które czytają formularze, i wczytuje Prawa zalogowanego użytkownika.
+	/// </summary>
+	public static class Logowanie
+	{
+		public static void Zaloguj(string serwer, string baza, string uzytkownik, string haslo)
+		{
+			string polaczenie = "User id=" + uzytkownik + ";data source=" + serwer + ";password=" + haslo
+				+ ";initial catalog=" + baza + ";packet size=4096;persist security info=True;Pooling=False;";
+			SqlConnection conn = new SqlConnection(polaczenie);
+			Guid idUzytkownika, idFirmy;
+			Parametry parametry = Parametry.PodlaczInstancje();
+			conn.Open();
+			try
+			{
+				SqlCommand cmd = new SqlCommand("SELECT u.id_uzytkownika, u.imie, u.nazwisko, uf.id_firmy, g.administratorzy"
+					+ " FROM uzytkownicy u JOIN uzytkownicy_firmy uf ON uf.id_uzytkownika = u.id_uzytkownika AND uf.aktywny = 'T'"
+					+ " LEFT JOIN uzytk_grupy g ON g.id_drzewa = uf.id_drzewa WHERE upper(u.login) = upper(@login)", conn);
+				cmd.Parameters.AddWithValue("@login", uzytkownik);
+				using (SqlDataReader dr = cmd.ExecuteReader())
+				{
+					if (!dr.Read())
+						throw new ApplicationException("Użytkownik " + uzytkownik + " nie jest aktywnym użytkownikiem żadnej firmy.");
+					idUzytkownika = dr.GetGuid(0);
+					idFirmy = dr.GetGuid(3);
+					parametry.Ustaw("ID_UZYTKOWNIKA", idUzytkownika);
+					parametry.Ustaw("IMIE", dr.GetString(1));
+					parametry.Ustaw("NAZWISKO", dr.GetString(2));
+					parametry.Ustaw("ID_FIRMY", idFirmy);
+					parametry.Ustaw("GRUPA_ADMIN", dr.IsDBNull(4) ? "" : dr.GetString(4));
+				}
+				cmd = new SqlCommand("UPDATE uzytkownicy SET data_logowania = now() WHERE id_uzytkownika = @id", conn);
+				cmd.Parameters.AddWithValue("@id", idUzytkownika);
+				cmd.ExecuteNonQuery();
+				Prawa.PodlaczInstancje().Wczytaj(conn, idUzytkownika, idFirmy);
+			}
+			finally
+			{
+				conn.Close();
+			}
+			parametry.Ustaw("CONNECTION", conn);
+			parametry.Ustaw("CONNECTION_STRING", polaczenie);
+			parametry.Ustaw("WERSJA_APLIKACJI", Application.ProductVersion);
+		}
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using Przyklad;
+
+namespace Tests
+{
+	/// <summary>
+	/// The application database restored from sql/baza.sql into a database of the test's own, with
+	/// the seed administrator's SQL login ADMIN (as "Odtwórz bazę" leaves it), and the example's login
+	/// step done, so Parametry and Prawa are what the 004 forms read.
+	/// </summary>
+	class Aplikacja : IDisposable
+	{
+		public const string Login = "ADMIN", Haslo = "Admin1";
+		public readonly Baza Baza = new Baza();
+
+		public static string Skrypt
+		{
+			get
+			{
+				string katalog = AppDomain.CurrentDomain.BaseDirectory;
+				while (!File.Exists(Path.Combine(katalog, "sql", "baza.sql"))) katalog = Path.GetDirectoryName(katalog);
+				return Path.Combine(katalog, "sql", "baza.sql");
+			}
+		}
+
+		public Aplikacja()
+		{
+			using (SqlConnection con = new SqlConnection(Baza.Polaczenie("MASTER")))
+			{
+				con.Open();
+				DataTable pliki = new DataTable();
+				SqlCommand cmd = new SqlCommand("RESTORE FILELISTONLY FROM DISK=@backup", con);
+				cmd.Parameters.AddWithValue("@backup", Skrypt);
+				pliki.Load(cmd.ExecuteReader());
+				cmd = new SqlCommand("RESTORE DATABASE @baza FROM DISK=@backup WITH REPLACE, MOVE @d TO @pd, MOVE @l TO @pl", con);
+				cmd.Parameters.AddWithValue("@baza", Baza.Nazwa);
+				cmd.Parameters.AddWithValue("@backup", Skrypt);
+				cmd.Parameters.AddWithValue("@d", pliki.Rows[0][0]);
+				cmd.Parameters.AddWithValue("@pd", "d.mdf");
+				cmd.Parameters.AddWithValue("@l", pliki.Rows[1][0]);
+				cmd.Parameters.AddWithValue("@pl", "l.ldf");
+				cmd.ExecuteNonQuery();
+			}
+			using (SqlConnection con = new SqlConnection(Baza.Polaczenie(Baza.Nazwa)))
+			{
+				con.Open();
+				SqlCommand cmd = new SqlCommand("IF NOT EXISTS (SELECT 1 FROM MASTER..SYSLOGINS WHERE NAME=@l) EXEC sp_addlogin @l, @h, @b", con);
+				cmd.Parameters.AddWithValue("@l", Login);
+				cmd.Parameters.AddWithValue("@h", Haslo);
+				cmd.Parameters.AddWithValue("@b", Baza.Nazwa);
+				cmd.ExecuteNonQuery();
+				cmd = new SqlCommand("EXEC sp_grantdbaccess @l, @l", con);
+				cmd.Parameters.AddWithValue("@l", Login);
+				cmd.ExecuteNonQuery();
+				cmd = new SqlCommand("EXEC SP_ADDROLEMEMBER 'DB_OWNER', @l", con);
+				cmd.Parameters.AddWithValue("@l", Login);
+				cmd.ExecuteNonQuery();
+			}
+			Logowanie.Zaloguj(Baza.Serwer, Baza.Nazwa, Login, Haslo);
+		}
+
+		/// <summary>A value read from the application database, for checking what a form saved.</summary>
+		public object Skalar(string sql) { return Baza.Skalar(sql, Baza.Nazwa); }
+
+		public void Dispose()
+		{
+			Baza.Skalar("DROP DATABASE IF EXISTS " + Baza.Nazwa + " WITH (FORCE)", "MASTER");
+		}
+	}
+}
