@@ -22,11 +22,12 @@ namespace Przyklad
 				case "KCalendar": kontrolka = Kalendarz(); break;
 				case "KScheduleGrid": kontrolka = Harmonogram(); break;
 				case "KTimeBar": kontrolka = PasekCzasu(); break;
-				case "KGrid": kontrolka = Siatka(); break;
+				case "KGrid":
+				case "KMonthGrid": kontrolka = Siatka(); break;
 				case "KDateEdit": kontrolka = PoleDaty(); break;
 				case "KDateTimePicker": kontrolka = WyborDaty(); break;
 				default:
-					Console.Error.WriteLine("Użycie: Przyklad.exe KCalendar|KScheduleGrid|KTimeBar|KGrid|KDateEdit|KDateTimePicker");
+					Console.Error.WriteLine("Użycie: Przyklad.exe KCalendar|KScheduleGrid|KTimeBar|KGrid|KMonthGrid|KDateEdit|KDateTimePicker");
 					return;
 			}
 			KForm okno = new KForm();
@@ -46,7 +47,7 @@ namespace Przyklad
 			kalendarz.DataOd = dzis.AddMonths(-1);
 			kalendarz.DataDo = dzis.AddMonths(1);
 			kalendarz[dzis].Tekst = "Dziś";
-			kalendarz[dzis.AddDays(2)].Tekst = "Spotkanie";
+			kalendarz[dzis.AddDays(2)].Tekst = "Kino";
 			kalendarz[dzis.AddDays(7)].Tekst = "Urlop";
 			kalendarz.Od = dzis;
 			kalendarz.Do = dzis.AddDays(4);

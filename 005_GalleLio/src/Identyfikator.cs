@@ -75,7 +75,7 @@ namespace GalleLio
 
                 // Only the 9-digit REGON is accepted. No spaces or dashes are stripped.
                 case Identyfikator.Rodzaj.REGON:
-                    wagi = "123456785";
+                    wagi = "89234567";
                     if (identyfikator.Length != 9)
                         return false;
                     break;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
@@ -13,18 +15,62 @@ namespace GalleLio
     {
         #region pola globalne klasy
         /// <summary>
-        /// Path passed to every call. Relative paths are resolved by the Windows profile API, not
-        /// against the current directory.
+        /// Path passed to every call. Relative paths are resolved against the current directory.
         /// </summary>
         public string path;
         #endregion
 
         #region zródła wywołań kernela dla API
 
-		[DllImport("kernel32")]
-        private extern static long WritePrivateProfileString(string section, string key, string val, string filePath);
-        [DllImport("kernel32")]
-        private extern static int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
+		// Pod Mono nie ma kernel32: te dwie funkcje API plików .ini zrobione w C# (sekcja i klucz
+		// bez względu na wielkość liter, wartość bez spacji na brzegach, wiersze kończone CRLF).
+		private static long WritePrivateProfileString(string section, string key, string val, string filePath)
+		{
+			List<string> linie = new List<string>(File.Exists(filePath) ? File.ReadAllLines(filePath, Encoding.Default) : new string[0]);
+			int poSekcji;
+			int i = ZnajdzKlucz(linie, section, key, out poSekcji);
+			if (i >= 0) linie[i] = key + "=" + val;
+			else if (poSekcji >= 0) linie.Insert(poSekcji, key + "=" + val);
+			else { linie.Add("[" + section + "]"); linie.Add(key + "=" + val); }
+			File.WriteAllText(filePath, string.Join("\r\n", linie.ToArray()) + "\r\n", Encoding.Default);
+			return 1;
+		}
+		private static int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath)
+		{
+			string wartosc = def;
+			if (File.Exists(filePath))
+			{
+				List<string> linie = new List<string>(File.ReadAllLines(filePath, Encoding.Default));
+				int poSekcji;
+				int i = ZnajdzKlucz(linie, section, key, out poSekcji);
+				if (i >= 0) wartosc = linie[i].Substring(linie[i].IndexOf('=') + 1).Trim();
+			}
+			if (wartosc.Length > size - 1) wartosc = wartosc.Substring(0, size - 1);
+			retVal.Append(wartosc);
+			return wartosc.Length;
+		}
+		// Indeks wiersza "klucz=..." w sekcji albo -1; poSekcji: gdzie dopisać nowy klucz (-1: brak sekcji).
+		private static int ZnajdzKlucz(List<string> linie, string section, string key, out int poSekcji)
+		{
+			poSekcji = -1;
+			bool wSekcji = false;
+			for (int i = 0; i < linie.Count; i++)
+			{
+				string l = linie[i].Trim();
+				if (l.StartsWith("["))
+				{
+					if (wSekcji) return -1;
+					wSekcji = string.Equals(l.Trim('[', ']').Trim(), section, StringComparison.OrdinalIgnoreCase);
+					if (wSekcji) poSekcji = i + 1;
+				}
+				else if (wSekcji && l.IndexOf('=') > 0)
+				{
+					if (string.Equals(l.Substring(0, l.IndexOf('=')).Trim(), key, StringComparison.OrdinalIgnoreCase)) return i;
+					poSekcji = i + 1;
+				}
+			}
+			return -1;
+		}
         [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = true)]
         static extern bool SetVolumeLabel(string lpRootPathName, string lpVolumeName);
         #endregion

@@ -107,21 +107,22 @@ namespace GalleLio
             if (Kwo >= 1)
             {
                 Kwo2 = Zamien(Kwo);
-                KwotaGr = " " + Kwo2;
+                KwotaGr = Kwo2;   // Zamien daje już spację przed każdym słowem
             }
             else KwotaGr = "";
             // Each pass recomputes from scratch, so only the last pass, I1 = 0, decides the form.
-            // That form depends on the lowest three digits only.
+            // That form depends on the lowest three digits; "zero złotych" and "złoty" only on a
+            // whole amount of 0 or 1 złoty (1001 is "tysiąc jeden złotych").
             for (int I1 = 3; I1 >= 0; I1--)
             {
                 KwotaZloty2 = " złotych";
-                if (ILS3[0] == 0)
+                if ((long)Kwota == 0)
                     KwotaZloty2 = " zero złotych"; // takie rzeczy dzieja sie w najlepszych firmach ;)
                 if (Lp[(I1 + 1) * 3 - 2] > 0)
                     KwotaZloty2 = " złotych";   // w przypadku 0 albo dwadzieścia albo >4
                 if ((Lp[(I1 + 1) * 3 - 2] != 1) && (Lp[(I1 + 1) * 3 - 3] >= 2 && Lp[(I1 + 1) * 3 - 3] <= 4))
                     KwotaZloty2 = " złote"; // w przypadku 1-4 oraz 21-24
-                if (ILS3[0] == 1)
+                if ((long)Kwota == 1)
                     KwotaZloty2 = " złoty";
             }
             // Grosze take "grosze" for endings 2..4 outside 10..20, otherwise "groszy". Exactly 1

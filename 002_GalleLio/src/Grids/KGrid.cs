@@ -1403,11 +1403,11 @@ namespace GalleLio.Grids
 		}
 		/// <summary>
 		/// Moves both scroll bars by (x,y) pixels, clamping each to its Minimum..Maximum, then
-		/// shifts the cells by the requested amount rather than by the clamped amount actually
-		/// applied.
+		/// shifts the cells by the amount actually applied.
 		/// </summary>
 		protected void Scroll(int x,int y)
 		{
+			int staryX=hScrollBar.Value, staryY=vScrollBar.Value;
 			if (hScrollBar.Value + x <= hScrollBar.Maximum && hScrollBar.Value + x >= hScrollBar.Minimum)
             {
                 hScrollBar.Value += x;
@@ -1426,9 +1426,8 @@ namespace GalleLio.Grids
 				if(vScrollBar.Value+y>vScrollBar.Maximum) vScrollBar.Value=vScrollBar.Maximum;
 				else if(vScrollBar.Value+y<vScrollBar.Minimum) vScrollBar.Value=vScrollBar.Minimum;
 			}
-			// Uses the requested delta even when the bar was clamped, so a request past the end
-			// moves the cells further than the bar moved.
-			OdswiezPolozenie(-x,-y);
+			// komórki przesuwane o tyle, o ile przesunęły się paski (także po przycięciu do końca)
+			OdswiezPolozenie(staryX-hScrollBar.Value,staryY-vScrollBar.Value);
 		}
 		/// <summary>
 		/// Computes the pixel delta that brings the cell at (col,row) fully into view, leaving a 10

@@ -354,7 +354,7 @@ namespace GalleLio.Grids
 						else if(	col>=FixedColCount 
 									&& row < FixedRowCount )
 						{
-							UstawWierszNaglowkowy(col, row);
+							UstawWierszNaglowkowy(col, row, dx);
 							// Advances by the column width so later cells in the row keep their x
 							// positions.
 							dx += DefaultColWidth;
@@ -444,12 +444,12 @@ namespace GalleLio.Grids
 			cells[1,0].Grid=this;
 		}
 
-		private void UstawWierszNaglowkowy(int col, int row)
+		private void UstawWierszNaglowkowy(int col, int row, int x)
 		{
 			if(cells[col,row] == null) cells[col,row] = new Cell();
 			
 			// przypisz rektangle
-			Rectangle r = new Rectangle(0,0,DefaultColWidth,FixedRowsHeight);
+			Rectangle r = new Rectangle(x,0,DefaultColWidth,FixedRowsHeight);
 			cells[col,row].Rect =r;
 
 			//dodane

@@ -474,7 +474,11 @@ namespace GalleLio.Windows.Forms
 						return true;
 					case Keys.Down:
 						if (this.ShowDropDown)
+						{
+							// jak przy kliknięciu przycisku: ShowCalendar otwiera tylko rozwinięte pole
+							this.DropedDown = true;
 							this.ShowCalendar();
+						}
 						else
 						{
 							rez = this.Next(sel);
@@ -823,10 +827,9 @@ namespace GalleLio.Windows.Forms
 
 		private void PaintDropDown()
 		{
-			// The window DC covers the non-client area as well, so the button can be drawn beside
-			// the client text.
-			IntPtr hdc = KDateEdit.GetWindowDC(this.Handle);
-			Graphics g = Graphics.FromHdc(hdc);
+			// Rysowane przez Graphics samej kontrolki (GetWindowDC z user32 nie istnieje pod Mono),
+			// we współrzędnych klienta, w których AdjustDropDownRect liczy dropDownRect.
+			Graphics g = this.CreateGraphics();
 			if (this.ShowDropDown)
 				if (this.dropDownRect.Width > 0 && this.dropDownRect.Height > 0)
 					if (this.dropedDown)
@@ -838,7 +841,6 @@ namespace GalleLio.Windows.Forms
 							this.dropDownRect,
 							System.Windows.Forms.ButtonState.Normal);
 
-			KDateEdit.ReleaseDC(this.Handle, hdc);
 			g.Dispose();
 
 		}

@@ -133,7 +133,7 @@ namespace GalleLio.Windows.Forms
 				if (GridColumnStyles.Count > 0)
 				{
 					if (!(GridColumnStyles[0] as KDataGridColumnStyle).InternalCheckConditionsFlag) (GridColumnStyles[0] as KDataGridColumnStyle).InternalCheckConditions+=new CheckConditionsEventHandler(KTableStyle_CheckConditions);
-					if ((GridColumnStyles[GridColumnStyles.Count - 1] as KDataGridColumnStyle).AfterCellPaintFlag) (GridColumnStyles[GridColumnStyles.Count - 1] as KDataGridColumnStyle).AfterCellPaint+=new EventHandler(KTableStyle_AfterCellPaint);
+					if (!(GridColumnStyles[GridColumnStyles.Count - 1] as KDataGridColumnStyle).AfterCellPaintFlag) (GridColumnStyles[GridColumnStyles.Count - 1] as KDataGridColumnStyle).AfterCellPaint+=new EventHandler(KTableStyle_AfterCellPaint);
 				}
 			}
 		}
