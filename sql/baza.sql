@@ -172,6 +172,140 @@ $$;
 -- (end of users and user groups)
 
 -- ===== Rights and options dictionaries, toolbar options: W_PRAWA_*, W_OPCJE_* =====
+-- The rights tree (FormPrawa, FormPrawaSzczegoly): every operation, or the one asked for.
+CREATE FUNCTION w_prawa_drzewo(p_id_operacji uuid DEFAULT NULL)
+RETURNS TABLE ("ID_OPERACJI" uuid, "ID_OPERACJI_NADRZ" uuid, "TYP" char, "KLUCZ" varchar, "NAZWA" varchar, "OPIS" varchar)
+LANGUAGE sql AS $$
+	SELECT id_operacji, id_operacji_nadrz, typ, klucz, nazwa, opis FROM operacje
+	WHERE p_id_operacji IS NULL OR id_operacji = p_id_operacji
+	ORDER BY nazwa;
+$$;
+
+-- Saves an operation of the rights tree (FormPrawaSzczegoly, insert and update alike). A new one
+-- gives every user of every firm the default rights ticked in the form (T/N); an edit changes
+-- only the definition.
+CREATE FUNCTION w_prawa_edycja(p_id_operacji uuid, p_id_operacji_nadrz uuid DEFAULT NULL, p_typ varchar DEFAULT NULL,
+	p_klucz varchar DEFAULT NULL, p_nazwa varchar DEFAULT NULL, p_opis varchar DEFAULT NULL,
+	p_odczyt varchar DEFAULT 'N', p_zmiana varchar DEFAULT 'N', p_dodawanie varchar DEFAULT 'N',
+	p_usuwanie varchar DEFAULT 'N', p_wykonanie varchar DEFAULT 'N')
+RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+	IF EXISTS (SELECT 1 FROM operacje WHERE klucz = p_klucz AND id_operacji <> p_id_operacji) THEN
+		RAISE EXCEPTION 'Klucz % jest już użyty w drzewie praw', p_klucz;
+	END IF;
+	IF EXISTS (SELECT 1 FROM operacje WHERE id_operacji = p_id_operacji) THEN
+		UPDATE operacje SET id_operacji_nadrz = p_id_operacji_nadrz, typ = p_typ, klucz = p_klucz, nazwa = p_nazwa, opis = p_opis
+		WHERE id_operacji = p_id_operacji;
+	ELSE
+		INSERT INTO operacje VALUES (p_id_operacji, p_id_operacji_nadrz, p_typ, p_klucz, p_nazwa, p_opis);
+		IF 'T' IN (p_odczyt, p_zmiana, p_dodawanie, p_usuwanie, p_wykonanie) THEN
+			INSERT INTO uzytk_prawa
+			SELECT id_uzytkownika, id_firmy, p_id_operacji, coalesce(p_odczyt, 'N'), coalesce(p_zmiana, 'N'),
+				coalesce(p_dodawanie, 'N'), coalesce(p_usuwanie, 'N'), coalesce(p_wykonanie, 'N')
+			FROM uzytkownicy_firmy;
+		END IF;
+	END IF;
+END $$;
+
+-- Deletes a leaf of the rights tree with the users' and groups' rights to it (FormPrawa "Usuń").
+CREATE FUNCTION w_prawa_usun(p_id_operacji uuid)
+RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+	IF EXISTS (SELECT 1 FROM operacje WHERE id_operacji_nadrz = p_id_operacji) THEN
+		RAISE EXCEPTION 'Prawo ma pozycje podrzędne; najpierw usuń je';
+	END IF;
+	DELETE FROM operacje WHERE id_operacji = p_id_operacji;
+	IF NOT FOUND THEN
+		RAISE EXCEPTION 'Prawo nie istnieje (usunięte wcześniej?)';
+	END IF;
+END $$;
+
+-- Toolbar options: all, or the one asked for (FormOpcjeLista, FormOpcjeSzczegoly, the option pickers).
+-- INDEKS is numeric text, so it is sorted as a number.
+CREATE FUNCTION w_opcje_lista(p_id_opcji uuid DEFAULT NULL)
+RETURNS TABLE ("ID_OPCJI" uuid, "NAZWA" varchar, "AKCJA" varchar, "INDEKS" varchar)
+LANGUAGE sql AS $$
+	SELECT id_opcji, nazwa, akcja, indeks FROM opcje
+	WHERE p_id_opcji IS NULL OR id_opcji = p_id_opcji
+	ORDER BY lpad(indeks, 20), nazwa;
+$$;
+
+-- Saves an option (FormOpcjeSzczegoly, insert and update alike). The pickers tell options apart by
+-- name and a group's option order is its INDEKS, so the name is unique and INDEKS a number.
+CREATE FUNCTION w_opcje_edycja(p_id_opcji uuid, p_nazwa varchar DEFAULT NULL, p_akcja varchar DEFAULT NULL, p_indeks varchar DEFAULT NULL)
+RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+	IF coalesce(p_indeks, '') !~ '^[0-9]{1,9}$' THEN
+		RAISE EXCEPTION 'Indeks opcji musi być liczbą (jest "%")', p_indeks;
+	END IF;
+	IF EXISTS (SELECT 1 FROM opcje WHERE upper(nazwa) = upper(p_nazwa) AND id_opcji <> p_id_opcji) THEN
+		RAISE EXCEPTION 'Opcja o nazwie % już istnieje', p_nazwa;
+	END IF;
+	INSERT INTO opcje VALUES (p_id_opcji, p_nazwa, p_akcja, p_indeks)
+	ON CONFLICT (id_opcji) DO UPDATE SET nazwa = p_nazwa, akcja = p_akcja, indeks = p_indeks;
+END $$;
+
+-- Deletes an option with its users' and groups' assignments (FormOpcjeLista "Usuń").
+CREATE FUNCTION w_opcje_usun(p_id_opcji uuid)
+RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+	DELETE FROM opcje WHERE id_opcji = p_id_opcji;
+	IF NOT FOUND THEN
+		RAISE EXCEPTION 'Opcja nie istnieje (usunięta wcześniej?)';
+	END IF;
+END $$;
+
+-- A user's toolbar options in a firm, in their order (OpcjeUzytkownika).
+CREATE FUNCTION w_opcje_uzytkownicy_lista(p_id_uzytkownika uuid, p_id_firmy uuid)
+RETURNS TABLE ("ID_OPCJI" uuid, "NAZWA" varchar, "LP" integer, "INDEKS" varchar, "AKCJA" varchar)
+LANGUAGE sql AS $$
+	SELECT o.id_opcji, o.nazwa, u.lp, o.indeks, o.akcja
+	FROM opcje_uzytk u JOIN opcje o ON o.id_opcji = u.id_opcji
+	WHERE u.id_uzytkownika = p_id_uzytkownika AND u.id_firmy = p_id_firmy
+	ORDER BY u.lp, o.nazwa;
+$$;
+
+-- Saving a user's options replaces them all: this clears them, W_OPCJE_UZYTK_DODAJ adds each back.
+CREATE FUNCTION w_opcje_uzytk_usun_wszystkie(p_id_uzytkownika uuid, p_id_firmy uuid)
+RETURNS void LANGUAGE sql AS $$
+	DELETE FROM opcje_uzytk WHERE id_uzytkownika = p_id_uzytkownika AND id_firmy = p_id_firmy;
+$$;
+
+CREATE FUNCTION w_opcje_uzytk_dodaj(p_id_uzytkownika uuid, p_id_opcji uuid, p_lp integer DEFAULT NULL, p_id_firmy uuid DEFAULT NULL)
+RETURNS void LANGUAGE sql AS $$
+	INSERT INTO opcje_uzytk VALUES (p_id_uzytkownika, p_id_firmy, p_id_opcji, p_lp)
+	ON CONFLICT (id_uzytkownika, id_firmy, id_opcji) DO UPDATE SET lp = p_lp;
+$$;
+
+-- A user group's toolbar options (GrupyUzytkownikowOpcje, tab "Opcje" of the group form); each move
+-- is saved at once, even before a new group itself.
+CREATE FUNCTION w_opcje_grupy_lista(p_id_drzewa uuid)
+RETURNS TABLE ("ID_OPCJI" uuid, "NAZWA" varchar, "ID_DRZEWA" uuid, "INDEKS" varchar)
+LANGUAGE sql AS $$
+	SELECT o.id_opcji, o.nazwa, g.id_drzewa, o.indeks
+	FROM opcje_grupy g JOIN opcje o ON o.id_opcji = g.id_opcji
+	WHERE g.id_drzewa = p_id_drzewa
+	ORDER BY g.lp, o.nazwa;
+$$;
+
+CREATE FUNCTION w_opcje_grupy_dodaj(p_id_drzewa uuid, p_id_opcji uuid, p_lp integer DEFAULT NULL)
+RETURNS void LANGUAGE sql AS $$
+	INSERT INTO opcje_grupy VALUES (p_id_drzewa, p_id_opcji, p_lp)
+	ON CONFLICT (id_drzewa, id_opcji) DO UPDATE SET lp = p_lp;
+$$;
+
+CREATE FUNCTION w_opcje_grupy_usun(p_id_drzewa uuid, p_id_opcji uuid)
+RETURNS void LANGUAGE sql AS $$
+	DELETE FROM opcje_grupy WHERE id_drzewa = p_id_drzewa AND id_opcji = p_id_opcji;
+$$;
+
+-- Seed: the toolbar options of the administration forms (INDEKS = the picture's number).
+INSERT INTO opcje VALUES
+	('00000000-0000-0000-0000-000000002001', 'Użytkownicy', 'actUzytkownicy', '0'),
+	('00000000-0000-0000-0000-000000002002', 'Grupy użytkowników', 'actGrupyUzytkownikow', '1'),
+	('00000000-0000-0000-0000-000000002003', 'Prawa', 'actPrawa', '2'),
+	('00000000-0000-0000-0000-000000002004', 'Opcje', 'actOpcje', '3'),
+	('00000000-0000-0000-0000-000000002005', 'Konfiguracja', 'actKonfiguracja', '4');
 -- (end of rights and options)
 
 -- ===== Table dictionary, log-switch history, table log: W_S_TABELE_*, W_HISTORIA_WLACZEN_LOGU_LISTA, W_LOG_TABEL_ODCZYT =====

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using Przyklad;
 
 namespace Tests
@@ -67,6 +68,8 @@ namespace Tests
 
 		public void Dispose()
 		{
+			// The database goes: later tests' error messages must not log to it (OknoKomunikatu reads CONNECTION_STRING).
+			Parametry.PodlaczInstancje().Ustaw("CONNECTION_STRING", null);
 			Baza.Skalar("DROP DATABASE IF EXISTS " + Baza.Nazwa + " WITH (FORCE)", "MASTER");
 		}
 	}

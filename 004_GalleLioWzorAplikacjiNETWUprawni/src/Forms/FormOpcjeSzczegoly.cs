@@ -57,11 +57,11 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 					daOpcje.Fill(dsOpcje);
 					GalleLio.Forms.KolorujWymagane(pnGlowny);
 				    break;
-		        // The ID_OPCJI parameter is ignored here. A fresh Guid is stored as parameter
-		        // "id".
+		        // The ID_OPCJI parameter is ignored here. A fresh Guid replaces it, so the list
+		        // reads back the id of the new option.
 		        case GalleLio.Forms.AkcjaOtwierania.actDodaj:
                     idOpcji = Guid.NewGuid().ToString();
-                    UstawParametr("id",idOpcji);
+                    UstawParametr("ID_OPCJI",idOpcji);
 					daOpcje.SelectCommand.Parameters["@P_ID_OPCJI"].Value=new Guid(idOpcji);
 					// Empty strings make the bound boxes start blank. Rows.Add marks the row
 					// Added, so Update runs the insert command.
@@ -379,7 +379,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 				return;
 			}
 			// Only "Yes" closes, and nothing is saved. Any other answer keeps the dialog open.
-			DialogResult wynikDialogu=GalleLio.Windows.Forms.OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?",
+			DialogResult wynikDialogu=GalleLio.Windows.Forms.OknoKomunikatu.Wyswietl("Chcesz zrezygnować z wprowadzonych zmian?",
 				"",GalleLio.Windows.Forms.OknoKomunikatu.Rodzaj.Pytanie);
 			if(wynikDialogu==DialogResult.Yes)
 			{
