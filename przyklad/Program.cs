@@ -27,6 +27,7 @@ namespace Przyklad
 				case "KDateEdit": kontrolka = PoleDaty(); break;
 				case "KDateTimePicker": kontrolka = WyborDaty(); break;
 				default:
+					if (Formularze.Otworz(nazwa)) return;
 					Console.Error.WriteLine("Użycie: Przyklad.exe KCalendar|KScheduleGrid|KTimeBar|KGrid|KMonthGrid|KDateEdit|KDateTimePicker");
 					return;
 			}
