@@ -169,6 +169,154 @@ LANGUAGE sql AS $$
 $$;
 
 -- ===== Users and user groups: W_UZYTK_*, W_FIRMY_PRZYPISZ_UZYTKOWNIKA, W_UZYTK_GRUPY_* =====
+
+-- Users of the firm (or, with no firm, of every firm), filtered by the prefixes the list sends ('Kow%').
+CREATE FUNCTION w_uzytk_lista(p_nazwisko varchar DEFAULT '%', p_id_kontrahenta varchar DEFAULT '%', p_login varchar DEFAULT '%',
+	p_id_firmy uuid DEFAULT NULL)
+RETURNS TABLE ("ID_UZYTKOWNIKA" uuid, "NAZWISKO" varchar, "IMIE" varchar, "LOGIN" varchar, "AKTYWNY" char, "ID_FIRMY" uuid)
+LANGUAGE sql AS $$
+	SELECT DISTINCT ON (u.nazwisko, u.imie, u.login, u.id_uzytkownika) u.id_uzytkownika, u.nazwisko, u.imie, u.login,
+		coalesce(uf.aktywny, 'N'), uf.id_firmy
+	FROM uzytkownicy u
+	LEFT JOIN uzytkownicy_firmy uf ON uf.id_uzytkownika = u.id_uzytkownika
+	WHERE u.nazwisko ILIKE coalesce(p_nazwisko, '%') AND u.login ILIKE coalesce(p_login, '%')
+		AND coalesce(u.id_kontrahenta, '') ILIKE coalesce(p_id_kontrahenta, '%')
+		AND (p_id_firmy IS NULL OR uf.id_firmy = p_id_firmy)
+	ORDER BY u.nazwisko, u.imie, u.login, u.id_uzytkownika, uf.aktywny DESC;
+$$;
+
+-- One user with the link to the firm: group, active flag; HASLO is returned because UPDATE sends it back.
+CREATE FUNCTION w_uzytk_szczeg(p_id_uzytkownika uuid, p_id_firmy uuid)
+RETURNS TABLE ("ID_UZYTKOWNIKA" uuid, "ID_FIRMY" uuid, "NAZWISKO" varchar, "IMIE" varchar, "LOGIN" varchar, "HASLO" varchar,
+	"AKTYWNY" char, "ADMINISTRATOR" char, "DATA_LOGOWANIA" timestamp, "ID_DRZEWA" uuid, "NAZWA_GRUPY" varchar)
+LANGUAGE sql AS $$
+	SELECT u.id_uzytkownika, p_id_firmy, u.nazwisko, u.imie, u.login, u.haslo, coalesce(uf.aktywny, 'N'), u.administrator,
+		u.data_logowania, uf.id_drzewa, g.nazwa
+	FROM uzytkownicy u
+	LEFT JOIN uzytkownicy_firmy uf ON uf.id_uzytkownika = u.id_uzytkownika AND uf.id_firmy = p_id_firmy
+	LEFT JOIN uzytk_grupy g ON g.id_drzewa = uf.id_drzewa
+	WHERE u.id_uzytkownika = p_id_uzytkownika;
+$$;
+
+-- The user's rights in the firm become those of their group's template.
+CREATE FUNCTION w_uzytk_prawa_przywroc(p_id_uzytkownika uuid, p_id_firmy uuid)
+RETURNS void LANGUAGE sql AS $$
+	DELETE FROM uzytk_prawa WHERE id_uzytkownika = p_id_uzytkownika AND id_firmy = p_id_firmy;
+	INSERT INTO uzytk_prawa (id_uzytkownika, id_firmy, id_operacji, odczyt, zmiana, dodawanie, usuwanie, wykonanie)
+	SELECT p_id_uzytkownika, p_id_firmy, gp.id_operacji, gp.odczyt, gp.zmiana, gp.dodawanie, gp.usuwanie, gp.wykonanie
+	FROM uzytkownicy_firmy uf JOIN grupy_prawa gp ON gp.id_drzewa = uf.id_drzewa
+	WHERE uf.id_uzytkownika = p_id_uzytkownika AND uf.id_firmy = p_id_firmy;
+$$;
+
+-- INSERT / UPDATE a user and their link to the firm; ZMIENHASLO sets the password only; DELETE takes the
+-- user out of the firm (with their rights and options there) and drops a user left in no firm.
+CREATE FUNCTION w_uzytk_edycja(p_id_uzytkownika uuid, p_login varchar DEFAULT NULL, p_haslo varchar DEFAULT NULL,
+	p_id_drzewa uuid DEFAULT NULL, p_id_firmy uuid DEFAULT NULL, p_aktywny varchar DEFAULT NULL, p_nazwisko varchar DEFAULT NULL,
+	p_imie varchar DEFAULT NULL, p_operacja varchar DEFAULT NULL)
+RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+	IF p_operacja IN ('INSERT', 'UPDATE') AND EXISTS (SELECT 1 FROM uzytkownicy
+			WHERE upper(login) = upper(p_login) AND id_uzytkownika <> p_id_uzytkownika) THEN
+		RAISE EXCEPTION 'Login % ma już inny użytkownik', p_login;
+	END IF;
+	IF p_operacja = 'INSERT' THEN
+		INSERT INTO uzytkownicy (id_uzytkownika, login, haslo, nazwisko, imie)
+		VALUES (p_id_uzytkownika, p_login, nullif(p_haslo, ''), p_nazwisko, p_imie);
+		INSERT INTO uzytkownicy_firmy VALUES (p_id_uzytkownika, p_id_firmy, p_id_drzewa, coalesce(p_aktywny, 'T'));
+	ELSIF p_operacja = 'UPDATE' THEN
+		UPDATE uzytkownicy SET login = p_login, nazwisko = p_nazwisko, imie = p_imie, haslo = coalesce(nullif(p_haslo, ''), haslo)
+		WHERE id_uzytkownika = p_id_uzytkownika;
+		INSERT INTO uzytkownicy_firmy VALUES (p_id_uzytkownika, p_id_firmy, p_id_drzewa, coalesce(p_aktywny, 'T'))
+		ON CONFLICT (id_uzytkownika, id_firmy) DO UPDATE SET id_drzewa = excluded.id_drzewa, aktywny = excluded.aktywny;
+	ELSIF p_operacja = 'ZMIENHASLO' THEN
+		UPDATE uzytkownicy SET haslo = p_haslo WHERE id_uzytkownika = p_id_uzytkownika;
+	ELSIF p_operacja = 'DELETE' THEN
+		DELETE FROM uzytk_prawa WHERE id_uzytkownika = p_id_uzytkownika AND id_firmy = p_id_firmy;
+		DELETE FROM opcje_uzytk WHERE id_uzytkownika = p_id_uzytkownika AND id_firmy = p_id_firmy;
+		DELETE FROM uzytkownicy_firmy WHERE id_uzytkownika = p_id_uzytkownika AND id_firmy = p_id_firmy;
+		DELETE FROM uzytkownicy u WHERE u.id_uzytkownika = p_id_uzytkownika
+			AND NOT EXISTS (SELECT 1 FROM uzytkownicy_firmy uf WHERE uf.id_uzytkownika = u.id_uzytkownika);
+	ELSE
+		RAISE EXCEPTION 'Nieznana operacja %', p_operacja;
+	END IF;
+END $$;
+
+-- A user of another firm joins this firm in the group given, with the group's rights.
+CREATE FUNCTION w_firmy_przypisz_uzytkownika(p_id_firmy uuid, p_id_uzytkownika uuid, p_id_drzewa uuid)
+RETURNS void LANGUAGE sql AS $$
+	INSERT INTO uzytkownicy_firmy VALUES (p_id_uzytkownika, p_id_firmy, p_id_drzewa, 'T')
+	ON CONFLICT (id_uzytkownika, id_firmy) DO UPDATE SET id_drzewa = excluded.id_drzewa, aktywny = 'T';
+	SELECT w_uzytk_prawa_przywroc(p_id_uzytkownika, p_id_firmy);
+$$;
+
+-- The user's rights flags (T/N) for one operation of the rights tree.
+CREATE FUNCTION w_uzytk_prawa_zapisz(p_id_uzytkownika uuid, p_id_operacji uuid, p_odczyt varchar, p_zmiana varchar,
+	p_dodawanie varchar, p_usuwanie varchar, p_wykonanie varchar, p_id_firmy uuid)
+RETURNS void LANGUAGE sql AS $$
+	INSERT INTO uzytk_prawa VALUES (p_id_uzytkownika, p_id_firmy, p_id_operacji, coalesce(p_odczyt, 'N'), coalesce(p_zmiana, 'N'),
+		coalesce(p_dodawanie, 'N'), coalesce(p_usuwanie, 'N'), coalesce(p_wykonanie, 'N'))
+	ON CONFLICT (id_uzytkownika, id_firmy, id_operacji) DO UPDATE SET odczyt = excluded.odczyt, zmiana = excluded.zmiana,
+		dodawanie = excluded.dodawanie, usuwanie = excluded.usuwanie, wykonanie = excluded.wykonanie;
+$$;
+
+-- The firm's group tree (roots have no ancestor), or the one group p_id_drzewa.
+CREATE FUNCTION w_uzytk_grupy_drzewo(p_id_uzytk uuid DEFAULT NULL, p_id_firmy uuid DEFAULT NULL, p_id_drzewa uuid DEFAULT NULL)
+RETURNS TABLE ("ID_DRZEWA" uuid, "ID_DRZEWA_PRZODKA" uuid, "NAZWA" varchar, "AKTYWNA" char, "ADMINISTRATORZY" char)
+LANGUAGE sql AS $$
+	SELECT id_drzewa, id_drzewa_przodka, nazwa, aktywna, administratorzy
+	FROM uzytk_grupy
+	WHERE id_firmy = p_id_firmy AND (p_id_drzewa IS NULL OR id_drzewa = p_id_drzewa)
+	ORDER BY nazwa;
+$$;
+
+CREATE FUNCTION w_uzytk_grupy_dodaj(p_id_drzewa uuid, p_id_drzewa_przodka uuid, p_nazwa varchar, p_aktywna varchar, p_id_firmy uuid)
+RETURNS void LANGUAGE sql AS $$
+	INSERT INTO uzytk_grupy (id_drzewa, id_drzewa_przodka, id_firmy, nazwa, aktywna)
+	VALUES (p_id_drzewa, p_id_drzewa_przodka, p_id_firmy, p_nazwa, coalesce(p_aktywna, 'T'));
+$$;
+
+CREATE FUNCTION w_uzytk_grupy_edycja(p_id_drzewa uuid, p_id_firmy uuid, p_nazwa varchar, p_aktywna varchar)
+RETURNS void LANGUAGE sql AS $$
+	UPDATE uzytk_grupy SET nazwa = p_nazwa, aktywna = coalesce(p_aktywna, 'T') WHERE id_drzewa = p_id_drzewa;
+$$;
+
+-- A group goes with its rights template and options; not while it has subgroups or users.
+CREATE FUNCTION w_uzytk_grupy_usun(p_id_drzewa uuid)
+RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+	IF EXISTS (SELECT 1 FROM uzytk_grupy WHERE id_drzewa_przodka = p_id_drzewa) THEN
+		RAISE EXCEPTION 'Grupa ma podgrupy, nie można jej usunąć';
+	END IF;
+	IF EXISTS (SELECT 1 FROM uzytkownicy_firmy WHERE id_drzewa = p_id_drzewa) THEN
+		RAISE EXCEPTION 'Do grupy należą użytkownicy, nie można jej usunąć';
+	END IF;
+	DELETE FROM grupy_prawa WHERE id_drzewa = p_id_drzewa;
+	DELETE FROM opcje_grupy WHERE id_drzewa = p_id_drzewa;
+	DELETE FROM uzytk_grupy WHERE id_drzewa = p_id_drzewa;
+END $$;
+
+-- The rights tree with the group's template flags (T/N); PRAWA_WLASNE is the mask the flags may be set within.
+CREATE FUNCTION w_uzytk_grupy_prawa_drzewo(p_id_drzewa uuid, p_id_firmy uuid DEFAULT NULL)
+RETURNS TABLE ("ID_OPERACJI" uuid, "ID_OPERACJI_NADRZ" uuid, "TYP" char, "ODCZYT" char, "ZMIANA" char, "DODAWANIE" char,
+	"USUWANIE" char, "WYKONANIE" char, "PRAWA_WLASNE" integer, "NAZWA" varchar, "OPIS" varchar)
+LANGUAGE sql AS $$
+	SELECT o.id_operacji, o.id_operacji_nadrz, o.typ, coalesce(g.odczyt, 'N'), coalesce(g.zmiana, 'N'), coalesce(g.dodawanie, 'N'),
+		coalesce(g.usuwanie, 'N'), coalesce(g.wykonanie, 'N'), 31, o.nazwa, o.opis
+	FROM operacje o
+	LEFT JOIN grupy_prawa g ON g.id_operacji = o.id_operacji AND g.id_drzewa = p_id_drzewa
+	ORDER BY o.nazwa;
+$$;
+
+-- A group's template flags for one operation (a new group's template is saved before the group).
+CREATE FUNCTION w_uzytk_grupy_prawa_zapisz(p_id_drzewa uuid, p_id_operacji uuid, p_odczyt varchar, p_zmiana varchar,
+	p_dodawanie varchar, p_usuwanie varchar, p_wykonanie varchar, p_id_firmy uuid DEFAULT NULL)
+RETURNS void LANGUAGE sql AS $$
+	INSERT INTO grupy_prawa VALUES (p_id_drzewa, p_id_operacji, coalesce(p_odczyt, 'N'), coalesce(p_zmiana, 'N'),
+		coalesce(p_dodawanie, 'N'), coalesce(p_usuwanie, 'N'), coalesce(p_wykonanie, 'N'))
+	ON CONFLICT (id_drzewa, id_operacji) DO UPDATE SET odczyt = excluded.odczyt, zmiana = excluded.zmiana,
+		dodawanie = excluded.dodawanie, usuwanie = excluded.usuwanie, wykonanie = excluded.wykonanie;
+$$;
+
 -- (end of users and user groups)
 
 -- ===== Rights and options dictionaries, toolbar options: W_PRAWA_*, W_OPCJE_* =====

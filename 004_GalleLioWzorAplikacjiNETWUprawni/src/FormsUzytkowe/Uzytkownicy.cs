@@ -109,6 +109,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 					dr["ADMINISTRATOR"] = "N";
 					dsUzytkownicy.W_UZYTK_SZCZEG.Rows.Add(dr);					
 
+					// Login nowego użytkownika trzeba wpisać (jest wymagany); zmienić można go tylko przy dodawaniu.
+					tbLogin.ReadOnly = false;
 					this.cbAktywny.Checked = true;
 					GalleLio.Forms.KolorujWymagane(this);
 					break;
@@ -857,7 +859,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 
 		private void tbLogin_BackColorChanged(object sender, System.EventArgs e)
 		{
-			tbLogin.BackColor = Colors.KolorPolaNieAktywnego;
+			if (tbLogin.ReadOnly)
+				tbLogin.BackColor = Colors.KolorPolaNieAktywnego;
 		}
 
 		private void actZmienHaslo_OnExecute(object sender, System.EventArgs e)
