@@ -460,4 +460,199 @@ INSERT INTO opcje VALUES
 -- (end of table dictionary and logs)
 
 -- ===== Configuration options, Parametry's options, error log: W_KONFIG_*, W_OPCJA_ODCZYT, W_S_POZIOMOW_UPRAWNIEN_LISTA, W_BLEDY =====
+
+-- Access levels that an option's value may require.
+CREATE TABLE s_poziomy_uprawnien (
+	symbol_poz_upr varchar(5) PRIMARY KEY,
+	nazwa varchar(100) NOT NULL
+);
+
+-- Groups of configuration options: DLA_KOGO 'U' per user, 'G' company-wide; one tab each, in LP order.
+CREATE TABLE konfig_grupy (
+	id_grupy uuid PRIMARY KEY,
+	nazwa varchar(100) NOT NULL,
+	dla_kogo char(1) NOT NULL CHECK (dla_kogo IN ('U', 'G')),
+	lp integer
+);
+
+-- Configuration options. KONTROLKA is the value editor: H shortcut, E text, P password, B check box (T/N),
+-- M memo, D date, I integer, R real, C list from the query WARUNEK1. WARUNEK2: 'min;max' (I), 'min;max;decimals' (R),
+-- 'code column;shown column' (C). TABELA/POLE: the table and column a value must be found in (Parametry.ZapiszOpcje).
+CREATE TABLE konfig_opcje (
+	id_opcji uuid PRIMARY KEY,
+	id_grupy uuid NOT NULL REFERENCES konfig_grupy,
+	nazwa varchar(50) NOT NULL UNIQUE,
+	opis varchar(2000),
+	opis_krotki varchar(200),
+	kontrolka char(1) NOT NULL,
+	typ_wartosci varchar(4),
+	edycja_dostepna char(1) NOT NULL DEFAULT 'T',
+	warunek1 varchar(2000),
+	warunek2 varchar(200),
+	tabela varchar(100),
+	pole varchar(100),
+	online_wymagane boolean NOT NULL DEFAULT false,
+	wartosc_domyslna varchar(2000),
+	wartosc_wyswietl_domyslna varchar(2000),
+	symbol_poz_upr varchar(5) REFERENCES s_poziomy_uprawnien,
+	lp integer
+);
+
+-- A user's values of the per-user options (KonfiguracjaOpcjiUzytkownikow reads this table directly for shortcuts).
+CREATE TABLE konfig_uzytk (
+	id_opcji uuid NOT NULL REFERENCES konfig_opcje ON DELETE CASCADE,
+	id_uzytkownika uuid NOT NULL REFERENCES uzytkownicy ON DELETE CASCADE,
+	id_firmy uuid NOT NULL REFERENCES firmy,
+	wartosc varchar(2000),
+	wartosc_wyswietl varchar(2000),
+	symbol_poz_upr varchar(5) REFERENCES s_poziomy_uprawnien,
+	PRIMARY KEY (id_opcji, id_uzytkownika, id_firmy)
+);
+
+-- A firm's values of the company-wide options.
+CREATE TABLE konfig_firmy (
+	id_opcji uuid NOT NULL REFERENCES konfig_opcje ON DELETE CASCADE,
+	id_firmy uuid NOT NULL REFERENCES firmy,
+	wartosc varchar(2000),
+	wartosc_wyswietl varchar(2000),
+	symbol_poz_upr varchar(5) REFERENCES s_poziomy_uprawnien,
+	PRIMARY KEY (id_opcji, id_firmy)
+);
+
+-- The error log: every error message box writes a row (OknoKomunikatu).
+CREATE TABLE bledy (
+	id_bledu uuid PRIMARY KEY,
+	data timestamp NOT NULL DEFAULT now(),
+	miejsce varchar(256),
+	komunikat varchar(4000),
+	wersja varchar(12),
+	login varchar(128) NOT NULL DEFAULT current_user
+);
+
+CREATE FUNCTION w_konfig_grupy_lista(p_dla_kogo char)
+RETURNS TABLE ("ID_GRUPY" uuid, "NAZWA" varchar)
+LANGUAGE sql AS $$
+	SELECT id_grupy, nazwa FROM konfig_grupy WHERE dla_kogo = p_dla_kogo ORDER BY lp, nazwa;
+$$;
+
+-- The per-user options of a group with the user's value, else the default.
+CREATE FUNCTION w_konfig_opcje_uzytk_lista(p_id_grupy uuid, p_id_uzytkownika uuid)
+RETURNS TABLE ("ID_OPCJI" uuid, "NAZWA" varchar, "WARTOSC" varchar, "WARTOSC_WYSWIETL" varchar, "OPIS" varchar,
+	"OPIS_KROTKI" varchar, "KONTROLKA" char, "EDYCJA_DOSTEPNA" char, "WARUNEK2" varchar, "TYP_WARTOSCI" varchar,
+	"SYMBOL_POZ_UPR" varchar, "ID_UZYTKOWNIKA" uuid)
+LANGUAGE sql AS $$
+	SELECT o.id_opcji, o.nazwa, coalesce(k.wartosc, o.wartosc_domyslna), coalesce(k.wartosc_wyswietl, o.wartosc_wyswietl_domyslna),
+		o.opis, o.opis_krotki, o.kontrolka, o.edycja_dostepna, o.warunek2, o.typ_wartosci,
+		coalesce(k.symbol_poz_upr, o.symbol_poz_upr), p_id_uzytkownika
+	FROM konfig_opcje o
+	LEFT JOIN konfig_uzytk k ON k.id_opcji = o.id_opcji AND k.id_uzytkownika = p_id_uzytkownika
+		AND k.id_firmy = (SELECT uf.id_firmy FROM uzytkownicy_firmy uf WHERE uf.id_uzytkownika = p_id_uzytkownika ORDER BY uf.aktywny DESC LIMIT 1)
+	WHERE o.id_grupy = p_id_grupy
+	ORDER BY o.lp, o.nazwa;
+$$;
+
+-- The company-wide options of a group with the firm's value, else the default.
+CREATE FUNCTION w_konfig_opcje_globalne_lista(p_id_grupy uuid, p_id_firmy uuid, p_id_uzytkownika uuid DEFAULT NULL)
+RETURNS TABLE ("ID_OPCJI" uuid, "NAZWA" varchar, "WARTOSC" varchar, "WARTOSC_WYSWIETL" varchar, "OPIS" varchar,
+	"OPIS_KROTKI" varchar, "KONTROLKA" char, "EDYCJA_DOSTEPNA" char, "WARUNEK2" varchar, "TYP_WARTOSCI" varchar,
+	"SYMBOL_POZ_UPR" varchar)
+LANGUAGE sql AS $$
+	SELECT o.id_opcji, o.nazwa, coalesce(k.wartosc, o.wartosc_domyslna), coalesce(k.wartosc_wyswietl, o.wartosc_wyswietl_domyslna),
+		o.opis, o.opis_krotki, o.kontrolka, o.edycja_dostepna, o.warunek2, o.typ_wartosci,
+		coalesce(k.symbol_poz_upr, o.symbol_poz_upr)
+	FROM konfig_opcje o
+	LEFT JOIN konfig_firmy k ON k.id_opcji = o.id_opcji AND k.id_firmy = p_id_firmy
+	WHERE o.id_grupy = p_id_grupy
+	ORDER BY o.lp, o.nazwa;
+$$;
+
+-- An option's list query (WARUNEK1) and the table and column its value must be found in.
+CREATE FUNCTION w_konfig_opcja_szczeg(p_id_opcji uuid, p_id_uzytkownika uuid DEFAULT NULL,
+	OUT p_warunek1 varchar, OUT p_tabela varchar, OUT p_pole varchar)
+LANGUAGE plpgsql AS $$
+BEGIN
+	SELECT warunek1, tabela, pole INTO p_warunek1, p_tabela, p_pole FROM konfig_opcje WHERE id_opcji = p_id_opcji;
+	IF NOT FOUND THEN
+		RAISE EXCEPTION 'Nie ma opcji konfiguracji %', p_id_opcji;
+	END IF;
+END $$;
+
+-- Saves an option's value: a company-wide option's for the firm, a per-user option's for the user in the firm.
+CREATE FUNCTION w_konfig_opcja_zapisz(p_id_opcji uuid, p_wartosc varchar DEFAULT NULL, p_wartosc_wyswietl varchar DEFAULT NULL,
+	p_id_uzytkownika uuid DEFAULT NULL, p_id_firmy uuid DEFAULT NULL, p_symbol_poz_upr varchar DEFAULT NULL)
+RETURNS void LANGUAGE plpgsql AS $$
+DECLARE
+	v_dla_kogo char(1);
+BEGIN
+	SELECT g.dla_kogo INTO v_dla_kogo FROM konfig_opcje o JOIN konfig_grupy g ON g.id_grupy = o.id_grupy WHERE o.id_opcji = p_id_opcji;
+	IF NOT FOUND THEN
+		RAISE EXCEPTION 'Nie ma opcji konfiguracji %', p_id_opcji;
+	END IF;
+	IF v_dla_kogo = 'G' THEN
+		INSERT INTO konfig_firmy VALUES (p_id_opcji, p_id_firmy, p_wartosc, p_wartosc_wyswietl, p_symbol_poz_upr)
+		ON CONFLICT (id_opcji, id_firmy) DO UPDATE SET wartosc = excluded.wartosc,
+			wartosc_wyswietl = excluded.wartosc_wyswietl, symbol_poz_upr = excluded.symbol_poz_upr;
+	ELSE
+		IF p_id_uzytkownika IS NULL THEN
+			RAISE EXCEPTION 'Nie podano użytkownika dla opcji %', p_id_opcji;
+		END IF;
+		INSERT INTO konfig_uzytk VALUES (p_id_opcji, p_id_uzytkownika, p_id_firmy, p_wartosc, p_wartosc_wyswietl, p_symbol_poz_upr)
+		ON CONFLICT (id_opcji, id_uzytkownika, id_firmy) DO UPDATE SET wartosc = excluded.wartosc,
+			wartosc_wyswietl = excluded.wartosc_wyswietl, symbol_poz_upr = excluded.symbol_poz_upr;
+	END IF;
+END $$;
+
+-- An option's value by name for the firm (its company value, else the default); no user is given.
+CREATE FUNCTION w_opcja_odczyt(p_id_firmy uuid, p_nazwa varchar, p_typ_wartosci varchar DEFAULT NULL,
+	OUT p_online_wymagane boolean, OUT p_wartosc varchar)
+LANGUAGE sql AS $$
+	SELECT o.online_wymagane, coalesce(k.wartosc, o.wartosc_domyslna)
+	FROM konfig_opcje o LEFT JOIN konfig_firmy k ON k.id_opcji = o.id_opcji AND k.id_firmy = p_id_firmy
+	WHERE upper(o.nazwa) = upper(p_nazwa);
+$$;
+
+CREATE FUNCTION w_s_poziomow_uprawnien_lista(p_symbol_poz_upr varchar DEFAULT NULL)
+RETURNS TABLE ("SYMBOL_POZ_UPR" varchar, "NAZWA" varchar)
+LANGUAGE sql AS $$
+	SELECT symbol_poz_upr, nazwa FROM s_poziomy_uprawnien
+	WHERE p_symbol_poz_upr IS NULL OR symbol_poz_upr = p_symbol_poz_upr ORDER BY symbol_poz_upr;
+$$;
+
+CREATE FUNCTION w_bledy(p_id_bledu uuid, p_miejsce varchar DEFAULT NULL, p_komunikat varchar DEFAULT NULL, p_wersja varchar DEFAULT NULL)
+RETURNS void LANGUAGE sql AS $$
+	INSERT INTO bledy (id_bledu, miejsce, komunikat, wersja) VALUES (p_id_bledu, left(p_miejsce, 256), left(p_komunikat, 4000), left(p_wersja, 12));
+$$;
+
+-- Seed: access levels, one group of company options and two of user options, with every kind of value editor.
+INSERT INTO s_poziomy_uprawnien VALUES ('ADM', 'Administrator'), ('KIER', 'Kierownik'), ('UZYT', 'Użytkownik');
+INSERT INTO konfig_grupy VALUES
+	('00000000-0000-0000-0000-000000002001', 'Firma', 'G', 1),
+	('00000000-0000-0000-0000-000000002002', 'Ogólne', 'U', 1),
+	('00000000-0000-0000-0000-000000002003', 'Skróty klawiszowe', 'U', 2);
+INSERT INTO konfig_opcje (id_opcji, id_grupy, lp, nazwa, opis_krotki, opis, kontrolka, typ_wartosci, warunek1, warunek2, tabela, pole,
+	wartosc_domyslna, wartosc_wyswietl_domyslna, symbol_poz_upr) VALUES
+	('00000000-0000-0000-0000-000000002101', '00000000-0000-0000-0000-000000002001', 1, 'NAZWA_FIRMY', 'Nazwa firmy',
+		'Nazwa firmy drukowana na wydrukach', 'E', NULL, NULL, NULL, NULL, NULL, 'Firma', 'Firma', 'ADM'),
+	('00000000-0000-0000-0000-000000002102', '00000000-0000-0000-0000-000000002001', 2, 'DNI_PRZECHOWYWANIA_LOGU', 'Dni przechowywania logu',
+		'Po ilu dniach usuwać wpisy z logu tabel (1-90)', 'I', 'I', NULL, '1;90', NULL, NULL, '30', '30', 'ADM'),
+	('00000000-0000-0000-0000-000000002103', '00000000-0000-0000-0000-000000002001', 3, 'RABAT_MAKSYMALNY', 'Rabat maksymalny (%)',
+		'Największy rabat, jaki można udzielić (0-50, dwa miejsca po przecinku)', 'R', 'R', NULL, '0;50;2', NULL, NULL, '5', '5', 'KIER'),
+	('00000000-0000-0000-0000-000000002104', '00000000-0000-0000-0000-000000002001', 4, 'DATA_ZAMKNIECIA', 'Data zamknięcia okresu',
+		'Dokumentów sprzed tej daty nie można zmieniać', 'D', NULL, NULL, NULL, NULL, NULL, '2024-01-01', '2024-01-01', 'ADM'),
+	('00000000-0000-0000-0000-000000002105', '00000000-0000-0000-0000-000000002001', 5, 'GRUPA_NOWYCH_UZYTKOWNIKOW', 'Grupa nowych użytkowników',
+		'Grupa, do której trafiają nowi użytkownicy', 'C', NULL,
+		'SELECT id_drzewa AS "ID_DRZEWA", nazwa AS "NAZWA" FROM uzytk_grupy ORDER BY nazwa', 'ID_DRZEWA;NAZWA', 'uzytk_grupy', 'id_drzewa',
+		'00000000-0000-0000-0000-000000000010', 'Administratorzy', 'ADM'),
+	('00000000-0000-0000-0000-000000002106', '00000000-0000-0000-0000-000000002001', 6, 'HASLO_SMTP', 'Hasło serwera poczty',
+		'Hasło do serwera poczty wychodzącej', 'P', NULL, NULL, NULL, NULL, NULL, '', '*****', 'ADM'),
+	('00000000-0000-0000-0000-000000002201', '00000000-0000-0000-0000-000000002002', 1, 'POTWIERDZAJ_USUWANIE', 'Potwierdzaj usuwanie',
+		'Pytaj przed usunięciem rekordu', 'B', NULL, NULL, NULL, NULL, NULL, 'T', 'Tak', 'UZYT'),
+	('00000000-0000-0000-0000-000000002202', '00000000-0000-0000-0000-000000002002', 2, 'PODPIS', 'Podpis',
+		'Podpis dołączany do wysyłanych wiadomości', 'M', NULL, NULL, NULL, NULL, NULL, '', '', 'UZYT'),
+	('00000000-0000-0000-0000-000000002203', '00000000-0000-0000-0000-000000002002', 3, 'LICZBA_OSTATNICH', 'Liczba ostatnich dokumentów',
+		'Ile ostatnio otwieranych dokumentów pokazywać (0-20)', 'I', 'I', NULL, '0;20', NULL, NULL, '5', '5', 'UZYT'),
+	('00000000-0000-0000-0000-000000002301', '00000000-0000-0000-0000-000000002003', 1, 'SKROT_NOWY', 'Nowy rekord',
+		'Klawisz dodania nowego rekordu', 'H', NULL, NULL, NULL, NULL, NULL, 'Ins', 'Ins', 'UZYT'),
+	('00000000-0000-0000-0000-000000002302', '00000000-0000-0000-0000-000000002003', 2, 'SKROT_ZAPISZ', 'Zapisz',
+		'Klawisz zapisania zmian', 'H', NULL, NULL, NULL, NULL, NULL, 'F2', 'F2', 'UZYT');
 -- (end of configuration and errors)

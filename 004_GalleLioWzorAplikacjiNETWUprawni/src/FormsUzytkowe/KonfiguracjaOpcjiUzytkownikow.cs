@@ -202,9 +202,6 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			this.dgKonfigOpcje.RowSelect = false;
 			this.dgKonfigOpcje.Size = new System.Drawing.Size(536, 176);
 			this.dgKonfigOpcje.TabIndex = 0;
-			this.dgKonfigOpcje.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
-                                                                                                         this.tsKonfigOpcje,
-                                                                                                         this.tsKonfigOpcjeGlobalne});
 			this.dgKonfigOpcje.Tabs = false;
 			// 
 			// tsKonfigOpcje
@@ -314,6 +311,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   this.tsKonfigOpcjeGlobalne.InactiveSelectionBackColor = System.Drawing.Color.AliceBlue; 
                   this.tsKonfigOpcjeGlobalne.InactiveSelectionForeColor = System.Drawing.Color.Black;
 			this.tsKonfigOpcjeGlobalne.MappingName = "W_KONFIG_OPCJE_GLOBALNE_LISTA";
+			// Dodane dopiero po nadaniu obu MappingName: Mono nie przyjmuje dwóch stylów o pustej nazwie (.NET je przyjmuje).
+			this.dgKonfigOpcje.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
+                                                                                                         this.tsKonfigOpcje,
+                                                                                                         this.tsKonfigOpcjeGlobalne});
 			this.tsKonfigOpcjeGlobalne.ReadOnly = true;
 			this.tsKonfigOpcjeGlobalne.RowHeaderWidth = 15;
 			this.tsKonfigOpcjeGlobalne.RowMinHeight = 16;
