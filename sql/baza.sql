@@ -457,6 +457,135 @@ INSERT INTO opcje VALUES
 -- (end of rights and options)
 
 -- ===== Table dictionary, log-switch history, table log: W_S_TABELE_*, W_HISTORIA_WLACZEN_LOGU_LISTA, W_LOG_TABEL_ODCZYT =====
+-- The dictionary of tables whose changes may be logged: NAZWA is the table's name in the database,
+-- STAN 'T' while its log is switched on.
+CREATE TABLE s_tabele (
+	id_tabeli uuid PRIMARY KEY,
+	nazwa varchar(256) NOT NULL,
+	opis varchar(256),
+	stan char(1) NOT NULL DEFAULT 'N'
+);
+
+-- Who switched a table's log on ('T') or off ('N'), and when.
+CREATE TABLE historia_wlaczen_logu (
+	id serial PRIMARY KEY,
+	id_tabeli uuid NOT NULL REFERENCES s_tabele ON DELETE CASCADE,
+	data timestamp NOT NULL DEFAULT now(),
+	stan char(1) NOT NULL,
+	id_uzytkownika uuid
+);
+
+-- The log of changes: the row as it was before an update ('U') or a delete ('D'), its primary key
+-- columns in KLUCZ and the other columns in TRESC (column -> value), and who changed it.
+CREATE TABLE log_tabel (
+	id bigserial PRIMARY KEY,
+	tabela varchar(256) NOT NULL,
+	operacja char(1) NOT NULL,
+	data timestamp NOT NULL DEFAULT now(),
+	id_uzytkownika uuid,
+	klucz json,
+	tresc json
+);
+
+-- The application user of the current SQL login (the application connects as the user's own login).
+CREATE FUNCTION log_tabel_uzytkownik() RETURNS uuid LANGUAGE sql STABLE AS $$
+	SELECT id_uzytkownika FROM uzytkownicy WHERE lower(login) = lower(current_user::text);
+$$;
+
+-- The trigger that a switched-on log puts on its table; it writes only while the table's STAN is 'T'.
+CREATE FUNCTION log_tabel_zapisz() RETURNS trigger LANGUAGE plpgsql AS $$
+BEGIN
+	IF NOT EXISTS (SELECT 1 FROM s_tabele WHERE lower(nazwa) = TG_TABLE_NAME AND stan = 'T')
+		OR (TG_OP = 'UPDATE' AND OLD IS NOT DISTINCT FROM NEW) THEN
+		RETURN NULL;
+	END IF;
+	INSERT INTO log_tabel (tabela, operacja, id_uzytkownika, klucz, tresc)
+	SELECT TG_TABLE_NAME, left(TG_OP, 1), log_tabel_uzytkownik(),
+		json_object_agg(w.key, w.value) FILTER (WHERE k.attname IS NOT NULL),
+		json_object_agg(w.key, w.value) FILTER (WHERE k.attname IS NULL)
+	FROM json_each(to_json(OLD)) w
+	LEFT JOIN (SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY (i.indkey)
+		WHERE i.indrelid = TG_RELID AND i.indisprimary) k ON k.attname = w.key;
+	RETURN NULL;
+END $$;
+
+CREATE FUNCTION w_s_tabele_lista(p_id_tabeli uuid DEFAULT NULL)
+RETURNS TABLE ("ID_TABELI" uuid, "NAZWA" varchar, "OPIS" varchar, "STAN" char)
+LANGUAGE sql AS $$
+	SELECT id_tabeli, nazwa, opis, stan FROM s_tabele
+	WHERE p_id_tabeli IS NULL OR id_tabeli = p_id_tabeli
+	ORDER BY opis, nazwa;
+$$;
+
+-- INSERT/UPDATE/DELETE of a dictionary entry (@P_OPERACJA may come space-padded). A change of STAN is
+-- written to the history; switching on puts the log trigger on the table.
+CREATE FUNCTION w_s_tabele_batch(p_operacja varchar, p_id_tabeli uuid, p_nazwa varchar DEFAULT NULL,
+	p_opis varchar DEFAULT NULL, p_stan varchar DEFAULT NULL)
+RETURNS void LANGUAGE plpgsql AS $$
+DECLARE
+	stary_stan char(1);
+BEGIN
+	p_operacja := trim(p_operacja);
+	IF p_operacja = 'DELETE' THEN
+		DELETE FROM s_tabele WHERE id_tabeli = p_id_tabeli;
+		RETURN;
+	ELSIF p_operacja NOT IN ('INSERT', 'UPDATE') THEN
+		RAISE EXCEPTION 'Nieznana operacja %', p_operacja;
+	END IF;
+	p_nazwa := trim(p_nazwa);
+	IF coalesce(p_nazwa, '') = '' THEN
+		RAISE EXCEPTION 'Podaj nazwę tabeli w bazie.';
+	ELSIF EXISTS (SELECT 1 FROM s_tabele WHERE lower(nazwa) = lower(p_nazwa) AND id_tabeli <> p_id_tabeli) THEN
+		RAISE EXCEPTION 'Tabela % jest już w słowniku tabel.', p_nazwa;
+	ELSIF p_stan = 'T' AND to_regclass(format('%I', lower(p_nazwa))) IS NULL THEN
+		RAISE EXCEPTION 'W bazie nie ma tabeli %.', p_nazwa;
+	END IF;
+	SELECT stan INTO stary_stan FROM s_tabele WHERE id_tabeli = p_id_tabeli;
+	IF p_operacja = 'INSERT' THEN
+		INSERT INTO s_tabele VALUES (p_id_tabeli, p_nazwa, p_opis, coalesce(p_stan, 'N'));
+	ELSE
+		UPDATE s_tabele SET nazwa = p_nazwa, opis = p_opis, stan = coalesce(p_stan, 'N') WHERE id_tabeli = p_id_tabeli;
+	END IF;
+	IF coalesce(p_stan, 'N') IS DISTINCT FROM coalesce(stary_stan, 'N') THEN
+		INSERT INTO historia_wlaczen_logu (id_tabeli, stan, id_uzytkownika) VALUES (p_id_tabeli, coalesce(p_stan, 'N'), log_tabel_uzytkownik());
+	END IF;
+	IF p_stan = 'T' THEN
+		EXECUTE format('CREATE OR REPLACE TRIGGER log_tabel AFTER UPDATE OR DELETE ON %I FOR EACH ROW EXECUTE FUNCTION log_tabel_zapisz()', lower(p_nazwa));
+	END IF;
+END $$;
+
+CREATE FUNCTION w_historia_wlaczen_logu_lista(p_id_tabeli uuid)
+RETURNS TABLE ("DATA" timestamp, "STAN" char, "LOGIN" varchar, "NAZWISKO" varchar, "IMIE" varchar)
+LANGUAGE sql AS $$
+	SELECT h.data, h.stan, u.login, u.nazwisko, u.imie
+	FROM historia_wlaczen_logu h LEFT JOIN uzytkownicy u ON u.id_uzytkownika = h.id_uzytkownika
+	WHERE h.id_tabeli = p_id_tabeli ORDER BY h.data, h.id;
+$$;
+
+-- The log of a table's changes (every table when TABELA is not given). TRESC is <ROW COLUMN="value" .../>
+-- (upper-case column names, NULL columns left out as FOR XML RAW does); the key columns come first
+-- and only with POKAZ_KLUCZE 'T'.
+CREATE FUNCTION w_log_tabel_odczyt(id_uzytkownika uuid DEFAULT NULL, tabela varchar DEFAULT NULL,
+	operacja varchar DEFAULT NULL, data_od timestamp DEFAULT NULL, data_do timestamp DEFAULT NULL,
+	pokaz_klucze varchar DEFAULT 'T')
+RETURNS TABLE ("_LOGIN" varchar, "_NAZWISKO" varchar, "_IMIE" varchar, "_OPERACJA" char, "_DATA" timestamp,
+	"_ID_UZYTKOWNIKA" uuid, "TRESC" text)
+LANGUAGE sql AS $$
+	SELECT u.login, u.nazwisko, u.imie, l.operacja, l.data, l.id_uzytkownika,
+		'<ROW' || coalesce((SELECT string_agg(format(' %s="%s"', upper(w.key), replace(replace(replace(replace(w.value,
+				'&', '&amp;'), '<', '&lt;'), '>', '&gt;'), '"', '&quot;')), '' ORDER BY w.czesc, w.nr)
+			FROM (SELECT 1 AS czesc, * FROM json_each_text(l.klucz) WITH ORDINALITY k(key, value, nr)
+				WHERE w_log_tabel_odczyt.pokaz_klucze = 'T'
+				UNION ALL SELECT 2, * FROM json_each_text(l.tresc) WITH ORDINALITY t(key, value, nr)) w
+			WHERE w.value IS NOT NULL), '') || '/>'
+	FROM log_tabel l LEFT JOIN uzytkownicy u ON u.id_uzytkownika = l.id_uzytkownika
+	WHERE (w_log_tabel_odczyt.id_uzytkownika IS NULL OR l.id_uzytkownika = w_log_tabel_odczyt.id_uzytkownika)
+		AND (w_log_tabel_odczyt.tabela IS NULL OR lower(l.tabela) = lower(trim(w_log_tabel_odczyt.tabela)))
+		AND (w_log_tabel_odczyt.operacja IS NULL OR l.operacja = w_log_tabel_odczyt.operacja)
+		AND (w_log_tabel_odczyt.data_od IS NULL OR l.data >= w_log_tabel_odczyt.data_od)
+		AND (w_log_tabel_odczyt.data_do IS NULL OR l.data <= w_log_tabel_odczyt.data_do)
+	ORDER BY l.data, l.id;
+$$;
 -- (end of table dictionary and logs)
 
 -- ===== Configuration options, Parametry's options, error log: W_KONFIG_*, W_OPCJA_ODCZYT, W_S_POZIOMOW_UPRAWNIEN_LISTA, W_BLEDY =====

@@ -466,6 +466,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
       {
         btnUzytkownik.Enabled = false;
         tbUzytkownik.Text = "";
+        // "Dowolnego użytkownika" also drops the user chosen before from the filter.
+        idUzytkownika = null;
       }
       // Any change of filter shows the label saying the listed rows no longer match the
       // conditions. Loading hides it again.

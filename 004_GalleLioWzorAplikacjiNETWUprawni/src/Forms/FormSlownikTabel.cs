@@ -391,6 +391,9 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		/// </summary>
 		private void WczytajDane()
 		{
+			// The grid is unbound while the table is emptied and refilled (as in FormLogTabeli): Mono's
+			// DataGrid paints rows that are gone and stops following its current row.
+			dgSlownikTabel.DataSource = null;
 			// Cleared before refilling so a reload does not append duplicate rows.
 			if (dtSlownikTabel.Rows.Count != 0)
 				dtSlownikTabel.Clear();
