@@ -316,5 +316,21 @@ namespace Tests
 				});
 			}
 		}
+
+		[Fact]
+		public void KTimeBar_ShiftLeftPastStart_OdBeforeDo()
+		{
+			DateTime dzien = new DateTime(2024, 5, 6);
+			KTimeBar pasek = new KTimeBar { Data = dzien };
+			NaOknie(pasek, () =>
+			{
+				Klik(pasek, pasek[dzien.AddHours(12)]);
+				Klawisz(pasek, Keys.Shift | Keys.Left);
+				Klawisz(pasek, Keys.Shift | Keys.Left);
+				Assert.Equal(dzien.AddHours(11.5), pasek.Od);
+				Assert.Equal(dzien.AddHours(12.25), pasek.Do);
+				Assert.Equal(3, Enumerable.Range(0, 96).Count(k => pasek[k, 1].Selected));
+			});
+		}
 	}
 }

@@ -374,7 +374,8 @@ namespace GalleLio.Grids
 					&& poczSel.Row >= 0 
 					&& poczSel.Row < RowCount )
 				{
-					return((DateTimeCell)cells[poczSel.Col,poczSel.Row] ).Data;
+					CellPoz od = Odwrotnie ? koncSel : poczSel;
+					return((DateTimeCell)cells[od.Col,od.Row] ).Data;
 				}
 				else
 				{
@@ -426,7 +427,8 @@ namespace GalleLio.Grids
 					&& koncSel.Row >= 0 
 					&& koncSel.Row < RowCount)
 				{
-					return((DateTimeCell)cells[koncSel.Col,koncSel.Row] ).Data.AddMinutes(15);
+					CellPoz @do = Odwrotnie ? poczSel : koncSel;
+					return((DateTimeCell)cells[@do.Col,@do.Row] ).Data.AddMinutes(15);
 				}
 				else
 				{
@@ -466,6 +468,12 @@ namespace GalleLio.Grids
 		#endregion
 
 		#region methods
+
+		// The anchor poczSel lies after the moving end koncSel: dragged or Shift+arrowed leftwards.
+		private bool Odwrotnie
+		{
+			get {return poczSel.Row > koncSel.Row || poczSel.Row == koncSel.Row && poczSel.Col > koncSel.Col;}
+		}
 
 		public void CofnijSelekcje()
 		{
@@ -540,7 +548,8 @@ namespace GalleLio.Grids
 		}
 		protected override void UstawSelekcje()
 		{
-			// Assumes poczSel is not after koncSel; otherwise these loops select nothing.
+			// Locals named as the fields, so the loops run from the earlier end to the later one.
+			CellPoz poczSel = Odwrotnie ? this.koncSel : this.poczSel, koncSel = Odwrotnie ? this.poczSel : this.koncSel;
 			if(poczSel.Row == koncSel.Row)
 			{
 				for(int col = poczSel.Col;col<=koncSel.Col;col++)
