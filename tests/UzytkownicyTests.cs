@@ -416,5 +416,25 @@ namespace Tests
 			Assert.Contains("Żaden rekord nie został wybrany", okna);
 			Assert.Equal(new object[] { Ksiegowi, "Księgowi" }, new[] { "ID_DRZEWA", "NAZWA" }.Select(p => form.OdczytajParametr(p)));
 		}
+
+		[Fact]
+		public void Grupy_Edit_AnulujAsksToDropTheChanges()
+		{
+			Dane();
+			var okna = Grupy(f =>
+			{
+				Drzewo(f).SelectedNode = Drzewo(f).FindItem(Ksiegowi);
+				Klik(f, "btnEdytuj");
+			}, okno =>
+			{
+				if (!(okno is FormGrupyUzytkownikowSzczeg)) return DialogResult.Yes;
+				Wpisz(Okna.Pole<GrupyUzytkownikow>(okno, "grupyUzytkownikow"), "tbNazwa", "Kadry");
+				Okna.Klik(okno, "btnAnuluj");
+				return okno.DialogResult;
+			});
+			Assert.Contains("Chcesz zrezygnować z wprowadzonych zmian?", okna);
+			Assert.Equal("Księgowi", Sql("SELECT nazwa FROM uzytk_grupy WHERE id_drzewa = '" + Ksiegowi + "'"));
+		}
+
 	}
 }

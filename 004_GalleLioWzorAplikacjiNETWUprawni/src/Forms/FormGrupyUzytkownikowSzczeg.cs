@@ -235,7 +235,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
             }
             else
             {
-                DialogResult dialogResult = OknoKomunikatu.Wyswietl("Chcesz zapisać wprowadzone zmiany?", "",
+                DialogResult dialogResult = OknoKomunikatu.Wyswietl("Chcesz zrezygnować z wprowadzonych zmian?", "",
                     OknoKomunikatu.Rodzaj.Pytanie);
 
                 if (dialogResult == DialogResult.Yes)
