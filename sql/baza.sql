@@ -151,7 +151,8 @@ INSERT INTO uzytk_prawa SELECT '00000000-0000-0000-0000-000000000100', '00000000
 INSERT INTO grupy_prawa SELECT '00000000-0000-0000-0000-000000000010', id_operacji, 'T', 'T', 'T', 'T', 'T' FROM operacje;
 
 -- The rights tree with the user's rights in the firm (T/N), the mask of the user's group template
--- (ODCZYT 1, ZMIANA 2, DODAWANIE 4, USUWANIE 8, WYKONANIE 16) and the mask the user may be given.
+-- (ODCZYT 1, ZMIANA 2, DODAWANIE 4, USUWANIE 8, WYKONANIE 16) and the mask the user may be given,
+-- the same template's.
 CREATE FUNCTION w_uzytk_prawa_drzewo(p_id_uzytkownika uuid, p_id_firmy uuid)
 RETURNS TABLE ("ID_OPERACJI" uuid, "ID_OPERACJI_NADRZ" uuid, "TYP" char, "KLUCZ" varchar, "NAZWA" varchar, "OPIS" varchar,
 	"ODCZYT" char, "ZMIANA" char, "DODAWANIE" char, "USUWANIE" char, "WYKONANIE" char, "PRAWA_GRUPY" integer, "PRAWA_DOSTEPNE" integer)
@@ -160,7 +161,8 @@ LANGUAGE sql AS $$
 		coalesce(p.odczyt, 'N'), coalesce(p.zmiana, 'N'), coalesce(p.dodawanie, 'N'), coalesce(p.usuwanie, 'N'), coalesce(p.wykonanie, 'N'),
 		(CASE WHEN g.odczyt = 'T' THEN 1 ELSE 0 END) + (CASE WHEN g.zmiana = 'T' THEN 2 ELSE 0 END) + (CASE WHEN g.dodawanie = 'T' THEN 4 ELSE 0 END)
 			+ (CASE WHEN g.usuwanie = 'T' THEN 8 ELSE 0 END) + (CASE WHEN g.wykonanie = 'T' THEN 16 ELSE 0 END),
-		31
+		(CASE WHEN g.odczyt = 'T' THEN 1 ELSE 0 END) + (CASE WHEN g.zmiana = 'T' THEN 2 ELSE 0 END) + (CASE WHEN g.dodawanie = 'T' THEN 4 ELSE 0 END)
+			+ (CASE WHEN g.usuwanie = 'T' THEN 8 ELSE 0 END) + (CASE WHEN g.wykonanie = 'T' THEN 16 ELSE 0 END)
 	FROM operacje o
 	LEFT JOIN uzytk_prawa p ON p.id_operacji = o.id_operacji AND p.id_uzytkownika = p_id_uzytkownika AND p.id_firmy = p_id_firmy
 	LEFT JOIN uzytkownicy_firmy uf ON uf.id_uzytkownika = p_id_uzytkownika AND uf.id_firmy = p_id_firmy
@@ -295,7 +297,9 @@ BEGIN
 	DELETE FROM uzytk_grupy WHERE id_drzewa = p_id_drzewa;
 END $$;
 
--- The rights tree with the group's template flags (T/N); PRAWA_WLASNE is the mask the flags may be set within.
+-- The rights tree with the group's template flags (T/N); PRAWA_WLASNE is the mask the flags may be set within,
+-- the editor's own rights: 31 (all), since the procedure is given no user and the application connects with its one
+-- login, which holds every right.
 CREATE FUNCTION w_uzytk_grupy_prawa_drzewo(p_id_drzewa uuid, p_id_firmy uuid DEFAULT NULL)
 RETURNS TABLE ("ID_OPERACJI" uuid, "ID_OPERACJI_NADRZ" uuid, "TYP" char, "ODCZYT" char, "ZMIANA" char, "DODAWANIE" char,
 	"USUWANIE" char, "WYKONANIE" char, "PRAWA_WLASNE" integer, "NAZWA" varchar, "OPIS" varchar)

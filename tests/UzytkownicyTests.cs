@@ -436,5 +436,35 @@ namespace Tests
 			Assert.Equal("Księgowi", Sql("SELECT nazwa FROM uzytk_grupy WHERE id_drzewa = '" + Ksiegowi + "'"));
 		}
 
+		[Fact]
+		public void Uzytkownicy_Rights_OnlyTheGroupTemplatesCanBeTicked()
+		{
+			string operacja;
+			using (SqlConnection con = new SqlConnection(Baza.Polaczenie(app.Baza.Nazwa)))
+			using (SqlCommand cmd = new SqlCommand("UPDATE grupy_prawa SET usuwanie = 'N' WHERE id_drzewa = @g AND id_operacji = md5(@k)::uuid RETURNING id_operacji::text", con))
+			{
+				cmd.Parameters.AddWithValue("@g", new Guid(Admini));
+				cmd.Parameters.AddWithValue("@k", "ADM__UZYTKOWNICY");
+				con.Open();
+				operacja = (string)cmd.ExecuteScalar();
+			}
+			bool[] wlaczone = null;
+			Lista(f =>
+			{
+				Wiersz(f, "ADMIN");
+				Klik(f, "btnEdytuj");
+			}, okno =>
+			{
+				if (!(okno is FormUzytkownicySzczegoly)) return DialogResult.Yes;
+				((FormUzytkownicySzczegoly)okno).tcGlowny.SelectedIndex = 1;
+				var prawa = Okna.Pole<UzytkownicyPrawa>(okno, "uzytkownicyPrawa");
+				var drzewo = Okna.Pole<KTreeView>(prawa, "tvUzytkPrawa");
+				drzewo.SelectedNode = drzewo.FindItem(operacja);
+				Okna.Klik(prawa, "btnEdytuj");
+				wlaczone = new[] { "cbUzytkOdczyt", "cbUzytkZmiana", "cbUzytkDodawanie", "cbUzytkUsuwanie" }.Select(c => Okna.Pole<CheckBox>(prawa, c).Enabled).ToArray();
+				return DialogResult.Cancel;
+			});
+			Assert.Equal(new[] { true, true, true, false }, wlaczone);
+		}
 	}
 }
