@@ -433,7 +433,7 @@ namespace Tests
 				return okno.DialogResult;
 			});
 			Assert.Contains("Chcesz zrezygnować z wprowadzonych zmian?", okna);
-			Assert.Equal("Księgowi", Sql("SELECT nazwa FROM uzytk_grupy WHERE id_drzewa = '" + Ksiegowi + "'"));
+			Assert.Equal("Administratorzy,Księgowi", Sql("SELECT string_agg(nazwa, ',' ORDER BY nazwa) FROM uzytk_grupy"));
 		}
 
 		[Fact]
@@ -441,8 +441,9 @@ namespace Tests
 		{
 			string operacja;
 			using (SqlConnection con = new SqlConnection(Baza.Polaczenie(app.Baza.Nazwa)))
-			using (SqlCommand cmd = new SqlCommand("UPDATE grupy_prawa SET usuwanie = 'N' WHERE id_drzewa = @g AND id_operacji = md5(@k)::uuid RETURNING id_operacji::text", con))
+			using (SqlCommand cmd = new SqlCommand("UPDATE grupy_prawa SET usuwanie = @n WHERE id_drzewa = @g AND id_operacji = md5(@k)::uuid RETURNING id_operacji::text", con))
 			{
+				cmd.Parameters.AddWithValue("@n", "N");
 				cmd.Parameters.AddWithValue("@g", new Guid(Admini));
 				cmd.Parameters.AddWithValue("@k", "ADM__UZYTKOWNICY");
 				con.Open();
