@@ -66,6 +66,7 @@ namespace Tests
 		[InlineData(Identyfikator.Rodzaj.PESEL, "4405140135", false)]
 		[InlineData(Identyfikator.Rodzaj.NIP, "526-025-02-74", true)]
 		[InlineData(Identyfikator.Rodzaj.NIP, "1234563219", false)]
+		[InlineData(Identyfikator.Rodzaj.NIP, "1000000160", false)]
 		[InlineData(Identyfikator.Rodzaj.REGON, "732065814", true)]
 		[InlineData(Identyfikator.Rodzaj.REGON, "100000050", true)]
 		[InlineData(Identyfikator.Rodzaj.REGON, "123456786", false)]

@@ -93,9 +93,9 @@ namespace GalleLio
             //nie wszedlem w sekcje z return
             for (int i = 0; i < wagi.Length; i++)
                 sumaIloczynow += Convert.ToInt32(wagi[i].ToString()) * Convert.ToInt32(identyfikator[i].ToString());
-            // Weighted sum mod 11 mod 10 must equal the last digit. A remainder of 10 therefore
-            // maps to 0.
-            if (sumaIloczynow % 11 % 10 == Convert.ToInt32(identyfikator[identyfikator.Length - 1].ToString()))
+            // Weighted sum mod 11 must equal the last digit. A remainder of 10 maps to 0 for a
+            // REGON and makes a NIP invalid.
+            if (sumaIloczynow % 11 % (rodzaj == Identyfikator.Rodzaj.NIP ? 11 : 10) == Convert.ToInt32(identyfikator[identyfikator.Length - 1].ToString()))
                 return true;
             else
                 return false;
