@@ -143,5 +143,11 @@ namespace Tests
 			Assert.True(okno.IsDisposed);
 		}
 
+		[Fact]
+		public void Oblicz_RoundsAmountsBeyondInt()
+		{
+			Assert.Equal(30000000.0, Oblicz.RoundUp(30000000.0, 2));
+			Assert.Equal(30000000m, Oblicz.RoundUp(30000000m, 2));
+		}
 	}
 }

@@ -17,13 +17,12 @@ namespace GalleLio
         public static double RoundUp(double wartosc, int precyzja)
         {
             // Example: precyzja 2 gives factor 100. Half values round away from zero, so 2.345
-            // gives 234.5 + 0.5, which truncates to 235, then 2.35. The int cast overflows once
-            // wartosc * factor exceeds int range, about 21 million at 2 places.
+            // gives 234.5 + 0.5, which truncates to 235, then 2.35.
             int factor = (int)Math.Pow(10, precyzja);
             if (wartosc >= 0)
-                wartosc = (int)(wartosc * factor + 0.5);
+                wartosc = Math.Truncate(wartosc * factor + 0.5);
             else
-                wartosc = (int)(wartosc * factor - 0.5);
+                wartosc = Math.Truncate(wartosc * factor - 0.5);
             // Binary doubles may still show tiny representation errors after division.
             return wartosc / factor;
         }
@@ -36,13 +35,12 @@ namespace GalleLio
         /// <returns>wartosc zaokrąglona</returns>
         public static decimal RoundUp(decimal wartosc, int precyzja)
         {
-            // Same half-away-from-zero rule as the double overload. The (int) cast throws
-            // OverflowException for decimal values out of int range.
+            // Same half-away-from-zero rule as the double overload.
             int factor = (int)Math.Pow(10, precyzja);
             if (wartosc >= 0)
-                wartosc = (int)(wartosc * factor + Convert.ToDecimal(0.5));
+                wartosc = Math.Truncate(wartosc * factor + Convert.ToDecimal(0.5));
             else
-                wartosc = (int)(wartosc * factor - Convert.ToDecimal(0.5));
+                wartosc = Math.Truncate(wartosc * factor - Convert.ToDecimal(0.5));
             return wartosc / factor;
         }
 
