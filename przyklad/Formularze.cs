@@ -8,8 +8,8 @@ using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms;
 namespace Przyklad
 {
 	/// <summary>
-	/// "Przyklad.exe NazwaFormularza": logowanie w FormLogowanie (serwer, baza, login i hasło użytkownika
-	/// aplikacji), potem formularz 004 otwarty tak, jak otwiera go program wywołujący.
+	/// "Przyklad.exe NazwaFormularza": logowanie w FormLogowanie (serwer, baza, użytkownik z tabeli
+	/// użytkowników i jego hasło), potem formularz 004 otwarty tak, jak otwiera go program wywołujący.
 	/// </summary>
 	public static class Formularze
 	{

@@ -1,21 +1,26 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Windows.Forms;
+using GalleLio;
+using GalleLio.Repozytorium.Uzytkownicy;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET;
 
 namespace Przyklad
 {
 	/// <summary>
-	/// Część hosta dla formularzy 004: łączy się z bazą danymi z FormLogowanie (login i hasło to
-	/// login SQL użytkownika aplikacji, taki sam jak jego LOGIN w tabeli użytkowników), ustawia
-	/// Parametry, które czytają formularze, i wczytuje Prawa zalogowanego użytkownika.
+	/// Część hosta dla formularzy 004: łączy się z bazą z FormLogowanie loginem SQL aplikacji (sekcja
+	/// [Aplikacja], klucze Login i Haslo pliku Przyklad.ini obok Przyklad.exe), sprawdza hasło użytkownika
+	/// z tabeli użytkowników, ustawia Parametry, które czytają formularze, i wczytuje Prawa zalogowanego użytkownika.
 	/// </summary>
 	public static class Logowanie
 	{
 		public static void Zaloguj(string serwer, string baza, string uzytkownik, string haslo)
 		{
-			string polaczenie = "User id=" + uzytkownik + ";data source=" + serwer + ";password=" + haslo
+			Ini ini = new Ini(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Przyklad.ini"));
+			string polaczenie = "User id=" + ini.ReadValue("Aplikacja", "Login") + ";data source=" + serwer + ";password=" + ini.ReadValue("Aplikacja", "Haslo")
 				+ ";initial catalog=" + baza + ";packet size=4096;persist security info=True;Pooling=False;";
 			SqlConnection conn = new SqlConnection(polaczenie);
 			Guid idUzytkownika, idFirmy;
@@ -25,12 +30,15 @@ namespace Przyklad
 			{
 				SqlCommand cmd = new SqlCommand("SELECT u.id_uzytkownika, u.imie, u.nazwisko, uf.id_firmy, g.administratorzy"
 					+ " FROM uzytkownicy u JOIN uzytkownicy_firmy uf ON uf.id_uzytkownika = u.id_uzytkownika AND uf.aktywny = 'T'"
-					+ " LEFT JOIN uzytk_grupy g ON g.id_drzewa = uf.id_drzewa WHERE upper(u.login) = upper(@login)", conn);
+					+ " LEFT JOIN uzytk_grupy g ON g.id_drzewa = uf.id_drzewa WHERE upper(u.login) = upper(@login)"
+					+ " AND coalesce(u.haslo, '') = @haslo", conn);
 				cmd.Parameters.AddWithValue("@login", uzytkownik);
+				// Skrót jak w FormZmianaHaslaUzytkownika (z wielkich liter, VarChar(30)); bez hasła (NULL) loguje puste hasło.
+				cmd.Parameters.Add("@haslo", SqlDbType.VarChar, 30).Value = haslo == "" ? "" : HashFunkcje.getHash(haslo.ToUpper());
 				using (SqlDataReader dr = cmd.ExecuteReader())
 				{
 					if (!dr.Read())
-						throw new ApplicationException("Użytkownik " + uzytkownik + " nie jest aktywnym użytkownikiem żadnej firmy.");
+						throw new ApplicationException("Błędne hasło użytkownika " + uzytkownik + " albo nie jest on aktywnym użytkownikiem żadnej firmy.");
 					idUzytkownika = dr.GetGuid(0);
 					idFirmy = dr.GetGuid(3);
 					parametry.Ustaw("ID_UZYTKOWNIKA", idUzytkownika);
@@ -39,7 +47,8 @@ namespace Przyklad
 					parametry.Ustaw("ID_FIRMY", idFirmy);
 					parametry.Ustaw("GRUPA_ADMIN", dr.IsDBNull(4) ? "" : dr.GetString(4));
 				}
-				cmd = new SqlCommand("UPDATE uzytkownicy SET data_logowania = now() WHERE id_uzytkownika = @id", conn);
+				cmd = new SqlCommand("UPDATE uzytkownicy SET data_logowania = @teraz WHERE id_uzytkownika = @id", conn);
+				cmd.Parameters.AddWithValue("@teraz", DateTime.Now);
 				cmd.Parameters.AddWithValue("@id", idUzytkownika);
 				cmd.ExecuteNonQuery();
 				Prawa.PodlaczInstancje().Wczytaj(conn, idUzytkownika, idFirmy);

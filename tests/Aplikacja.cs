@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using GalleLio;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using Przyklad;
 
@@ -9,12 +10,13 @@ namespace Tests
 {
 	/// <summary>
 	/// The application database restored from sql/baza.sql into a database of the test's own, with
-	/// the seed administrator's SQL login ADMIN (as "Odtwórz bazę" leaves it), and the example's login
-	/// step done, so Parametry and Prawa are what the 004 forms read.
+	/// the application's SQL login (as "Odtwórz bazę" leaves it) in the example's Przyklad.ini, and the
+	/// example's login step done as the seed administrator ADMIN (no password), so Parametry and Prawa
+	/// are what the 004 forms read.
 	/// </summary>
 	class Aplikacja : IDisposable
 	{
-		public const string Login = "ADMIN", Haslo = "Admin1";
+		public const string Login = "ADMIN", Haslo = "", HasloAplikacji = "Kolkap1";
 		public readonly Baza Baza = new Baza();
 
 		public static string Skrypt
@@ -49,17 +51,20 @@ namespace Tests
 			{
 				con.Open();
 				SqlCommand cmd = new SqlCommand("IF NOT EXISTS (SELECT 1 FROM MASTER..SYSLOGINS WHERE NAME=@l) EXEC sp_addlogin @l, @h, @b", con);
-				cmd.Parameters.AddWithValue("@l", Login);
-				cmd.Parameters.AddWithValue("@h", Haslo);
+				cmd.Parameters.AddWithValue("@l", Baza.Aplikacja);
+				cmd.Parameters.AddWithValue("@h", HasloAplikacji);
 				cmd.Parameters.AddWithValue("@b", Baza.Nazwa);
 				cmd.ExecuteNonQuery();
 				cmd = new SqlCommand("EXEC sp_grantdbaccess @l, @l", con);
-				cmd.Parameters.AddWithValue("@l", Login);
+				cmd.Parameters.AddWithValue("@l", Baza.Aplikacja);
 				cmd.ExecuteNonQuery();
 				cmd = new SqlCommand("EXEC SP_ADDROLEMEMBER 'DB_OWNER', @l", con);
-				cmd.Parameters.AddWithValue("@l", Login);
+				cmd.Parameters.AddWithValue("@l", Baza.Aplikacja);
 				cmd.ExecuteNonQuery();
 			}
+			Ini ini = new Ini(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Przyklad.ini"));
+			ini.WriteValue("Aplikacja", "Login", Baza.Aplikacja);
+			ini.WriteValue("Aplikacja", "Haslo", HasloAplikacji);
 			Logowanie.Zaloguj(Baza.Serwer, Baza.Nazwa, Login, Haslo);
 		}
 
@@ -70,7 +75,7 @@ namespace Tests
 		{
 			// The database goes: later tests' error messages must not log to it (OknoKomunikatu reads CONNECTION_STRING).
 			Parametry.PodlaczInstancje().Ustaw("CONNECTION_STRING", null);
-			Baza.Skalar("DROP DATABASE IF EXISTS " + Baza.Nazwa + " WITH (FORCE)", "MASTER");
+			Baza.Dispose();
 		}
 	}
 }
