@@ -57,6 +57,16 @@ namespace Przyklad
 			{
 				conn.Close();
 			}
+			// Wszyscy łączą się jednym loginem SQL: każde otwarcie połączenia podaje bazie zalogowanego użytkownika (log tabel).
+			conn.StateChange += (s, e) =>
+			{
+				if (e.CurrentState != ConnectionState.Open) return;
+				SqlCommand kto = new SqlCommand("sp_set_session_context", conn);
+				kto.CommandType = CommandType.StoredProcedure;
+				kto.Parameters.AddWithValue("@key", "ID_UZYTKOWNIKA");
+				kto.Parameters.AddWithValue("@value", idUzytkownika);
+				kto.ExecuteNonQuery();
+			};
 			parametry.Ustaw("CONNECTION", conn);
 			parametry.Ustaw("CONNECTION_STRING", polaczenie);
 			parametry.Ustaw("WERSJA_APLIKACJI", Application.ProductVersion);

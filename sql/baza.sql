@@ -487,9 +487,15 @@ CREATE TABLE log_tabel (
 	tresc json
 );
 
--- The application user of the current SQL login (the application connects as the user's own login).
+-- SQL Server's sp_set_session_context: the application connects with one SQL login and names its logged-in
+-- user on each connection (ID_UZYTKOWNIKA), as SESSION_CONTEXT would keep it.
+CREATE FUNCTION sp_set_session_context(key varchar, value text) RETURNS void LANGUAGE sql AS $$
+	SELECT set_config('session_context.' || lower(key), value, false);
+$$;
+
+-- The application user named on the connection.
 CREATE FUNCTION log_tabel_uzytkownik() RETURNS uuid LANGUAGE sql STABLE AS $$
-	SELECT id_uzytkownika FROM uzytkownicy WHERE lower(login) = lower(current_user::text);
+	SELECT nullif(current_setting('session_context.id_uzytkownika', true), '')::uuid;
 $$;
 
 -- The trigger that a switched-on log puts on its table; it writes only while the table's STAN is 'T'.

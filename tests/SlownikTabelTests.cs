@@ -127,14 +127,12 @@ namespace Tests
 			Assert.Equal(new[] { "Opcje|opcje|N" }, Wiersze);
 		}
 
-		/// <summary>A change made as the application makes it: on the logged-in user's own SQL login.</summary>
-		private static void ZmienJakoAplikacja(string sql)
+		/// <summary>A change made as the application makes it: on its connection, which names the logged-in user.</summary>
+		private void ZmienJakoAplikacja(string sql)
 		{
-			using (SqlConnection c = new SqlConnection((string)Parametry.PodlaczInstancje().Odczytaj("CONNECTION_STRING")))
-			{
-				c.Open();
-				new SqlCommand(sql, c).ExecuteNonQuery();
-			}
+			conn.Open();
+			new SqlCommand(sql, conn).ExecuteNonQuery();
+			conn.Close();
 		}
 
 		/// <summary>FormLogTabeli with the table picked through its "Tabela..." button (the dictionary's pick mode).</summary>
