@@ -215,10 +215,6 @@ CREATE FUNCTION w_uzytk_edycja(p_id_uzytkownika uuid, p_login varchar DEFAULT NU
 	p_imie varchar DEFAULT NULL, p_operacja varchar DEFAULT NULL)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-	IF p_operacja IN ('INSERT', 'UPDATE') AND EXISTS (SELECT 1 FROM uzytkownicy
-			WHERE upper(login) = upper(p_login) AND id_uzytkownika <> p_id_uzytkownika) THEN
-		RAISE EXCEPTION 'Login % ma już inny użytkownik', p_login;
-	END IF;
 	IF p_operacja = 'INSERT' THEN
 		INSERT INTO uzytkownicy (id_uzytkownika, login, haslo, nazwisko, imie)
 		VALUES (p_id_uzytkownika, p_login, nullif(p_haslo, ''), p_nazwisko, p_imie);
@@ -280,20 +276,13 @@ RETURNS void LANGUAGE sql AS $$
 	UPDATE uzytk_grupy SET nazwa = p_nazwa, aktywna = coalesce(p_aktywna, 'T') WHERE id_drzewa = p_id_drzewa;
 $$;
 
--- A group goes with its rights template and options; not while it has subgroups or users.
+-- A group goes with its rights template and options.
 CREATE FUNCTION w_uzytk_grupy_usun(p_id_drzewa uuid)
-RETURNS void LANGUAGE plpgsql AS $$
-BEGIN
-	IF EXISTS (SELECT 1 FROM uzytk_grupy WHERE id_drzewa_przodka = p_id_drzewa) THEN
-		RAISE EXCEPTION 'Grupa ma podgrupy, nie można jej usunąć';
-	END IF;
-	IF EXISTS (SELECT 1 FROM uzytkownicy_firmy WHERE id_drzewa = p_id_drzewa) THEN
-		RAISE EXCEPTION 'Do grupy należą użytkownicy, nie można jej usunąć';
-	END IF;
+RETURNS void LANGUAGE sql AS $$
 	DELETE FROM grupy_prawa WHERE id_drzewa = p_id_drzewa;
 	DELETE FROM opcje_grupy WHERE id_drzewa = p_id_drzewa;
 	DELETE FROM uzytk_grupy WHERE id_drzewa = p_id_drzewa;
-END $$;
+$$;
 
 -- The rights tree with the group's template flags (T/N); PRAWA_WLASNE is the mask the flags may be set within.
 CREATE FUNCTION w_uzytk_grupy_prawa_drzewo(p_id_drzewa uuid, p_id_firmy uuid DEFAULT NULL)
@@ -317,8 +306,6 @@ RETURNS void LANGUAGE sql AS $$
 		dodawanie = excluded.dodawanie, usuwanie = excluded.usuwanie, wykonanie = excluded.wykonanie;
 $$;
 
--- (end of users and user groups)
-
 -- ===== Rights and options dictionaries, toolbar options: W_PRAWA_*, W_OPCJE_* =====
 -- The rights tree (FormPrawa, FormPrawaSzczegoly): every operation, or the one asked for.
 CREATE FUNCTION w_prawa_drzewo(p_id_operacji uuid DEFAULT NULL)
@@ -338,9 +325,6 @@ CREATE FUNCTION w_prawa_edycja(p_id_operacji uuid, p_id_operacji_nadrz uuid DEFA
 	p_usuwanie varchar DEFAULT 'N', p_wykonanie varchar DEFAULT 'N')
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
-	IF EXISTS (SELECT 1 FROM operacje WHERE klucz = p_klucz AND id_operacji <> p_id_operacji) THEN
-		RAISE EXCEPTION 'Klucz % jest już użyty w drzewie praw', p_klucz;
-	END IF;
 	IF EXISTS (SELECT 1 FROM operacje WHERE id_operacji = p_id_operacji) THEN
 		UPDATE operacje SET id_operacji_nadrz = p_id_operacji_nadrz, typ = p_typ, klucz = p_klucz, nazwa = p_nazwa, opis = p_opis
 		WHERE id_operacji = p_id_operacji;
@@ -357,16 +341,9 @@ END $$;
 
 -- Deletes a leaf of the rights tree with the users' and groups' rights to it (FormPrawa "Usuń").
 CREATE FUNCTION w_prawa_usun(p_id_operacji uuid)
-RETURNS void LANGUAGE plpgsql AS $$
-BEGIN
-	IF EXISTS (SELECT 1 FROM operacje WHERE id_operacji_nadrz = p_id_operacji) THEN
-		RAISE EXCEPTION 'Prawo ma pozycje podrzędne; najpierw usuń je';
-	END IF;
+RETURNS void LANGUAGE sql AS $$
 	DELETE FROM operacje WHERE id_operacji = p_id_operacji;
-	IF NOT FOUND THEN
-		RAISE EXCEPTION 'Prawo nie istnieje (usunięte wcześniej?)';
-	END IF;
-END $$;
+$$;
 
 -- Toolbar options: all, or the one asked for (FormOpcjeLista, FormOpcjeSzczegoly, the option pickers).
 -- INDEKS is numeric text, so it is sorted as a number.
@@ -378,16 +355,13 @@ LANGUAGE sql AS $$
 	ORDER BY lpad(indeks, 20), nazwa;
 $$;
 
--- Saves an option (FormOpcjeSzczegoly, insert and update alike). The pickers tell options apart by
--- name and a group's option order is its INDEKS, so the name is unique and INDEKS a number.
+-- Saves an option (FormOpcjeSzczegoly, insert and update alike). A group's option order is its
+-- INDEKS, so INDEKS is a number.
 CREATE FUNCTION w_opcje_edycja(p_id_opcji uuid, p_nazwa varchar DEFAULT NULL, p_akcja varchar DEFAULT NULL, p_indeks varchar DEFAULT NULL)
 RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
 	IF coalesce(p_indeks, '') !~ '^[0-9]{1,9}$' THEN
 		RAISE EXCEPTION 'Indeks opcji musi być liczbą (jest "%")', p_indeks;
-	END IF;
-	IF EXISTS (SELECT 1 FROM opcje WHERE upper(nazwa) = upper(p_nazwa) AND id_opcji <> p_id_opcji) THEN
-		RAISE EXCEPTION 'Opcja o nazwie % już istnieje', p_nazwa;
 	END IF;
 	INSERT INTO opcje VALUES (p_id_opcji, p_nazwa, p_akcja, p_indeks)
 	ON CONFLICT (id_opcji) DO UPDATE SET nazwa = p_nazwa, akcja = p_akcja, indeks = p_indeks;
@@ -395,13 +369,9 @@ END $$;
 
 -- Deletes an option with its users' and groups' assignments (FormOpcjeLista "Usuń").
 CREATE FUNCTION w_opcje_usun(p_id_opcji uuid)
-RETURNS void LANGUAGE plpgsql AS $$
-BEGIN
+RETURNS void LANGUAGE sql AS $$
 	DELETE FROM opcje WHERE id_opcji = p_id_opcji;
-	IF NOT FOUND THEN
-		RAISE EXCEPTION 'Opcja nie istnieje (usunięta wcześniej?)';
-	END IF;
-END $$;
+$$;
 
 -- A user's toolbar options in a firm, in their order (OpcjeUzytkownika).
 CREATE FUNCTION w_opcje_uzytkownicy_lista(p_id_uzytkownika uuid, p_id_firmy uuid)
@@ -454,7 +424,6 @@ INSERT INTO opcje VALUES
 	('00000000-0000-0000-0000-000000002003', 'Prawa', 'actPrawa', '2'),
 	('00000000-0000-0000-0000-000000002004', 'Opcje', 'actOpcje', '3'),
 	('00000000-0000-0000-0000-000000002005', 'Konfiguracja', 'actKonfiguracja', '4');
--- (end of rights and options)
 
 -- ===== Table dictionary, log-switch history, table log: W_S_TABELE_*, W_HISTORIA_WLACZEN_LOGU_LISTA, W_LOG_TABEL_ODCZYT =====
 -- The dictionary of tables whose changes may be logged: NAZWA is the table's name in the database,
@@ -532,14 +501,6 @@ BEGIN
 	ELSIF p_operacja NOT IN ('INSERT', 'UPDATE') THEN
 		RAISE EXCEPTION 'Nieznana operacja %', p_operacja;
 	END IF;
-	p_nazwa := trim(p_nazwa);
-	IF coalesce(p_nazwa, '') = '' THEN
-		RAISE EXCEPTION 'Podaj nazwę tabeli w bazie.';
-	ELSIF EXISTS (SELECT 1 FROM s_tabele WHERE lower(nazwa) = lower(p_nazwa) AND id_tabeli <> p_id_tabeli) THEN
-		RAISE EXCEPTION 'Tabela % jest już w słowniku tabel.', p_nazwa;
-	ELSIF p_stan = 'T' AND to_regclass(format('%I', lower(p_nazwa))) IS NULL THEN
-		RAISE EXCEPTION 'W bazie nie ma tabeli %.', p_nazwa;
-	END IF;
 	SELECT stan INTO stary_stan FROM s_tabele WHERE id_tabeli = p_id_tabeli;
 	IF p_operacja = 'INSERT' THEN
 		INSERT INTO s_tabele VALUES (p_id_tabeli, p_nazwa, p_opis, coalesce(p_stan, 'N'));
@@ -586,7 +547,6 @@ LANGUAGE sql AS $$
 		AND (w_log_tabel_odczyt.data_do IS NULL OR l.data <= w_log_tabel_odczyt.data_do)
 	ORDER BY l.data, l.id;
 $$;
--- (end of table dictionary and logs)
 
 -- ===== Configuration options, Parametry's options, error log: W_KONFIG_*, W_OPCJA_ODCZYT, W_S_POZIOMOW_UPRAWNIEN_LISTA, W_BLEDY =====
 
@@ -784,4 +744,3 @@ INSERT INTO konfig_opcje (id_opcji, id_grupy, lp, nazwa, opis_krotki, opis, kont
 		'Klawisz dodania nowego rekordu', 'H', NULL, NULL, NULL, NULL, NULL, 'Ins', 'Ins', 'UZYT'),
 	('00000000-0000-0000-0000-000000002302', '00000000-0000-0000-0000-000000002003', 2, 'SKROT_ZAPISZ', 'Zapisz',
 		'Klawisz zapisania zmian', 'H', NULL, NULL, NULL, NULL, NULL, 'F2', 'F2', 'UZYT');
--- (end of configuration and errors)

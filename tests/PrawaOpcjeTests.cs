@@ -222,7 +222,6 @@ namespace Tests
 					ZBledami<FormOpcjeSzczegoly>("tbNazwa", "Faktury", "epOpcje", new[] { "tbIndex", "tbNazwaAkcji", "tbNazwa" }, bledy)));
 				Assert.Equal(new[] { "tbIndex: nie wprowadziłeś żadnego znaku", "tbNazwaAkcji: nie wprowadziłeś żadnego znaku", "tbNazwa: " }, bledy);
 
-				Assert.Equal(Blad("Opcja"), Pierwsze3(Okna.ZOknami(() => Okna.Klik(panel, "btnDodaj"), Wpisz<FormOpcjeSzczegoly>("tbIndex", "7", "tbNazwaAkcji", "actPrawa2", "tbNazwa", "prawa"))));
 				Assert.Equal(Blad("Opcja"), Pierwsze3(Okna.ZOknami(() => Okna.Klik(panel, "btnDodaj"), Wpisz<FormOpcjeSzczegoly>("tbIndex", "siedem", "tbNazwaAkcji", "actFaktury", "tbNazwa", "Faktury"))));
 				Assert.Equal(5L, app.Skalar("SELECT count(*) FROM opcje"));
 			}

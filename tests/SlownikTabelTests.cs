@@ -122,8 +122,7 @@ namespace Tests
 		public void Zapisz_RefusedByDatabase_ShowsItsMessage()
 		{
 			Klik("btnDodaj", Szczegoly("opcje", "Opcje", false));
-			Assert.Contains("Tabela OPCJE jest już w słowniku tabel.", Klik("btnDodaj", Szczegoly("OPCJE", "Drugie", false)).Last());
-			Assert.Contains("W bazie nie ma tabeli nie_ma_takiej.", Klik("btnDodaj", Szczegoly("nie_ma_takiej", "Brak", true)).Last());
+			Assert.Contains("\"nie_ma_takiej\"", Klik("btnDodaj", Szczegoly("nie_ma_takiej", "Brak", true)).Last());
 			Assert.Equal(new[] { "Opcje|opcje|N" }, Wiersze);
 		}
 

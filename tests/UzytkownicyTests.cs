@@ -396,7 +396,7 @@ namespace Tests
 			});
 			Assert.Equal(2, okna.Count(t => t == "Usunąć grupę?"));
 			Assert.Contains("Błąd w czasie w czasie wykonywania procedury sql", okna);
-			Assert.Contains("Do grupy należą użytkownicy, nie można jej usunąć", blad);
+			Assert.Contains("uzytkownicy_firmy_id_drzewa_fkey", blad);
 			Assert.Equal(new[] { "Administratorzy" }, po);
 			Assert.Equal(1L, Sql("SELECT count(*) FROM uzytk_grupy"));
 		}

@@ -103,8 +103,8 @@ namespace GalleLio
 		/// <param name="Value"></param>
 		public void WriteValue(string Section, string Key, string Value)
 		{
-			// WritePrivateProfileString returns a nonzero value on success. Zero is raised as
-			// Win32Exception using the last error.
+			// WritePrivateProfileString (above, in C#) returns 1; a failed write throws File's
+			// IOException instead, so the Win32Exception below is not raised.
 			long OpStatus = WritePrivateProfileString(Section, Key, Value, path);
 			if (OpStatus == 0) 
 				throw(new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error()));

@@ -3,7 +3,7 @@ using GalleLio.Grids;
 namespace GalleLio.Windows.Forms
 {
 	/// <summary>
-	/// Kept beside ImageSource with the same sender-plus-args shape as the other handlers.
+	/// The same sender-plus-args shape as the other handlers.
 	/// </summary>
 	public delegate void CheckConditionsEventHandler(object sender, KCheckConditionEventArgs e); 
 
