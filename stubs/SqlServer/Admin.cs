@@ -34,7 +34,6 @@ namespace SqlServerStandIn
         static readonly Regex FileListOnly = R($@"RESTORE\s+FILELISTONLY\s+FROM\s+DISK\s*=\s*(?<f>{V})");
         static readonly Regex RestoreDatabase = R($@"RESTORE\s+DATABASE\s+(?:(?<a>{V})|{Db})\s+FROM\s+DISK\s*=\s*(?<f>{V})(?:\s+WITH\s+(?<opts>.*?))?");
         static readonly Regex MoveOption = new Regex($@"\bMOVE\s+(?<from>{V})\s+TO\s+(?<to>{V})", RegexOptions.IgnoreCase);
-        static readonly Regex CopyFromStdin = new Regex(@"^\s*COPY\s+.+\s+FROM\s+stdin\b.*;\s*$", RegexOptions.IgnoreCase);
 
         /// <summary>SQL Server database name → PostgreSQL database name (lower case; MASTER = the maintenance database).</summary>
         public static string PgDatabase(string name)
@@ -258,33 +257,11 @@ namespace SqlServerStandIn
             w.Message(false, 3014, 1, 0, $"RESTORE DATABASE successfully processed the script '{file}' ({script.Length} characters) into database '{name}'.", s.ServerName);
         }
 
-        /// <summary>Runs a plain SQL script (our own or pg_dump's): SQL text in batches, COPY ... FROM stdin data, psql meta-commands skipped.</summary>
+        /// <summary>Runs a plain SQL script such as sql/baza.sql.</summary>
         static void RunScript(NpgsqlConnection c, string script)
         {
-            var lines = script.Replace("\r\n", "\n").Split('\n');
-            var sql = new StringBuilder();
-            void Flush()
-            {
-                if (sql.ToString().Trim().Length > 0)
-                {
-                    using var cmd = new NpgsqlCommand(sql.ToString(), c);
-                    cmd.ExecuteNonQuery();
-                }
-                sql.Clear();
-            }
-            for (int i = 0; i < lines.Length; i++)
-            {
-                string line = lines[i];
-                if (CopyFromStdin.IsMatch(line))
-                {
-                    Flush();
-                    using var writer = c.BeginTextImport(line.Trim().TrimEnd(';'));
-                    for (i++; i < lines.Length && lines[i] != "\\."; i++) writer.Write(lines[i] + "\n");
-                }
-                else if (line.StartsWith("\\")) Flush(); // psql meta-command (\connect, \restrict ...): not SQL
-                else sql.Append(line).Append('\n');
-            }
-            Flush();
+            using var cmd = new NpgsqlCommand(script, c);
+            cmd.ExecuteNonQuery();
         }
     }
 }

@@ -29,7 +29,6 @@ namespace SqlServerStandIn
     sealed class Session
     {
         readonly TcpClient client;
-        readonly Settings settings;
         readonly int id;
         TdsPackets io;
         NpgsqlConnectionStringBuilder pgConnString;
@@ -41,10 +40,8 @@ namespace SqlServerStandIn
         public string ServerName => Environment.MachineName;
         public bool InTransaction => tx != null;
 
-        public Session(TcpClient client, Settings settings, int id) { this.client = client; this.settings = settings; this.id = id; }
+        public Session(TcpClient client, int id) { this.client = client; this.id = id; }
 
-        void Log(string text) { if (settings.Verbose) Program.Log($"[{id}] {text}"); }
-        static string Shorten(string s) => s.Length <= 300 ? s : s.Substring(0, 300) + $"... ({s.Length} characters)";
 
         public void Run()
         {
@@ -60,7 +57,7 @@ namespace SqlServerStandIn
                     m = io.ReadMessage();
                     if (m == null) return;
                 }
-                if (m.Value.Type != PacketType.Login7) { Log("expected LOGIN7, got packet type " + m.Value.Type); return; }
+                if (m.Value.Type != PacketType.Login7) return;
                 if (!Login(m.Value.Data)) return;
 
                 while ((m = io.ReadMessage()) != null)
@@ -72,7 +69,7 @@ namespace SqlServerStandIn
                         case PacketType.SqlBatch: fatal = SqlBatch(m.Value.Data, w); break;
                         case PacketType.Rpc: fatal = Rpc(m.Value.Data, w); break;
                         case PacketType.TransactionManager: fatal = Guard(w, Token.Done, false, () => TransactionRequest(m.Value.Data, w)); break;
-                        case PacketType.Attention: Log("attention"); w.Done(Token.Done, DoneStatus.Attention); break;
+                        case PacketType.Attention: w.Done(Token.Done, DoneStatus.Attention); break;
                         default:
                             fatal = Guard(w, Token.Done, false, () => throw new TdsError(4002, $"The incoming tabular data stream (TDS) protocol stream is incorrect (packet type {m.Value.Type})."));
                             break;
@@ -88,7 +85,6 @@ namespace SqlServerStandIn
             {
                 try { Pg?.Dispose(); } catch { }
                 client.Close();
-                Log("closed");
             }
         }
 
@@ -135,11 +131,10 @@ namespace SqlServerStandIn
             string password = Field(44, true);
             string database = Field(68);
             string displayDb = database.Length == 0 ? "master" : database;
-            Log($"login user={user} database={displayDb} tds=0x{tdsVersion:X8} packet={packetSize}");
 
             pgConnString = new NpgsqlConnectionStringBuilder
             {
-                Host = settings.PgHost, Port = settings.PgPort,
+                Host = "localhost",
                 Username = user.ToLowerInvariant(), Password = password,
                 Database = Admin.PgDatabase(displayDb),
                 Pooling = false, CommandTimeout = 0, Timeout = 15,
@@ -153,7 +148,6 @@ namespace SqlServerStandIn
             }
             catch (Exception e)
             {
-                Log("login refused: " + e.Message);
                 if (e is PostgresException pe && pe.SqlState == "3D000")
                     w.Message(true, 4060, 1, 11, $"Cannot open database \"{displayDb}\" requested by the login. The login failed.", ServerName);
                 else if (!(e is PostgresException pe2 && pe2.SqlState.StartsWith("28")))
@@ -213,7 +207,6 @@ namespace SqlServerStandIn
                         w.Message(true, 50000, 1, (byte)(fatal ? 20 : 16), e.Message, ServerName);
                         break;
                 }
-                Log("error: " + e.Message);
                 if (fatal) Program.Log($"[{id}] PostgreSQL connection lost; closing the client connection");
                 w.Done(doneToken, (ushort)(DoneStatus.Error | moreBit));
                 return fatal;
@@ -225,7 +218,6 @@ namespace SqlServerStandIn
             var r = new TdsReader(d);
             r.SkipAllHeaders();
             string text = r.Unicode((d.Length - r.Pos) / 2);
-            Log("batch: " + Shorten(text));
             return Guard(w, Token.Done, false, () => Execute(text, new List<Param>(), w, Token.Done));
         }
 
@@ -260,7 +252,6 @@ namespace SqlServerStandIn
                 }
                 bool more = !r.End;
                 if (more) r.U8(); // batch separator
-                Log($"rpc {name ?? "#" + procId}: " + string.Join(", ", ps.Select(p => $"{p.Name}{(p.IsOutput ? " OUT" : "")}=" + (p.IsDefault ? "DEFAULT " : "") + Shorten(p.Value is DBNull ? "NULL" : TdsType.ToText(p.Value)))));
                 if (Guard(w, Token.DoneProc, more, () => RunRpc(name, procId, ps, w))) return true;
             }
             return false;
@@ -360,8 +351,6 @@ namespace SqlServerStandIn
             string s = last == null ? name : last.Groups[1].Success ? last.Groups[1].Value.Replace("]]", "]")
                 : last.Groups[2].Success ? last.Groups[2].Value.Replace("\"\"", "\"") : last.Groups[3].Value;
             s = s.Trim();
-            int semicolon = s.IndexOf(';');
-            if (semicolon > 0) s = s.Substring(0, semicolon); // "proc;1" (numbered procedures)
             return s.ToLowerInvariant();
         }
 
@@ -424,7 +413,6 @@ namespace SqlServerStandIn
                 cmd.Parameters.Add(ToNpgsql(arg, p.Value));
             }
             cmd.CommandText = sql.Append(')').ToString();
-            Log("call: " + cmd.CommandText);
 
             Dictionary<string, object> outValues = null;
             if (fn.ReturnsVoid && !fn.HasOutArgs)
@@ -471,7 +459,6 @@ namespace SqlServerStandIn
                     tx.Dispose();
                     tx = null;
                     w.EnvChangeBytes((byte)(request == 7 ? 9 : 10), null, txDescriptor);
-                    Log(request == 7 ? "commit" : "rollback");
                     if ((flags & 1) != 0) Begin(r.U8(), w);
                     break;
                 default:
@@ -494,7 +481,6 @@ namespace SqlServerStandIn
             tx = Pg.BeginTransaction(level);
             txDescriptor = BitConverter.GetBytes(++txCounter);
             w.EnvChangeBytes(8, txDescriptor, null);
-            Log("begin transaction");
         }
     }
 }

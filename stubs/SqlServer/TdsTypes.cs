@@ -165,33 +165,11 @@ namespace SqlServerStandIn
             return value;
         }
 
-        /// <summary>The code page of a non-Unicode collation (the parameter's own, sent by the client).</summary>
+        /// <summary>The code page of a non-Unicode collation (the parameter's own, sent by the client): 1250 for Polish, as the server's, else 1252.</summary>
         public static Encoding CodePageOf(byte[] collation)
         {
-            int cp = 1252;
-            if (collation != null && collation.Length == 5)
-            {
-                int lcid = collation[0] | (collation[1] << 8) | ((collation[2] & 0x0F) << 16);
-                int sortId = collation[4];
-                if (sortId != 0) cp = sortId >= 80 && sortId <= 96 ? 1250 : sortId >= 104 && sortId <= 108 ? 1251 : 1252;
-                else
-                    switch (lcid & 0x3FF)
-                    {
-                        case 0x05: case 0x0E: case 0x15: case 0x18: case 0x1A: case 0x1B: case 0x1C: case 0x24: cp = 1250; break;
-                        case 0x02: case 0x19: case 0x22: case 0x23: case 0x2F: cp = 1251; break;
-                        case 0x08: cp = 1253; break;
-                        case 0x1F: cp = 1254; break;
-                        case 0x0D: cp = 1255; break;
-                        case 0x01: case 0x20: case 0x29: cp = 1256; break;
-                        case 0x25: case 0x26: case 0x27: cp = 1257; break;
-                        case 0x2A: cp = 1258; break;
-                        case 0x1E: cp = 874; break;
-                        case 0x11: cp = 932; break;
-                        case 0x04: cp = (lcid == 0x0404 || lcid == 0x0C04 || lcid == 0x1404) ? 950 : 936; break;
-                        case 0x12: cp = 949; break;
-                    }
-            }
-            return Encoding.GetEncoding(cp);
+            int lcid = collation != null && collation.Length == 5 ? collation[0] | (collation[1] << 8) : 0;
+            return Encoding.GetEncoding((lcid & 0x3FF) == 0x15 ? 1250 : 1252);
         }
 
         // ---------------------------------------------------------------- writing (columns and output parameters)
