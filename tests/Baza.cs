@@ -22,15 +22,19 @@ namespace Tests
 			return "User id=" + login + ";data source=" + Serwer + ";password=" + haslo + ";initial catalog=" + baza + ";Pooling=False;";
 		}
 
-		public static object Skalar(string sql, string baza, string login = Admin, string haslo = AdminHaslo)
+		public static object Skalar(string sql, string baza, string login = Admin, string haslo = AdminHaslo, params object[] wartosci)
 		{
 			using (SqlConnection con = new SqlConnection(Polaczenie(baza, login, haslo)))
 			using (SqlCommand cmd = new SqlCommand(sql, con))
 			{
+				for (int i = 0; i < wartosci.Length; i++) cmd.Parameters.AddWithValue("@p" + i, wartosci[i]);
 				con.Open();
 				return cmd.ExecuteScalar();
 			}
 		}
+
+		/// <summary>Skalar in this database, with the values as the parameters @p0, @p1, ...</summary>
+		public object Wartosc(string sql, params object[] wartosci) { return Skalar(sql, Nazwa, Admin, AdminHaslo, wartosci); }
 
 		/// <summary>Fills the Baza tab's connection and restore fields as a user would.</summary>
 		public void Wypelnij(FormGlowna form, string backup, string haslo = AdminHaslo)

@@ -85,12 +85,12 @@ namespace Tests
 					Wpisz<FormPrawaSzczegoly>("tbNazwa", "Faktury", "tbKlucz", "FAKTURY", "tbOpis", "Słownik faktur", "cbOdczyt", "T"));
 				TreeItem nowy = Wezel(drzewo, "Faktury");
 				Assert.Equal(Administracja, nowy.Parent == null ? null : ((TreeItem)nowy.Parent).Id);
-				Assert.Equal("T/FAKTURY/Słownik faktur/TN", app.Skalar("SELECT o.typ || '/' || o.klucz || '/' || o.opis || '/' || p.odczyt || p.zmiana FROM operacje o"
-					+ " JOIN uzytk_prawa p ON p.id_operacji = o.id_operacji WHERE o.nazwa = 'Faktury' AND o.id_operacji_nadrz = '" + Administracja + "'"));
+				Assert.Equal("T/FAKTURY/Słownik faktur/TN", app.Baza.Wartosc("SELECT o.typ || '/' || o.klucz || '/' || o.opis || '/' || p.odczyt || p.zmiana FROM operacje o"
+					+ " JOIN uzytk_prawa p ON p.id_operacji = o.id_operacji WHERE o.nazwa = @p0 AND o.id_operacji_nadrz = @p1", "Faktury", Administracja));
 
 				drzewo.SelectedNode = nowy;
 				Okna.ZOknami(() => Okna.Klik(panel, "btnEdytuj"), Wpisz<FormPrawaSzczegoly>("tbNazwa", "Faktury VAT"));
-				Assert.Equal("FAKTURY", app.Skalar("SELECT klucz FROM operacje WHERE nazwa = 'Faktury VAT'"));
+				Assert.Equal("FAKTURY", app.Baza.Wartosc("SELECT klucz FROM operacje WHERE nazwa = @p0", "Faktury VAT"));
 
 				drzewo.SelectedNode = Wezel(drzewo, "Faktury VAT");
 				List<string> widok = new List<string>();
@@ -99,7 +99,7 @@ namespace Tests
 
 				Assert.Equal(new[] { "Wybrany rekord zostanie usunięty\nChcesz kontynuować?" }, Okna.ZOknami(() => Okna.Klik(panel, "btnUsun"), DialogResult.Yes));
 				Assert.Null(Wezel(drzewo, "Faktury VAT"));
-				Assert.Equal(0L, app.Skalar("SELECT count(*) FROM operacje WHERE klucz = 'FAKTURY'"));
+				Assert.Equal(0L, app.Baza.Wartosc("SELECT count(*) FROM operacje WHERE klucz = @p0", "FAKTURY"));
 				Assert.Equal(0L, app.Skalar("SELECT count(*) FROM uzytk_prawa p LEFT JOIN operacje o USING (id_operacji) WHERE o.id_operacji IS NULL"));
 			}
 		}
@@ -120,9 +120,9 @@ namespace Tests
 				Okna.ZOknami(() => Okna.Pole<MenuItem>(form, "menuItem4").PerformClick(),
 					Wpisz<FormPrawaSzczegoly>("tbNazwa", "Drukuj", "tbKlucz", "SPRZEDAZ__FAKTURY__DRUKUJ", "cbWykonanie", "T"));
 				Assert.Equal("Drukuj", Wezel(drzewo, "Faktury").Nodes[0].Text);
-				Assert.Equal("G SPRZEDAZ -,G SPRZEDAZ__FAKTURY Sprzedaż,O SPRZEDAZ__FAKTURY__DRUKUJ Faktury", app.Skalar("SELECT string_agg(o.typ || ' ' || o.klucz || ' ' || coalesce(n.nazwa, '-'), ','"
-					+ " ORDER BY o.klucz) FROM operacje o LEFT JOIN operacje n ON n.id_operacji = o.id_operacji_nadrz WHERE o.klucz LIKE 'SPRZEDAZ%'"));
-				Assert.Equal("NNNNT", app.Skalar("SELECT odczyt || zmiana || dodawanie || usuwanie || wykonanie FROM uzytk_prawa p JOIN operacje o USING (id_operacji) WHERE o.klucz = 'SPRZEDAZ__FAKTURY__DRUKUJ'"));
+				Assert.Equal("G SPRZEDAZ -,G SPRZEDAZ__FAKTURY Sprzedaż,O SPRZEDAZ__FAKTURY__DRUKUJ Faktury", app.Baza.Wartosc("SELECT string_agg(o.typ || ' ' || o.klucz || ' ' || coalesce(n.nazwa, '-'), ','"
+					+ " ORDER BY o.klucz) FROM operacje o LEFT JOIN operacje n ON n.id_operacji = o.id_operacji_nadrz WHERE o.klucz LIKE @p0", "SPRZEDAZ%"));
+				Assert.Equal("NNNNT", app.Baza.Wartosc("SELECT odczyt || zmiana || dodawanie || usuwanie || wykonanie FROM uzytk_prawa p JOIN operacje o USING (id_operacji) WHERE o.klucz = @p0", "SPRZEDAZ__FAKTURY__DRUKUJ"));
 			}
 		}
 
@@ -190,12 +190,12 @@ namespace Tests
 
 				Okna.ZOknami(() => Okna.Klik(panel, "btnDodaj"), Wpisz<FormOpcjeSzczegoly>("tbIndex", "5", "tbNazwaAkcji", "actFaktury", "tbNazwa", "Faktury"));
 				Assert.Equal("Faktury", Nazwy(opcje).Last());
-				Assert.Equal("actFaktury/5", app.Skalar("SELECT akcja || '/' || indeks FROM opcje WHERE nazwa = 'Faktury'"));
+				Assert.Equal("actFaktury/5", app.Baza.Wartosc("SELECT akcja || '/' || indeks FROM opcje WHERE nazwa = @p0", "Faktury"));
 
 				grid.CurrentRowIndex = 5;
 				Okna.ZOknami(() => Okna.Klik(panel, "btnEdytuj"), Wpisz<FormOpcjeSzczegoly>("tbNazwa", "Faktury VAT"));
 				Assert.Equal("Faktury VAT", Nazwy(opcje).Last());
-				Assert.Equal("actFaktury", app.Skalar("SELECT akcja FROM opcje WHERE nazwa = 'Faktury VAT'"));
+				Assert.Equal("actFaktury", app.Baza.Wartosc("SELECT akcja FROM opcje WHERE nazwa = @p0", "Faktury VAT"));
 
 				grid.CurrentRowIndex = 5;
 				List<string> widok = new List<string>();
@@ -205,7 +205,7 @@ namespace Tests
 				grid.CurrentRowIndex = 5;
 				Assert.Equal(new[] { "Wybrany rekord zostanie usunięty\nChcesz kontynuować?" }, Okna.ZOknami(() => Okna.Klik(panel, "btnUsun"), DialogResult.Yes));
 				Assert.Equal(5, Nazwy(opcje).Length);
-				Assert.Equal(0L, app.Skalar("SELECT count(*) FROM opcje WHERE akcja = 'actFaktury'"));
+				Assert.Equal(0L, app.Baza.Wartosc("SELECT count(*) FROM opcje WHERE akcja = @p0", "actFaktury"));
 			}
 		}
 
@@ -245,8 +245,8 @@ namespace Tests
 					Assert.Equal(new[] { "Prawa", "Użytkownicy" }, Nazwy(Okna.Pole<DataTable>(opcje, "dtOpcjeUzytkow")));
 					Okna.Klik(form, "btnOk");
 				}
-				Assert.Equal("Prawa 1,Użytkownicy 2", app.Skalar("SELECT string_agg(o.nazwa || ' ' || u.lp, ',' ORDER BY u.lp) FROM opcje_uzytk u JOIN opcje o USING (id_opcji)"
-					+ " WHERE u.id_uzytkownika = '00000000-0000-0000-0000-000000000100' AND u.id_firmy = '00000000-0000-0000-0000-000000000001'"));
+				Assert.Equal("Prawa 1,Użytkownicy 2", app.Baza.Wartosc("SELECT string_agg(o.nazwa || ' ' || u.lp, ',' ORDER BY u.lp) FROM opcje_uzytk u JOIN opcje o USING (id_opcji)"
+					+ " WHERE u.id_uzytkownika = @p0 AND u.id_firmy = @p1", "00000000-0000-0000-0000-000000000100", "00000000-0000-0000-0000-000000000001"));
 
 				using (FormOpcjeUzytkownika form = new FormOpcjeUzytkownika(Polaczenie))
 				{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
@@ -127,12 +126,14 @@ namespace Tests
 		}
 
 		/// <summary>A change made as the application makes it: on the logged-in user's own SQL login.</summary>
-		private static void ZmienJakoAplikacja(string sql)
+		private static void ZmienJakoAplikacja(string sql, params object[] wartosci)
 		{
 			using (SqlConnection c = new SqlConnection((string)Parametry.PodlaczInstancje().Odczytaj("CONNECTION_STRING")))
 			{
 				c.Open();
-				new SqlCommand(sql, c).ExecuteNonQuery();
+				SqlCommand cmd = new SqlCommand(sql, c);
+				for (int i = 0; i < wartosci.Length; i++) cmd.Parameters.AddWithValue("@p" + i, wartosci[i]);
+				cmd.ExecuteNonQuery();
 			}
 		}
 
@@ -162,17 +163,21 @@ namespace Tests
 		{
 			Klik("btnDodaj", Szczegoly("opcje", "Opcje", false));
 			Klik("btnDodaj", Szczegoly("UZYTKOWNICY", "Użytkownicy", true));
-			ZmienJakoAplikacja("UPDATE uzytkownicy SET imie = 'Adam' WHERE login = 'ADMIN'");
-			app.Skalar("UPDATE uzytkownicy SET nazwisko = 'Nowak' WHERE login = 'ADMIN'");  // a login that is no user of the application
-			ZmienJakoAplikacja("UPDATE opcje SET nazwa = 'x'");  // a table not in the log
+			ZmienJakoAplikacja("UPDATE uzytkownicy SET imie = @p0 WHERE login = @p1", "Adam", "ADMIN");
+			app.Baza.Wartosc("UPDATE uzytkownicy SET nazwisko = @p0 WHERE login = @p1", "Nowak", "ADMIN");  // a login that is no user of the application
+			ZmienJakoAplikacja("UPDATE opcje SET nazwa = @p0", "x");  // a table not in the log
 
 			FormLogTabeli log = LogTabeli(1);
 			Assert.Equal("UZYTKOWNICY", Okna.Pole<KTextBox>(log, "tbTabela").Text);
 			Assert.Equal(new object[] { "ADMIN", DBNull.Value }, PokazLog(log).Rows.Cast<DataRow>().Select(r => r["_LOGIN"]).ToArray());
 
-			// "Wybranego użytkownika": ADMIN by his id (the users' list that FormUzytkownicy.Wybierz shows is not ours)
+			// "Wybranego użytkownika": ADMIN, the one user, picked through the "..." button
 			Okna.Pole<KRadioButton>(log, "rbWybranyUzytkownik").Checked = true;
-			typeof(FormLogTabeli).GetField("idUzytkownika", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(log, IdAdmina);
+			Okna.ZOknami(() => Okna.Klik(log, "btnUzytkownik"), okno =>
+			{
+				if (okno is FormUzytkownicy) Przycisk(okno, "btnOk");
+				return okno.DialogResult;
+			});
 			DataRow zmiana = PokazLog(log).Rows.Cast<DataRow>().Single();
 			Assert.Equal(new object[] { "U", "ADMIN", "Adam", IdAdmina, "Admin", "ADMINISTRATOR" },
 				new[] { zmiana["_OPERACJA"], zmiana["_LOGIN"], zmiana["_IMIE"], zmiana["_ID_UZYTKOWNIKA"], zmiana["IMIE"], zmiana["NAZWISKO"] });
@@ -199,8 +204,8 @@ namespace Tests
 		public void Log_XmlOfTheChangeAsColumns_ColumnChoice()
 		{
 			Klik("btnDodaj", Szczegoly("UZYTKOWNICY", "Użytkownicy", true));
-			app.Skalar("INSERT INTO uzytkownicy (id_uzytkownika, login, nazwisko, imie) VALUES ('" + IdJana + "', 'JAN', 'Kowalski', 'Jan')");
-			ZmienJakoAplikacja("DELETE FROM uzytkownicy WHERE login = 'JAN'");
+			app.Baza.Wartosc("INSERT INTO uzytkownicy (id_uzytkownika, login, nazwisko, imie) VALUES (@p0, @p1, @p2, @p3)", IdJana, "JAN", "Kowalski", "Jan");
+			ZmienJakoAplikacja("DELETE FROM uzytkownicy WHERE login = @p0", "JAN");
 			FormLogTabeli log = LogTabeli(0);
 			Okna.Pole<KRadioButton>(log, "rbDelete").Checked = true;
 			PokazLog(log);

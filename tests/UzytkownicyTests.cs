@@ -28,14 +28,14 @@ namespace Tests
 
 		private static SqlConnection Polaczenie { get { return (SqlConnection)Parametry.PodlaczInstancje().Odczytaj("CONNECTION"); } }
 
-		private object Sql(string sql) { return app.Skalar(sql); }
+		private object Sql(string sql, params object[] wartosci) { return app.Baza.Wartosc(sql, wartosci); }
 
 		/// <summary>User NOWAK in the Administratorzy group and group Księgowi under the root, put in by hand.</summary>
 		private void Dane()
 		{
-			Sql("INSERT INTO uzytkownicy (id_uzytkownika, login, haslo, nazwisko, imie) VALUES ('" + Nowak + "', 'NOWAK', 'x', 'Nowak', 'Anna');"
-				+ "INSERT INTO uzytkownicy_firmy VALUES ('" + Nowak + "', '" + Firma + "', '" + Admini + "', 'T');"
-				+ "INSERT INTO uzytk_grupy VALUES ('" + Ksiegowi + "', '" + Admini + "', '" + Firma + "', 'Księgowi', 'T', NULL)");
+			Sql("INSERT INTO uzytkownicy (id_uzytkownika, login, haslo, nazwisko, imie) VALUES (@p0, @p1, @p2, @p3, @p4);"
+				+ "INSERT INTO uzytkownicy_firmy VALUES (@p0, @p5, @p6, @p7);"
+				+ "INSERT INTO uzytk_grupy VALUES (@p8, @p6, @p5, @p9, @p7, NULL)", Nowak, "NOWAK", "x", "Nowak", "Anna", Firma, Admini, "T", Ksiegowi, "Księgowi");
 		}
 
 		/// <summary>
@@ -156,7 +156,7 @@ namespace Tests
 				f.tcGlowny.SelectedIndex = 1;
 				var prawa = Okna.Pole<UzytkownicyPrawa>(f, "uzytkownicyPrawa");
 				var drzewo = Okna.Pole<KTreeView>(prawa, "tvUzytkPrawa");
-				drzewo.SelectedNode = drzewo.FindItem(Sql("SELECT md5('ADM__UZYTKOWNICY')::uuid::text").ToString());
+				drzewo.SelectedNode = drzewo.FindItem(Sql("SELECT md5(@p0)::uuid::text", "ADM__UZYTKOWNICY").ToString());
 				var odczyt = Okna.Pole<CheckBox>(prawa, "cbUzytkOdczyt");
 				odczyt.Focus();
 				odczyt.Checked = true;
@@ -167,9 +167,9 @@ namespace Tests
 				"Chcesz zapisać wprowadzone zmiany\nna zakładce 1. Ogólne?", "Czy nadpisać prawa \nużytkownika na podstawie praw domyślych grupy?",
 				"Chcesz zapisać wprowadzone zmiany\nna zakładce 2. Prawa?" }, okna);
 			Assert.Contains("JKOWALSKI", lista);
-			Assert.Equal("Kowalski Jan " + Admini, Sql("SELECT nazwisko || ' ' || imie || ' ' || id_drzewa FROM uzytkownicy JOIN uzytkownicy_firmy USING (id_uzytkownika) WHERE login = 'JKOWALSKI'"));
-			Assert.StartsWith(Sql("SELECT left(md5('TAJNE1'), 30)").ToString(), Sql("SELECT haslo FROM uzytkownicy WHERE login = 'JKOWALSKI'").ToString());
-			Assert.Equal("ADM__UZYTKOWNICY TNNNN", Sql("SELECT string_agg(klucz || ' ' || odczyt || zmiana || dodawanie || usuwanie || wykonanie, ',') FROM uzytk_prawa JOIN operacje USING (id_operacji) JOIN uzytkownicy USING (id_uzytkownika) WHERE login = 'JKOWALSKI'"));
+			Assert.Equal("Kowalski Jan " + Admini, Sql("SELECT nazwisko || ' ' || imie || ' ' || id_drzewa FROM uzytkownicy JOIN uzytkownicy_firmy USING (id_uzytkownika) WHERE login = @p0", "JKOWALSKI"));
+			Assert.StartsWith(Sql("SELECT left(md5(@p0), 30)", "TAJNE1").ToString(), Sql("SELECT haslo FROM uzytkownicy WHERE login = @p0", "JKOWALSKI").ToString());
+			Assert.Equal("ADM__UZYTKOWNICY TNNNN", Sql("SELECT string_agg(klucz || ' ' || odczyt || zmiana || dodawanie || usuwanie || wykonanie, ',') FROM uzytk_prawa JOIN operacje USING (id_operacji) JOIN uzytkownicy USING (id_uzytkownika) WHERE login = @p0", "JKOWALSKI"));
 		}
 			[Fact]
 		public void Uzytkownicy_Edit_View_ChangePassword()
@@ -217,8 +217,8 @@ namespace Tests
 			Assert.Equal("Maria", widok);
 			Assert.True(tylkoOdczyt);
 			Assert.Equal(11, prawaWidoku);
-			Assert.Equal("Maria", Sql("SELECT imie FROM uzytkownicy WHERE login = 'NOWAK'"));
-			Assert.StartsWith(Sql("SELECT left(md5('NOWE'), 30)").ToString(), Sql("SELECT haslo FROM uzytkownicy WHERE login = 'NOWAK'").ToString());
+			Assert.Equal("Maria", Sql("SELECT imie FROM uzytkownicy WHERE login = @p0", "NOWAK"));
+			Assert.StartsWith(Sql("SELECT left(md5(@p0), 30)", "NOWE").ToString(), Sql("SELECT haslo FROM uzytkownicy WHERE login = @p0", "NOWAK").ToString());
 		}
 
 		[Fact]
@@ -234,7 +234,7 @@ namespace Tests
 			});
 			Assert.Equal(new[] { "Użytkownicy", "Wybrany użytkownik zostanie usunięty\nChcesz kontynuować?" }, okna);
 			Assert.Equal(new[] { "ADMIN" }, lista);
-			Assert.Equal(0L, Sql("SELECT count(*) FROM uzytkownicy WHERE login = 'NOWAK'"));
+			Assert.Equal(0L, Sql("SELECT count(*) FROM uzytkownicy WHERE login = @p0", "NOWAK"));
 		}
 
 		[Fact]
@@ -259,9 +259,9 @@ namespace Tests
 		[Fact]
 		public void Uzytkownicy_AddFromAnotherFirm()
 		{
-			Sql("INSERT INTO firmy VALUES ('00000000-0000-0000-0000-000000000002', 'Druga');"
-				+ "INSERT INTO uzytkownicy (id_uzytkownika, login, nazwisko, imie) VALUES ('" + Nowak + "', 'NOWAK', 'Nowak', 'Anna');"
-				+ "INSERT INTO uzytkownicy_firmy VALUES ('" + Nowak + "', '00000000-0000-0000-0000-000000000002', NULL, 'T')");
+			Sql("INSERT INTO firmy VALUES (@p0, @p1);"
+				+ "INSERT INTO uzytkownicy (id_uzytkownika, login, nazwisko, imie) VALUES (@p2, @p3, @p4, @p5);"
+				+ "INSERT INTO uzytkownicy_firmy VALUES (@p2, @p0, NULL, @p6)", "00000000-0000-0000-0000-000000000002", "Druga", Nowak, "NOWAK", "Nowak", "Anna", "T");
 			string[] lista = null, inne = null;
 			Lista(f =>
 			{
@@ -278,7 +278,7 @@ namespace Tests
 			});
 			Assert.Equal(new[] { "ADMIN", "NOWAK" }, inne);
 			Assert.Equal(new[] { "ADMIN", "NOWAK" }, lista);
-			Assert.Equal(11L, Sql("SELECT count(*) FROM uzytk_prawa WHERE id_firmy = '" + Firma + "' AND id_uzytkownika = '" + Nowak + "' AND odczyt = 'T'"));
+			Assert.Equal(11L, Sql("SELECT count(*) FROM uzytk_prawa WHERE id_firmy = @p0 AND id_uzytkownika = @p1 AND odczyt = @p2", Firma, Nowak, "T"));
 		}
 
 		[Fact]
@@ -323,7 +323,7 @@ namespace Tests
 				f.tcGlowny.SelectedIndex = 1;
 				var prawa = Okna.Pole<GrupyUzytkownikowPrawa>(f, "grupyUzytkownikowPrawa");
 				var drzewo = Okna.Pole<KTreeView>(prawa, "tvGrupyPrawa");
-				drzewo.SelectedNode = drzewo.FindItem(Sql("SELECT md5('ADM__UZYTKOWNICY')::uuid::text").ToString());
+				drzewo.SelectedNode = drzewo.FindItem(Sql("SELECT md5(@p0)::uuid::text", "ADM__UZYTKOWNICY").ToString());
 				var odczyt = Okna.Pole<CheckBox>(prawa, "cbOdczyt");
 				odczyt.Focus();
 				odczyt.Checked = true;
@@ -333,8 +333,8 @@ namespace Tests
 			Assert.Equal(new[] { "Administratorzy" }, przed);
 			Assert.Equal(new[] { "Administratorzy", "Kadry" }, po);
 			Assert.Contains("Chcesz zapisać wprowadzone zmiany?", okna);
-			Assert.Equal(Admini + " T", Sql("SELECT id_drzewa_przodka || ' ' || aktywna FROM uzytk_grupy WHERE nazwa = 'Kadry'"));
-			Assert.Equal("ADM__UZYTKOWNICY TNNNN", Sql("SELECT string_agg(klucz || ' ' || odczyt || zmiana || dodawanie || usuwanie || wykonanie, ',') FROM grupy_prawa JOIN operacje USING (id_operacji) JOIN uzytk_grupy g USING (id_drzewa) WHERE g.nazwa = 'Kadry'"));
+			Assert.Equal(Admini + " T", Sql("SELECT id_drzewa_przodka || ' ' || aktywna FROM uzytk_grupy WHERE nazwa = @p0", "Kadry"));
+			Assert.Equal("ADM__UZYTKOWNICY TNNNN", Sql("SELECT string_agg(klucz || ' ' || odczyt || zmiana || dodawanie || usuwanie || wykonanie, ',') FROM grupy_prawa JOIN operacje USING (id_operacji) JOIN uzytk_grupy g USING (id_drzewa) WHERE g.nazwa = @p0", "Kadry"));
 		}
 
 		[Fact]
@@ -373,7 +373,7 @@ namespace Tests
 			Assert.Equal("Kadry", widok);
 			Assert.True(tylkoOdczyt);
 			Assert.Equal(11, prawaWidoku);
-			Assert.Equal("Kadry", Sql("SELECT nazwa FROM uzytk_grupy WHERE id_drzewa = '" + Ksiegowi + "'"));
+			Assert.Equal("Kadry", Sql("SELECT nazwa FROM uzytk_grupy WHERE id_drzewa = @p0", Ksiegowi));
 		}
 
 		[Fact]
