@@ -416,5 +416,37 @@ namespace Tests
 			Assert.Contains("Żaden rekord nie został wybrany", okna);
 			Assert.Equal(new object[] { Ksiegowi, "Księgowi" }, new[] { "ID_DRZEWA", "NAZWA" }.Select(p => form.OdczytajParametr(p)));
 		}
+
+		[Fact]
+		public void Grupy_Edit_OptionsTab_ShowsTheOptions_AddAndRemoveAreSaved()
+		{
+			int widoczne = 0;
+			string poDodaniu = null;
+			Grupy(f =>
+			{
+				Drzewo(f).SelectedNode = Drzewo(f).FindItem(Admini);
+				Klik(f, "btnEdytuj");
+			}, okno =>
+			{
+				if (!(okno is FormGrupyUzytkownikowSzczeg)) return DialogResult.Yes;
+				var f = (FormGrupyUzytkownikowSzczeg)okno;
+				f.tcGlowny.SelectedIndex = 2;
+				var opcje = Okna.Pole<GrupyUzytkownikowOpcje>(f, "grupyUzytkownikowOpcje");
+				DataGrid dostepne = Okna.Pole<DataGrid>(opcje, "dgDostepne");
+				widoczne = dostepne.VisibleRowCount;
+				dostepne.CurrentRowIndex = 2;
+				Okna.Klik(opcje, "btnDodaj");
+				dostepne.CurrentRowIndex = 0;
+				Okna.Klik(opcje, "btnDodaj");
+				poDodaniu = Sql("SELECT string_agg(o.nazwa, ',' ORDER BY o.nazwa) FROM opcje_grupy JOIN opcje o USING (id_opcji)").ToString();
+				Okna.Pole<DataGrid>(opcje, "dgPrzydzielone").CurrentRowIndex = 1;
+				Okna.Klik(opcje, "btnUsun");
+				Okna.Klik(f, "btnOk");
+				return f.DialogResult;
+			});
+			Assert.Equal(5, widoczne);
+			Assert.Equal("Prawa,Użytkownicy", poDodaniu);
+			Assert.Equal("Prawa", Sql("SELECT string_agg(o.nazwa, ',') FROM opcje_grupy JOIN opcje o USING (id_opcji)"));
+		}
 	}
 }

@@ -81,6 +81,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
         {
             przegladanie = czyPrzegladanie;
             id_Drzewa = idDrzewa;
+            // Mono: siatka związana podczas wypełniania nie pokazuje wierszy i nie zmienia bieżącego
+            // wiersza, więc listy są wypełniane bez wiązania i wiązane po wypełnieniu.
+            dgDostepne.SetDataBinding(null, null);
+            dgPrzydzielone.SetDataBinding(null, null);
             Data.GetTable(cmdDostepneList, this.dsGrupyOpcje.Tables["W_OPCJE_LISTA"]);
             // The parameter is set before filling because the assigned list depends on it, while
             // the available list is read without it.
@@ -88,6 +92,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
             Data.GetTable(cmdPrzydzieloneList, this.dsGrupyOpcje.Tables["W_OPCJE_GRUPY_LISTA"]);
             //jesli ktos juz ja ma - usuwamy ja ze zbioru:
             UsunPowtarzajaceSie(dsGrupyOpcje.Tables["W_OPCJE_LISTA"], dsGrupyOpcje.Tables["W_OPCJE_GRUPY_LISTA"]);
+            dgDostepne.SetDataBinding(this.dsGrupyOpcje, "W_OPCJE_LISTA");
+            dgPrzydzielone.SetDataBinding(this.dsGrupyOpcje, "W_OPCJE_GRUPY_LISTA");
             UstawPrzyciski();
         }
 
@@ -137,7 +143,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 
                 // The row is added to the assigned list before the source row is deleted, so the
                 // option is never in neither list.
+                // Mono: pierwszy wiersz dodany do pustej związanej listy blokuje zmianę bieżącego wiersza.
+                dgPrzydzielone.SetDataBinding(null, null);
                 this.dsGrupyOpcje.Tables["W_OPCJE_GRUPY_LISTA"].Rows.Add(newRow);
+                dgPrzydzielone.SetDataBinding(this.dsGrupyOpcje, "W_OPCJE_GRUPY_LISTA");
                 (this.BindingContext[dsGrupyOpcje, "W_OPCJE_LISTA"].Current as DataRowView).Delete();
             }
         }
@@ -174,7 +183,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                     cmdUsun.Connection.Close();
                 }
 
+                // Mono: jak w Dodaj.
+                dgDostepne.SetDataBinding(null, null);
                 this.dsGrupyOpcje.Tables["W_OPCJE_LISTA"].Rows.Add(newRow);
+                dgDostepne.SetDataBinding(this.dsGrupyOpcje, "W_OPCJE_LISTA");
                 (this.BindingContext[dsGrupyOpcje, "W_OPCJE_GRUPY_LISTA"].Current as DataRowView).Delete();
             }
         }
