@@ -258,5 +258,24 @@ namespace Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void OpcjeUzytkownika_NoneYet_TwoAddedAreShown_DownMovesTheRow()
+		{
+			using (Aplikacja app = new Aplikacja())
+			using (FormOpcjeUzytkownika form = new FormOpcjeUzytkownika(Polaczenie))
+			{
+				form.Show();
+				Control opcje = Okna.Pole<Control>(form, "opcjeUzytkownika");
+				DataGrid wybrane = Okna.Pole<DataGrid>(opcje, "dgPrzydzielone");
+				Okna.Klik(opcje, "btnDodaj");
+				Okna.Klik(opcje, "btnDodaj");
+				Assert.Equal(2, wybrane.VisibleRowCount);
+				wybrane.CurrentRowIndex = 0;
+				Okna.Klik(opcje, "btnDown");
+				Assert.Equal(1, wybrane.CurrentRowIndex);
+				Assert.Equal("Użytkownicy", wybrane[1, 0]);
+			}
+		}
 	}
 }

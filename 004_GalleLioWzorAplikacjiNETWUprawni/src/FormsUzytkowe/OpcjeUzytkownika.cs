@@ -173,7 +173,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 				row["LP"]= dtOpcjeUzytkow.Rows.Count+1;
 				row["INDEKS"]= ((DataRowView)(this.BindingContext [dtOpcje].Current)).Row["INDEKS"];
 				row["AKCJA"]= ((DataRowView)(this.BindingContext [dtOpcje].Current)).Row["AKCJA"];
+				// Mono: siatka związana przy dodawaniu pierwszego wiersza przestaje zmieniać bieżący wiersz, więc dodaje się bez wiązania.
+				dgPrzydzielone.SetDataBinding(null, null);
 				dtOpcjeUzytkow.Rows.Add(row);
+				dgPrzydzielone.SetDataBinding(dtOpcjeUzytkow, null);
 				((DataRowView)(this.BindingContext [dtOpcje].Current)).Row.Delete();
 				
 			}
@@ -250,6 +253,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 
 				// Moves the position up one row.
 				-- cmUzytkOpcje.Position;
+				// Mono: siatka nie odrysowuje wierszy przestawionych przez sortowanie.
+				dgPrzydzielone.Invalidate();
 			
 
 
@@ -316,6 +321,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 
 				// Moves the position down one row.
 				++ cmUzytkOpcje.Position;
+				// Mono: siatka nie odrysowuje wierszy przestawionych przez sortowanie.
+				dgPrzydzielone.Invalidate();
 			}
 		}
 
