@@ -512,15 +512,14 @@ namespace GalleLio.Windows.Forms
                 ListSortDirection sortDir = lista.SortDirection;
                 int pozycjaMenedzera = cmDataGrid.Position;
 
-                // A missing column returns -1 after the sort state is read but before anything is
-                // changed.
-                if (dgCols == null)
+                // A column without a column style (e.g. a hidden ID column) is searched through the
+                // list's own properties; a missing column returns -1 before anything is changed.
+                PropertyDescriptor propDesc = dgCols != null ? dgCols.PropertyDescriptor : cmDataGrid.GetItemProperties()[columnName];
+                if (propDesc == null)
                     return -1;
-
-                PropertyDescriptor propDesc = dgCols.PropertyDescriptor;
-                // The list is sorted ascending on the column so that the first prefix match is
-                // also the first row in the sorted order.
-                if (lista.IsSorted == false || lista.SortProperty != propDesc || lista.SortDirection != ListSortDirection.Ascending)
+                // The list is sorted ascending on a styled column so that the first prefix match is
+                // also the first row in the sorted order; a hidden column leaves the order as it is.
+                if (dgCols != null && (lista.IsSorted == false || lista.SortProperty != propDesc || lista.SortDirection != ListSortDirection.Ascending))
                     lista.ApplySort(propDesc, ListSortDirection.Ascending);
                 if (caseSensitive == false)
                     serchingString = serchingString.ToLower();
@@ -542,7 +541,10 @@ namespace GalleLio.Windows.Forms
                     ScrollEventArgs args = new ScrollEventArgs(ScrollEventType.ThumbPosition, pozycja);
 					
                     // A match puts the found row into edit mode and scrolls it into view through
-                    // the vertical scroll handler.
+                    // the vertical scroll handler. Without a column style there is nothing to edit
+                    // (BeginEdit returns false), so the row is made current through the manager.
+                    if (dgCols == null)
+                        cmDataGrid.Position = pozycja;
                     BeginEdit(CurrentTableStyle.GridColumnStyles[columnName],pozycja);
                     this.GridVScrolled(this, args);                    
                 }
