@@ -208,5 +208,30 @@ namespace Tests
 				Assert.Equal(2L, app.Skalar("SELECT count(*) FROM bledy WHERE wersja = left('" + Parametry.PodlaczInstancje().Odczytaj("WERSJA_APLIKACJI") + "', 12)"));
 			}
 		}
+
+		[Fact]
+		public void Firmy_SavedRowStaysCurrent_AnotherPickedInTheGridIsEditedAndSaved()
+		{
+			using (Aplikacja app = new Aplikacja())
+			{
+				string poZapisie = null;
+				Konfiguruj(true, (okno, strony) =>
+				{
+					DataGrid dg = Okna.Pole<DataGrid>(strony[0], "dgKonfigOpcje");
+					dg.CurrentRowIndex = 1;
+					Okna.Klik(strony[0], "btnEdytuj");
+					((NumericUpDown)Okna.Pole<Control>(strony[0], "edPole")).Value = 45;
+					Okna.Klik(strony[0], "btnZapisz");
+					poZapisie = ((DataRowView)Lista(strony[0]).Current)["NAZWA"].ToString();
+					dg.CurrentRowIndex = 2;
+					Okna.Klik(strony[0], "btnEdytuj");
+					Okna.Pole<Control>(strony[0], "edPole").Text = "3";
+					Okna.Klik(strony[0], "btnZapisz");
+					return DialogResult.Cancel;
+				});
+				Assert.Equal("DNI_PRZECHOWYWANIA_LOGU", poZapisie);
+				Assert.Equal("45,3", app.Skalar("SELECT string_agg(wartosc, ',' ORDER BY id_opcji) FROM konfig_firmy"));
+			}
+		}
 	}
 }

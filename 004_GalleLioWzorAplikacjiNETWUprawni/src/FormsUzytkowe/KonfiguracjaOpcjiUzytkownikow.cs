@@ -747,6 +747,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   {
                         // An empty id means nothing is reselected after the reload.
                         string wartosc="";
+                        // Mono: siatka związana podczas ponownego wypełnienia przestaje zmieniać bieżący wiersz, więc na ten czas jest odwiązana.
+                        dgKonfigOpcje.SetDataBinding(null, null);
                         //pobranie ID aktualnego rekordu
                         if (dsKonfigOpcje.Tables.Contains("W_KONFIG_OPCJE_UZYTK_LISTA"))
                         {
@@ -761,6 +763,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                               Data.GetTable(cmdOpcjeGlobalneLista,dsKonfigOpcje.Tables["W_KONFIG_OPCJE_GLOBALNE_LISTA"]);
                               
                         }           
+                        dgKonfigOpcje.SetDataBinding(dsKonfigOpcje, aktualnaTabela);
                         // After the table is reloaded, the row saved or edited before is found
                         // again by ID_OPCJI so the grid position is kept.
                         if (wartosc!="")
