@@ -65,6 +65,18 @@ namespace Tests
 			return pole;
 		}
 
+		/// <summary>A value read from the application database; the SQL takes its values as @p0, @p1, ...</summary>
+		private static object Skalar(Aplikacja app, string sql, params object[] wartosci)
+		{
+			using (SqlConnection con = new SqlConnection(Baza.Polaczenie(app.Baza.Nazwa)))
+			using (SqlCommand cmd = new SqlCommand(sql, con))
+			{
+				for (int i = 0; i < wartosci.Length; i++) cmd.Parameters.AddWithValue("@p" + i, wartosci[i]);
+				con.Open();
+				return cmd.ExecuteScalar();
+			}
+		}
+
 		private static string Blad(KonfiguracjaOpcjiUzytkownikow strona)
 		{
 			return Okna.Pole<ErrorProvider>(strona, "epKonfigOpcje").GetError(Okna.Pole<Control>(strona, "edPole"));
@@ -140,8 +152,8 @@ namespace Tests
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
-				app.Skalar("INSERT INTO uzytk_grupy VALUES ('00000000-0000-0000-0000-000000000011', '00000000-0000-0000-0000-000000000010', "
-					+ "'00000000-0000-0000-0000-000000000001', 'Księgowość', 'T', NULL)");
+				Skalar(app, "INSERT INTO uzytk_grupy VALUES (@p0, @p1, @p2, @p3, @p4, NULL)", new Guid("00000000-0000-0000-0000-000000000011"),
+					new Guid("00000000-0000-0000-0000-000000000010"), new Guid("00000000-0000-0000-0000-000000000001"), "Księgowość", "T");
 				var edytory = new List<string>();
 				Func<Form, KonfiguracjaOpcjiUzytkownikow[], DialogResult> przegladaj = (okno, strony) =>
 				{
@@ -168,8 +180,9 @@ namespace Tests
 					Assert.EndsWith("DATA_ZAMKNIECIA=" + new DateTime(2025, 3, 31) + ", GRUPA_NOWYCH_UZYTKOWNIKOW=Księgowość, HASLO_SMTP=*****", Wartosci(strony[0]));
 					return DialogResult.Cancel;
 				});
-				Assert.Equal("00000000-0000-0000-0000-000000000011", app.Skalar("SELECT wartosc FROM konfig_firmy WHERE id_opcji = '00000000-0000-0000-0000-000000002105'"));
-				Assert.Equal("tajne", app.Skalar("SELECT wartosc FROM konfig_firmy WHERE id_opcji = '00000000-0000-0000-0000-000000002106'"));
+				string wartosc = "SELECT wartosc FROM konfig_firmy WHERE id_opcji = @p0";
+				Assert.Equal("00000000-0000-0000-0000-000000000011", Skalar(app, wartosc, new Guid("00000000-0000-0000-0000-000000002105")));
+				Assert.Equal("tajne", Skalar(app, wartosc, new Guid("00000000-0000-0000-0000-000000002106")));
 			}
 		}
 
@@ -205,7 +218,7 @@ namespace Tests
 
 				Assert.Equal("Nie udało się zapisać", app.Skalar("SELECT miejsce FROM bledy ORDER BY data LIMIT 1"));
 				Assert.Equal("Brak miejsca na dysku | Operacja przerwana  Zły stan", app.Skalar("SELECT string_agg(komunikat, ' | ' ORDER BY data) FROM bledy"));
-				Assert.Equal(2L, app.Skalar("SELECT count(*) FROM bledy WHERE wersja = left('" + Parametry.PodlaczInstancje().Odczytaj("WERSJA_APLIKACJI") + "', 12)"));
+				Assert.Equal(2L, Skalar(app, "SELECT count(*) FROM bledy WHERE wersja = left(@p0, 12)", Parametry.PodlaczInstancje().Odczytaj("WERSJA_APLIKACJI")));
 			}
 		}
 

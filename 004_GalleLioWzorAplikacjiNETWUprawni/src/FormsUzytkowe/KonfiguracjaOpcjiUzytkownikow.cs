@@ -311,7 +311,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   this.tsKonfigOpcjeGlobalne.InactiveSelectionBackColor = System.Drawing.Color.AliceBlue; 
                   this.tsKonfigOpcjeGlobalne.InactiveSelectionForeColor = System.Drawing.Color.Black;
 			this.tsKonfigOpcjeGlobalne.MappingName = "W_KONFIG_OPCJE_GLOBALNE_LISTA";
-			// Dodane dopiero po nadaniu obu MappingName: Mono nie przyjmuje dwóch stylów o pustej nazwie (.NET je przyjmuje).
+			// Mono nie przyjmuje dwóch stylów o pustej nazwie.
 			this.dgKonfigOpcje.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
                                                                                                          this.tsKonfigOpcje,
                                                                                                          this.tsKonfigOpcjeGlobalne});
