@@ -68,8 +68,8 @@ namespace Tests
 			Logowanie.Zaloguj(Baza.Serwer, Baza.Nazwa, Login, Haslo);
 		}
 
-		/// <summary>A value read from the application database, for checking what a form saved.</summary>
-		public object Skalar(string sql) { return Baza.Skalar(sql, Baza.Nazwa); }
+		/// <summary>A value read from the application database, for checking what a form saved; values go as @p0, @p1, ...</summary>
+		public object Skalar(string sql, params object[] wartosci) { return Baza.Skalar(sql, Baza.Nazwa, Baza.Admin, Baza.AdminHaslo, wartosci); }
 
 		public void Dispose()
 		{

@@ -33,9 +33,6 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Skalar in this database, with the values as the parameters @p0, @p1, ...</summary>
-		public object Wartosc(string sql, params object[] wartosci) { return Skalar(sql, Nazwa, Admin, AdminHaslo, wartosci); }
-
 		/// <summary>Fills the Baza tab's connection and restore fields as a user would.</summary>
 		public void Wypelnij(FormGlowna form, string backup, string haslo = AdminHaslo)
 		{

@@ -140,8 +140,8 @@ namespace Tests
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
-				app.Skalar("INSERT INTO uzytk_grupy VALUES ('00000000-0000-0000-0000-000000000011', '00000000-0000-0000-0000-000000000010', "
-					+ "'00000000-0000-0000-0000-000000000001', 'Księgowość', 'T', NULL)");
+				app.Skalar("INSERT INTO uzytk_grupy VALUES (@p0, @p1, @p2, @p3, @p4, NULL)", new Guid("00000000-0000-0000-0000-000000000011"),
+					new Guid("00000000-0000-0000-0000-000000000010"), new Guid("00000000-0000-0000-0000-000000000001"), "Księgowość", "T");
 				var edytory = new List<string>();
 				Func<Form, KonfiguracjaOpcjiUzytkownikow[], DialogResult> przegladaj = (okno, strony) =>
 				{
@@ -168,8 +168,9 @@ namespace Tests
 					Assert.EndsWith("DATA_ZAMKNIECIA=" + new DateTime(2025, 3, 31) + ", GRUPA_NOWYCH_UZYTKOWNIKOW=Księgowość, HASLO_SMTP=*****", Wartosci(strony[0]));
 					return DialogResult.Cancel;
 				});
-				Assert.Equal("00000000-0000-0000-0000-000000000011", app.Skalar("SELECT wartosc FROM konfig_firmy WHERE id_opcji = '00000000-0000-0000-0000-000000002105'"));
-				Assert.Equal("tajne", app.Skalar("SELECT wartosc FROM konfig_firmy WHERE id_opcji = '00000000-0000-0000-0000-000000002106'"));
+				string wartosc = "SELECT wartosc FROM konfig_firmy WHERE id_opcji = @p0";
+				Assert.Equal("00000000-0000-0000-0000-000000000011", app.Skalar(wartosc, new Guid("00000000-0000-0000-0000-000000002105")));
+				Assert.Equal("tajne", app.Skalar(wartosc, new Guid("00000000-0000-0000-0000-000000002106")));
 			}
 		}
 
@@ -205,7 +206,32 @@ namespace Tests
 
 				Assert.Equal("Nie udało się zapisać", app.Skalar("SELECT miejsce FROM bledy ORDER BY data LIMIT 1"));
 				Assert.Equal("Brak miejsca na dysku | Operacja przerwana  Zły stan", app.Skalar("SELECT string_agg(komunikat, ' | ' ORDER BY data) FROM bledy"));
-				Assert.Equal(2L, app.Skalar("SELECT count(*) FROM bledy WHERE wersja = left('" + Parametry.PodlaczInstancje().Odczytaj("WERSJA_APLIKACJI") + "', 12)"));
+				Assert.Equal(2L, app.Skalar("SELECT count(*) FROM bledy WHERE wersja = left(@p0, 12)", Parametry.PodlaczInstancje().Odczytaj("WERSJA_APLIKACJI")));
+			}
+		}
+
+		[Fact]
+		public void Firmy_SavedRowStaysCurrent_AnotherPickedInTheGridIsEditedAndSaved()
+		{
+			using (Aplikacja app = new Aplikacja())
+			{
+				string poZapisie = null;
+				Konfiguruj(true, (okno, strony) =>
+				{
+					DataGrid dg = Okna.Pole<DataGrid>(strony[0], "dgKonfigOpcje");
+					dg.CurrentRowIndex = 1;
+					Okna.Klik(strony[0], "btnEdytuj");
+					((NumericUpDown)Okna.Pole<Control>(strony[0], "edPole")).Value = 45;
+					Okna.Klik(strony[0], "btnZapisz");
+					poZapisie = ((DataRowView)Lista(strony[0]).Current)["NAZWA"].ToString();
+					dg.CurrentRowIndex = 2;
+					Okna.Klik(strony[0], "btnEdytuj");
+					Okna.Pole<Control>(strony[0], "edPole").Text = "3";
+					Okna.Klik(strony[0], "btnZapisz");
+					return DialogResult.Cancel;
+				});
+				Assert.Equal("DNI_PRZECHOWYWANIA_LOGU", poZapisie);
+				Assert.Equal("45,3", app.Skalar("SELECT string_agg(wartosc, ',' ORDER BY id_opcji) FROM konfig_firmy"));
 			}
 		}
 	}

@@ -162,7 +162,7 @@ namespace Tests
 			Klik("btnDodaj", Szczegoly("opcje", "Opcje", false));
 			Klik("btnDodaj", Szczegoly("UZYTKOWNICY", "Użytkownicy", true));
 			ZmienJakoAplikacja("UPDATE uzytkownicy SET imie = @p0 WHERE login = @p1", "Adam", "ADMIN");
-			app.Baza.Wartosc("UPDATE uzytkownicy SET nazwisko = @p0 WHERE login = @p1", "Nowak", "ADMIN");  // a login that is no user of the application
+			app.Skalar("UPDATE uzytkownicy SET nazwisko = @p0 WHERE login = @p1", "Nowak", "ADMIN");  // a login that is no user of the application
 			ZmienJakoAplikacja("UPDATE opcje SET nazwa = @p0", "x");  // a table not in the log
 
 			FormLogTabeli log = LogTabeli(1);
@@ -202,7 +202,7 @@ namespace Tests
 		public void Log_XmlOfTheChangeAsColumns_ColumnChoice()
 		{
 			Klik("btnDodaj", Szczegoly("UZYTKOWNICY", "Użytkownicy", true));
-			app.Baza.Wartosc("INSERT INTO uzytkownicy (id_uzytkownika, login, nazwisko, imie) VALUES (@p0, @p1, @p2, @p3)", IdJana, "JAN", "Kowalski", "Jan");
+			app.Skalar("INSERT INTO uzytkownicy (id_uzytkownika, login, nazwisko, imie) VALUES (@p0, @p1, @p2, @p3)", IdJana, "JAN", "Kowalski", "Jan");
 			ZmienJakoAplikacja("DELETE FROM uzytkownicy WHERE login = @p0", "JAN");
 			FormLogTabeli log = LogTabeli(0);
 			Okna.Pole<KRadioButton>(log, "rbDelete").Checked = true;

@@ -28,7 +28,7 @@ namespace Tests
 
 		private static SqlConnection Polaczenie { get { return (SqlConnection)Parametry.PodlaczInstancje().Odczytaj("CONNECTION"); } }
 
-		private object Sql(string sql, params object[] wartosci) { return app.Baza.Wartosc(sql, wartosci); }
+		private object Sql(string sql, params object[] wartosci) { return app.Skalar(sql, wartosci); }
 
 		/// <summary>User NOWAK in the Administratorzy group and group Księgowi under the root, put in by hand.</summary>
 		private void Dane()
@@ -439,16 +439,8 @@ namespace Tests
 		[Fact]
 		public void Uzytkownicy_Rights_OnlyTheGroupTemplatesCanBeTicked()
 		{
-			string operacja;
-			using (SqlConnection con = new SqlConnection(Baza.Polaczenie(app.Baza.Nazwa)))
-			using (SqlCommand cmd = new SqlCommand("UPDATE grupy_prawa SET usuwanie = @n WHERE id_drzewa = @g AND id_operacji = md5(@k)::uuid RETURNING id_operacji::text", con))
-			{
-				cmd.Parameters.AddWithValue("@n", "N");
-				cmd.Parameters.AddWithValue("@g", new Guid(Admini));
-				cmd.Parameters.AddWithValue("@k", "ADM__UZYTKOWNICY");
-				con.Open();
-				operacja = (string)cmd.ExecuteScalar();
-			}
+			string operacja = (string)Sql("UPDATE grupy_prawa SET usuwanie = @p0 WHERE id_drzewa = @p1 AND id_operacji = md5(@p2)::uuid RETURNING id_operacji::text",
+				"N", new Guid(Admini), "ADM__UZYTKOWNICY");
 			bool[] wlaczone = null;
 			Lista(f =>
 			{
@@ -466,6 +458,38 @@ namespace Tests
 				return DialogResult.Cancel;
 			});
 			Assert.Equal(new[] { true, true, true, false }, wlaczone);
+		}
+
+		[Fact]
+		public void Grupy_Edit_OptionsTab_ShowsTheOptions_AddAndRemoveAreSaved()
+		{
+			int widoczne = 0;
+			string poDodaniu = null;
+			Grupy(f =>
+			{
+				Drzewo(f).SelectedNode = Drzewo(f).FindItem(Admini);
+				Klik(f, "btnEdytuj");
+			}, okno =>
+			{
+				if (!(okno is FormGrupyUzytkownikowSzczeg)) return DialogResult.Yes;
+				var f = (FormGrupyUzytkownikowSzczeg)okno;
+				f.tcGlowny.SelectedIndex = 2;
+				var opcje = Okna.Pole<GrupyUzytkownikowOpcje>(f, "grupyUzytkownikowOpcje");
+				DataGrid dostepne = Okna.Pole<DataGrid>(opcje, "dgDostepne");
+				widoczne = dostepne.VisibleRowCount;
+				dostepne.CurrentRowIndex = 2;
+				Okna.Klik(opcje, "btnDodaj");
+				dostepne.CurrentRowIndex = 0;
+				Okna.Klik(opcje, "btnDodaj");
+				poDodaniu = Sql("SELECT string_agg(o.nazwa, ',' ORDER BY o.nazwa) FROM opcje_grupy JOIN opcje o USING (id_opcji)").ToString();
+				Okna.Pole<DataGrid>(opcje, "dgPrzydzielone").CurrentRowIndex = 1;
+				Okna.Klik(opcje, "btnUsun");
+				Okna.Klik(f, "btnOk");
+				return f.DialogResult;
+			});
+			Assert.Equal(5, widoczne);
+			Assert.Equal("Prawa,Użytkownicy", poDodaniu);
+			Assert.Equal("Prawa", Sql("SELECT string_agg(o.nazwa, ',') FROM opcje_grupy JOIN opcje o USING (id_opcji)"));
 		}
 	}
 }

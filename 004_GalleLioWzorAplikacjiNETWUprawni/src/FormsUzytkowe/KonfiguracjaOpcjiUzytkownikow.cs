@@ -311,7 +311,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   this.tsKonfigOpcjeGlobalne.InactiveSelectionBackColor = System.Drawing.Color.AliceBlue; 
                   this.tsKonfigOpcjeGlobalne.InactiveSelectionForeColor = System.Drawing.Color.Black;
 			this.tsKonfigOpcjeGlobalne.MappingName = "W_KONFIG_OPCJE_GLOBALNE_LISTA";
-			// Dodane dopiero po nadaniu obu MappingName: Mono nie przyjmuje dwóch stylów o pustej nazwie (.NET je przyjmuje).
+			// Mono nie przyjmuje dwóch stylów o pustej nazwie.
 			this.dgKonfigOpcje.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
                                                                                                          this.tsKonfigOpcje,
                                                                                                          this.tsKonfigOpcjeGlobalne});
@@ -747,6 +747,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   {
                         // An empty id means nothing is reselected after the reload.
                         string wartosc="";
+                        // Mono: siatka związana podczas ponownego wypełnienia przestaje zmieniać bieżący wiersz, więc na ten czas jest odwiązana.
+                        dgKonfigOpcje.SetDataBinding(null, null);
                         //pobranie ID aktualnego rekordu
                         if (dsKonfigOpcje.Tables.Contains("W_KONFIG_OPCJE_UZYTK_LISTA"))
                         {
@@ -761,6 +763,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                               Data.GetTable(cmdOpcjeGlobalneLista,dsKonfigOpcje.Tables["W_KONFIG_OPCJE_GLOBALNE_LISTA"]);
                               
                         }           
+                        dgKonfigOpcje.SetDataBinding(dsKonfigOpcje, aktualnaTabela);
                         // After the table is reloaded, the row saved or edited before is found
                         // again by ID_OPCJI so the grid position is kept.
                         if (wartosc!="")
