@@ -47,7 +47,7 @@ namespace Tests
 			Assert.Equal("Odtwarzanie bazy zakończono", okna[okna.Count - 1]);
 			Assert.Equal("śruba", Baza.Skalar("SELECT nazwa FROM towar", baza.Nazwa, baza.Aplikacja, "Haslo'1"));
 
-			Baza.Skalar("INSERT INTO towar VALUES ('nakrętka')", baza.Nazwa);
+			Baza.Skalar("INSERT INTO towar VALUES (@p0)", baza.Nazwa, Baza.Admin, Baza.AdminHaslo, "nakrętka");
 			okna = Okna.ZOknami(() => Okna.Klik(form, "sbOdtworzBaze"), DialogResult.Yes);
 			Assert.Contains("Baza " + baza.Nazwa + " już istnieje, nadpisać?", okna);
 			Assert.Equal(1L, Convert.ToInt64(Baza.Skalar("SELECT count(*) FROM towar", baza.Nazwa, baza.Aplikacja, "Haslo'1")));

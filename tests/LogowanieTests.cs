@@ -30,7 +30,7 @@ namespace Tests
 				Assert.Equal("S", p.Odczytaj("GRUPA_ADMIN"));
 				Assert.IsType<SqlConnection>(p.Odczytaj("CONNECTION"));
 				Assert.True(Prawa.PodlaczInstancje().ADM__UZYTKOWNICY.Usuwanie);
-				Assert.NotNull(aplikacja.Skalar("SELECT data_logowania FROM uzytkownicy WHERE login = 'ADMIN'"));
+				Assert.NotNull(aplikacja.Skalar("SELECT data_logowania FROM uzytkownicy WHERE login = @p0", Aplikacja.Login));
 			}
 		}
 
