@@ -120,7 +120,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void KTimeBar_OdDoSelectQuarters_ClickSelectsOne()
+		public void KTimeBar_OdDoSelectQuarters_ClickSelectsOne_ShiftLeftPastStartKeepsOdBeforeDo()
 		{
 			DateTime dzien = new DateTime(2024, 5, 6);
 			KTimeBar pasek = new KTimeBar { Data = dzien };
@@ -133,6 +133,11 @@ namespace Tests
 				Klik(pasek, pasek[dzien.AddHours(12)]);
 				Assert.Equal(dzien.AddHours(12), pasek.Od);
 				Assert.Equal(dzien.AddHours(12).AddMinutes(15), pasek.Do);
+				Klawisz(pasek, Keys.Shift | Keys.Left);
+				Klawisz(pasek, Keys.Shift | Keys.Left);
+				Assert.Equal(dzien.AddHours(11.5), pasek.Od);
+				Assert.Equal(dzien.AddHours(12.25), pasek.Do);
+				Assert.Equal(3, Enumerable.Range(0, 96).Count(k => pasek[k, 1].Selected));
 			});
 		}
 
@@ -315,22 +320,6 @@ namespace Tests
 					Assert.Equal(1, wykonania);
 				});
 			}
-		}
-
-		[Fact]
-		public void KTimeBar_ShiftLeftPastStart_OdBeforeDo()
-		{
-			DateTime dzien = new DateTime(2024, 5, 6);
-			KTimeBar pasek = new KTimeBar { Data = dzien };
-			NaOknie(pasek, () =>
-			{
-				Klik(pasek, pasek[dzien.AddHours(12)]);
-				Klawisz(pasek, Keys.Shift | Keys.Left);
-				Klawisz(pasek, Keys.Shift | Keys.Left);
-				Assert.Equal(dzien.AddHours(11.5), pasek.Od);
-				Assert.Equal(dzien.AddHours(12.25), pasek.Do);
-				Assert.Equal(3, Enumerable.Range(0, 96).Count(k => pasek[k, 1].Selected));
-			});
 		}
 	}
 }

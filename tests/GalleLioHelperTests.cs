@@ -14,13 +14,8 @@ namespace Tests
 	/// <summary>The helpers of 005 (amount in words, strings, rounding, identifiers, ini files) and its two windows.</summary>
 	public class GalleLioHelperTests
 	{
-		[Fact]
-		public void KwotaSlownie_AmountInPolishWords()
-		{
-			Assert.Equal(" jeden tysiąc dwieście trzydzieści cztery złote pięćdziesiąt sześć groszy", KwotaSlownie.Konwertuj(1234.56m));
-		}
-
 		[Theory]
+		[InlineData("1234.56", " jeden tysiąc dwieście trzydzieści cztery złote pięćdziesiąt sześć groszy")]
 		[InlineData("0", " zero złotych zero groszy")]
 		[InlineData("1", " jeden złoty zero groszy")]
 		[InlineData("11.11", " jedenaście złotych jedenaście groszy")]
@@ -29,7 +24,7 @@ namespace Tests
 		[InlineData("2000", " dwa tysiące złotych zero groszy")]
 		[InlineData("5000", " pięć tysięcy złotych zero groszy")]
 		[InlineData("13000", " trzynaście tysięcy złotych zero groszy")]
-		public void KwotaSlownie_TeensHundredsThousandsAndGrosze(string kwota, string slownie)
+		public void KwotaSlownie_AmountInPolishWords(string kwota, string slownie)
 		{
 			Assert.Equal(slownie, KwotaSlownie.Konwertuj(decimal.Parse(kwota, CultureInfo.InvariantCulture)));
 		}
@@ -54,7 +49,8 @@ namespace Tests
 		[Theory]
 		[InlineData(2.345, 2, 2.35)]
 		[InlineData(-2.5, 0, -3)]
-		public void Oblicz_RoundsHalfAwayFromZero(double wartosc, int precyzja, double wynik)
+		[InlineData(3000000000.4, 0, 3000000000)]
+		public void Oblicz_RoundsHalfAwayFromZero_BeyondIntToo(double wartosc, int precyzja, double wynik)
 		{
 			Assert.Equal((decimal)wynik, Oblicz.RoundUp((decimal)wartosc, precyzja));
 			if (precyzja == 0) Assert.Equal(wynik, Oblicz.RoundUp(wartosc, precyzja));
@@ -141,13 +137,6 @@ namespace Tests
 			Assert.False(okno.IsDisposed);
 			OknoOczekiwania.Zamknij();
 			Assert.True(okno.IsDisposed);
-		}
-
-		[Fact]
-		public void Oblicz_RoundsAmountsBeyondInt()
-		{
-			Assert.Equal(30000000.0, Oblicz.RoundUp(30000000.0, 2));
-			Assert.Equal(30000000m, Oblicz.RoundUp(30000000m, 2));
 		}
 	}
 }
