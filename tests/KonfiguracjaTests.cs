@@ -57,8 +57,7 @@ namespace Tests
 		private static Control Opcja(KonfiguracjaOpcjiUzytkownikow strona, string nazwa, bool edytuj = true)
 		{
 			((TabControl)strona.Parent.Parent).SelectedTab = (TabPage)strona.Parent;
-			CurrencyManager cm = Lista(strona);
-			cm.Position = cm.List.Cast<DataRowView>().ToList().FindIndex(r => r["NAZWA"].ToString() == nazwa);
+			Okna.Pole<DataGrid>(strona, "dgKonfigOpcje").CurrentRowIndex = Lista(strona).List.Cast<DataRowView>().ToList().FindIndex(r => r["NAZWA"].ToString() == nazwa);
 			if (edytuj) Okna.Klik(strona, "btnEdytuj");
 			Control pole = Okna.Pole<Control>(strona, "edPole");
 			pole.Focus();
@@ -71,7 +70,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Firmy_TextAndNumberSavedAndKeptOnReopen_RealOutOfRangeOrNotANumberRefused()
+		public void Firmy_TextAndNumberSavedAndKeptOnReopen_SavedRowStaysCurrent_RealOutOfRangeOrNotANumberRefused()
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
@@ -83,6 +82,7 @@ namespace Tests
 					Okna.Klik(strony[0], "btnZapisz");
 					((NumericUpDown)Opcja(strony[0], "DNI_PRZECHOWYWANIA_LOGU")).Value = 45;
 					Okna.Klik(strony[0], "btnZapisz");
+					Assert.Equal("DNI_PRZECHOWYWANIA_LOGU", ((DataRowView)Lista(strony[0]).Current)["NAZWA"]);
 					Control rabat = Opcja(strony[0], "RABAT_MAKSYMALNY");
 					rabat.Text = "75";
 					Okna.Klik(strony[0], "btnZapisz");
@@ -207,31 +207,6 @@ namespace Tests
 				Assert.Equal("Nie udało się zapisać", app.Skalar("SELECT miejsce FROM bledy ORDER BY data LIMIT 1"));
 				Assert.Equal("Brak miejsca na dysku | Operacja przerwana  Zły stan", app.Skalar("SELECT string_agg(komunikat, ' | ' ORDER BY data) FROM bledy"));
 				Assert.Equal(2L, app.Skalar("SELECT count(*) FROM bledy WHERE wersja = left(@p0, 12)", Parametry.PodlaczInstancje().Odczytaj("WERSJA_APLIKACJI")));
-			}
-		}
-
-		[Fact]
-		public void Firmy_SavedRowStaysCurrent_AnotherPickedInTheGridIsEditedAndSaved()
-		{
-			using (Aplikacja app = new Aplikacja())
-			{
-				string poZapisie = null;
-				Konfiguruj(true, (okno, strony) =>
-				{
-					DataGrid dg = Okna.Pole<DataGrid>(strony[0], "dgKonfigOpcje");
-					dg.CurrentRowIndex = 1;
-					Okna.Klik(strony[0], "btnEdytuj");
-					((NumericUpDown)Okna.Pole<Control>(strony[0], "edPole")).Value = 45;
-					Okna.Klik(strony[0], "btnZapisz");
-					poZapisie = ((DataRowView)Lista(strony[0]).Current)["NAZWA"].ToString();
-					dg.CurrentRowIndex = 2;
-					Okna.Klik(strony[0], "btnEdytuj");
-					Okna.Pole<Control>(strony[0], "edPole").Text = "3";
-					Okna.Klik(strony[0], "btnZapisz");
-					return DialogResult.Cancel;
-				});
-				Assert.Equal("DNI_PRZECHOWYWANIA_LOGU", poZapisie);
-				Assert.Equal("45,3", app.Skalar("SELECT string_agg(wartosc, ',' ORDER BY id_opcji) FROM konfig_firmy"));
 			}
 		}
 	}

@@ -228,7 +228,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OpcjeUzytkownika_TwoOptionsChosen_KeptAfterReopening()
+		public void OpcjeUzytkownika_NoneYet_TwoChosenAreShown_DownMovesOne_KeptAfterReopening()
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
@@ -242,38 +242,24 @@ namespace Tests
 					Okna.Klik(opcje, "btnDodaj");
 					dostepne.CurrentRowIndex = 0;
 					Okna.Klik(opcje, "btnDodaj");
-					Assert.Equal(new[] { "Prawa", "Użytkownicy" }, Nazwy(Okna.Pole<DataTable>(opcje, "dtOpcjeUzytkow")));
+					DataGrid wybrane = Okna.Pole<DataGrid>(opcje, "dgPrzydzielone");
+					Assert.Equal(2, wybrane.VisibleRowCount);
+					wybrane.CurrentRowIndex = 0;
+					Okna.Klik(opcje, "btnDown");
+					Assert.Equal(1, wybrane.CurrentRowIndex);
+					Assert.Equal("Prawa", wybrane[1, 0]);
 					Okna.Klik(form, "btnOk");
 				}
-				Assert.Equal("Prawa 1,Użytkownicy 2", app.Skalar("SELECT string_agg(o.nazwa || ' ' || u.lp, ',' ORDER BY u.lp) FROM opcje_uzytk u JOIN opcje o USING (id_opcji)"
+				Assert.Equal("Użytkownicy 1,Prawa 2", app.Skalar("SELECT string_agg(o.nazwa || ' ' || u.lp, ',' ORDER BY u.lp) FROM opcje_uzytk u JOIN opcje o USING (id_opcji)"
 					+ " WHERE u.id_uzytkownika = @p0 AND u.id_firmy = @p1", "00000000-0000-0000-0000-000000000100", "00000000-0000-0000-0000-000000000001"));
 
 				using (FormOpcjeUzytkownika form = new FormOpcjeUzytkownika(Polaczenie))
 				{
 					form.Show();
 					Control opcje = Okna.Pole<Control>(form, "opcjeUzytkownika");
-					Assert.Equal(new[] { "Prawa", "Użytkownicy" }, Nazwy(Okna.Pole<DataTable>(opcje, "dtOpcjeUzytkow")));
+					Assert.Equal(new[] { "Użytkownicy", "Prawa" }, Nazwy(Okna.Pole<DataTable>(opcje, "dtOpcjeUzytkow")));
 					Assert.Equal(new[] { "Grupy użytkowników", "Opcje", "Konfiguracja" }, Nazwy(Okna.Pole<DataTable>(opcje, "dtOpcje")));
 				}
-			}
-		}
-
-		[Fact]
-		public void OpcjeUzytkownika_NoneYet_TwoAddedAreShown_DownMovesTheRow()
-		{
-			using (Aplikacja app = new Aplikacja())
-			using (FormOpcjeUzytkownika form = new FormOpcjeUzytkownika(Polaczenie))
-			{
-				form.Show();
-				Control opcje = Okna.Pole<Control>(form, "opcjeUzytkownika");
-				DataGrid wybrane = Okna.Pole<DataGrid>(opcje, "dgPrzydzielone");
-				Okna.Klik(opcje, "btnDodaj");
-				Okna.Klik(opcje, "btnDodaj");
-				Assert.Equal(2, wybrane.VisibleRowCount);
-				wybrane.CurrentRowIndex = 0;
-				Okna.Klik(opcje, "btnDown");
-				Assert.Equal(1, wybrane.CurrentRowIndex);
-				Assert.Equal("Użytkownicy", wybrane[1, 0]);
 			}
 		}
 	}
