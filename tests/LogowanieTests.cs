@@ -18,22 +18,6 @@ namespace Tests
 	/// </summary>
 	public class LogowanieTests
 	{
-		[Fact]
-		public void Zaloguj_SetsParametryAndRights()
-		{
-			using (Aplikacja aplikacja = new Aplikacja())
-			{
-				Parametry p = Parametry.PodlaczInstancje();
-				Assert.Equal(new Guid("00000000-0000-0000-0000-000000000100"), p.Odczytaj("ID_UZYTKOWNIKA"));
-				Assert.Equal(new Guid("00000000-0000-0000-0000-000000000001"), p.Odczytaj("ID_FIRMY"));
-				Assert.Equal("ADMINISTRATOR", p.Odczytaj("NAZWISKO"));
-				Assert.Equal("S", p.Odczytaj("GRUPA_ADMIN"));
-				Assert.IsType<SqlConnection>(p.Odczytaj("CONNECTION"));
-				Assert.True(Prawa.PodlaczInstancje().ADM__UZYTKOWNICY.Usuwanie);
-				Assert.NotNull(aplikacja.Skalar("SELECT data_logowania FROM uzytkownicy WHERE login = @p0", Aplikacja.Login));
-			}
-		}
-
 		/// <summary>Opens the form through FormLogowanie as ADMIN with the password; the form is answered by formularz.</summary>
 		private static List<string> Otworz(Aplikacja app, string nazwa, string haslo, Func<Form, DialogResult> formularz)
 		{
@@ -50,10 +34,18 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ChangedPassword_LogsIn_OldOneShowsLoginError_NoForm()
+		public void Zaloguj_SetsParametryAndRights_ChangedPasswordLogsIn_OldOneShowsLoginError_NoForm()
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
+				Parametry p = Parametry.PodlaczInstancje();
+				Assert.Equal(new Guid("00000000-0000-0000-0000-000000000100"), p.Odczytaj("ID_UZYTKOWNIKA"));
+				Assert.Equal(new Guid("00000000-0000-0000-0000-000000000001"), p.Odczytaj("ID_FIRMY"));
+				Assert.Equal("ADMINISTRATOR", p.Odczytaj("NAZWISKO"));
+				Assert.Equal("S", p.Odczytaj("GRUPA_ADMIN"));
+				Assert.IsType<SqlConnection>(p.Odczytaj("CONNECTION"));
+				Assert.True(Prawa.PodlaczInstancje().ADM__UZYTKOWNICY.Usuwanie);
+				Assert.NotNull(app.Skalar("SELECT data_logowania FROM uzytkownicy WHERE login = @p0", Aplikacja.Login));
 				Assert.Equal(new[] { "Logowanie", "Zmiana hasła" }, Otworz(app, "FormZmianaHaslaUzytkownika", "", okno =>
 				{
 					Okna.Pole<TextEdit>(okno, "teNoweHaslo").Text = "Nowe1";
