@@ -177,7 +177,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Opcje_Add_Edit_View_Delete()
+		public void Opcje_Add_AddedRowIsCurrent_Edit_View_Delete()
 		{
 			using (Aplikacja app = new Aplikacja())
 			using (FormOpcjeLista form = new FormOpcjeLista(Polaczenie))
@@ -192,7 +192,7 @@ namespace Tests
 				Assert.Equal("Faktury", Nazwy(opcje).Last());
 				Assert.Equal("actFaktury/5", app.Skalar("SELECT akcja || '/' || indeks FROM opcje WHERE nazwa = @p0", "Faktury"));
 
-				grid.CurrentRowIndex = 5;
+				Assert.Equal(5, grid.CurrentRowIndex);
 				Okna.ZOknami(() => Okna.Klik(panel, "btnEdytuj"), Wpisz<FormOpcjeSzczegoly>("tbNazwa", "Faktury VAT"));
 				Assert.Equal("Faktury VAT", Nazwy(opcje).Last());
 				Assert.Equal("actFaktury", app.Skalar("SELECT akcja FROM opcje WHERE nazwa = @p0", "Faktury VAT"));
