@@ -47,6 +47,7 @@ namespace Przyklad
 					parametry.Ustaw("ID_FIRMY", idFirmy);
 					parametry.Ustaw("GRUPA_ADMIN", dr.IsDBNull(4) ? "" : dr.GetString(4));
 				}
+				PodajUzytkownika(conn, idUzytkownika);
 				cmd = new SqlCommand("UPDATE uzytkownicy SET data_logowania = @teraz WHERE id_uzytkownika = @id", conn);
 				cmd.Parameters.AddWithValue("@teraz", DateTime.Now);
 				cmd.Parameters.AddWithValue("@id", idUzytkownika);
@@ -60,16 +61,21 @@ namespace Przyklad
 			// Wszyscy łączą się jednym loginem SQL: każde otwarcie połączenia podaje bazie zalogowanego użytkownika (log tabel).
 			conn.StateChange += (s, e) =>
 			{
-				if (e.CurrentState != ConnectionState.Open) return;
-				SqlCommand kto = new SqlCommand("sp_set_session_context", conn);
-				kto.CommandType = CommandType.StoredProcedure;
-				kto.Parameters.AddWithValue("@key", "ID_UZYTKOWNIKA");
-				kto.Parameters.AddWithValue("@value", idUzytkownika);
-				kto.ExecuteNonQuery();
+				if (e.CurrentState == ConnectionState.Open) PodajUzytkownika(conn, idUzytkownika);
 			};
 			parametry.Ustaw("CONNECTION", conn);
 			parametry.Ustaw("CONNECTION_STRING", polaczenie);
 			parametry.Ustaw("WERSJA_APLIKACJI", Application.ProductVersion);
+		}
+
+		/// <summary>Podaje bazie zalogowanego użytkownika na tym połączeniu (czyta go log tabel).</summary>
+		private static void PodajUzytkownika(SqlConnection conn, Guid idUzytkownika)
+		{
+			SqlCommand kto = new SqlCommand("sp_set_session_context", conn);
+			kto.CommandType = CommandType.StoredProcedure;
+			kto.Parameters.AddWithValue("@key", "ID_UZYTKOWNIKA");
+			kto.Parameters.AddWithValue("@value", idUzytkownika);
+			kto.ExecuteNonQuery();
 		}
 	}
 }

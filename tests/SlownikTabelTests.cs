@@ -8,6 +8,7 @@ using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe;
+using Przyklad;
 using Xunit;
 
 namespace Tests
@@ -161,13 +162,14 @@ namespace Tests
 		{
 			Klik("btnDodaj", Szczegoly("opcje", "Opcje", false));
 			Klik("btnDodaj", Szczegoly("UZYTKOWNICY", "Użytkownicy", true));
+			Logowanie.Zaloguj(Baza.Serwer, app.Baza.Nazwa, Aplikacja.Login, Aplikacja.Haslo);  // its login time stamp
 			ZmienJakoAplikacja("UPDATE uzytkownicy SET imie = @p0 WHERE login = @p1", "Adam", "ADMIN");
 			app.Skalar("UPDATE uzytkownicy SET nazwisko = @p0 WHERE login = @p1", "Nowak", "ADMIN");  // a login that is no user of the application
 			ZmienJakoAplikacja("UPDATE opcje SET nazwa = @p0", "x");  // a table not in the log
 
 			FormLogTabeli log = LogTabeli(1);
 			Assert.Equal("UZYTKOWNICY", Okna.Pole<KTextBox>(log, "tbTabela").Text);
-			Assert.Equal(new object[] { "ADMIN", DBNull.Value }, PokazLog(log).Rows.Cast<DataRow>().Select(r => r["_LOGIN"]).ToArray());
+			Assert.Equal(new object[] { "ADMIN", "ADMIN", DBNull.Value }, PokazLog(log).Rows.Cast<DataRow>().Select(r => r["_LOGIN"]).ToArray());
 
 			// "Wybranego użytkownika": ADMIN, the one user, picked through the "..." button
 			Okna.Pole<KRadioButton>(log, "rbWybranyUzytkownik").Checked = true;
@@ -176,16 +178,16 @@ namespace Tests
 				if (okno is FormUzytkownicy) Przycisk(okno, "btnOk");
 				return okno.DialogResult;
 			});
-			DataRow zmiana = PokazLog(log).Rows.Cast<DataRow>().Single();
+			DataRow zmiana = PokazLog(log).Rows.Cast<DataRow>().Last();
 			Assert.Equal(new object[] { "U", "ADMIN", "Adam", IdAdmina, "Admin", "ADMINISTRATOR" },
 				new[] { zmiana["_OPERACJA"], zmiana["_LOGIN"], zmiana["_IMIE"], zmiana["_ID_UZYTKOWNIKA"], zmiana["IMIE"], zmiana["NAZWISKO"] });
-			Assert.Equal("Ilość pozycji: 1", Okna.Pole<KLabel>(log, "lblIloscPozycji").Text);
+			Assert.Equal("Ilość pozycji: 2", Okna.Pole<KLabel>(log, "lblIloscPozycji").Text);
 
 			Okna.Pole<KDateTimePicker>(log, "dtpDataDo").Value = DateTime.Today.AddDays(-1);
 			Assert.Empty(PokazLog(log).Rows);
 			Okna.Pole<KDateTimePicker>(log, "dtpDataDo").Value = DateTime.Today.AddDays(1);
 			Okna.Pole<KRadioButton>(log, "rbDowolnyUzytkownik").Checked = true;
-			Assert.Equal(2, PokazLog(log).Rows.Count);
+			Assert.Equal(3, PokazLog(log).Rows.Count);
 			log.Close();
 		}
 
