@@ -228,7 +228,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OpcjeUzytkownika_NoneYet_TwoChosenAreShown_DownMovesOne_KeptAfterReopening()
+		public void OpcjeUzytkownika_NoneYet_TwoChosenAreShown_DownMovesOne_KeptAfterReopening_RemovedOneIsAvailable()
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
@@ -259,6 +259,14 @@ namespace Tests
 					Control opcje = Okna.Pole<Control>(form, "opcjeUzytkownika");
 					Assert.Equal(new[] { "Użytkownicy", "Prawa" }, Nazwy(Okna.Pole<DataTable>(opcje, "dtOpcjeUzytkow")));
 					Assert.Equal(new[] { "Grupy użytkowników", "Opcje", "Konfiguracja" }, Nazwy(Okna.Pole<DataTable>(opcje, "dtOpcje")));
+					DataGrid dostepne = Okna.Pole<DataGrid>(opcje, "dgDostepne");
+					for (int i = 0; i < 3; i++)
+						Okna.Klik(opcje, "btnDodaj");
+					Assert.Equal(0, dostepne.VisibleRowCount);
+					Okna.Pole<DataGrid>(opcje, "dgPrzydzielone").CurrentRowIndex = 1;
+					Okna.Klik(opcje, "btnUsun");
+					Assert.Equal(1, dostepne.VisibleRowCount);
+					Assert.Equal("Prawa", dostepne[0, 0]);
 				}
 			}
 		}

@@ -194,7 +194,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 				row["NAZWA"]= ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["NAZWA"];
 				row["INDEKS"]= ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["INDEKS"];
 				row["AKCJA"]= ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["AKCJA"];
+				// Mono: jak w Dodaj.
+				dgDostepne.SetDataBinding(null, null);
 				dtOpcje.Rows.Add(row);
+				dgDostepne.SetDataBinding(dtOpcje, null);
 				//jeśli nie jest to ostatnia pozycja
 				bool jestOstatni= this.BindingContext[dtOpcjeUzytkow].Position+1 < dtOpcjeUzytkow.Rows.Count ;
 				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row.Delete();
