@@ -22,6 +22,7 @@ namespace GalleLio.Actions
 		public KComponentsCollection() {}
 		#region Zdarzenia
 			public event EventHandler AfterInsert;
+			public event ComponentEventHandler BeforeRemove;
 		#endregion
 		#region Akcesory
 
@@ -61,6 +62,13 @@ namespace GalleLio.Actions
 		public void Remove(Component key)
 		{
 			Dictionary.Remove(key);
+		}
+		protected override void OnRemove(object key, object value)
+		{
+			base.OnRemove(key, value);
+
+			if(BeforeRemove!=null)
+				BeforeRemove(this, new ComponentEventArgs((IComponent)key));
 		}
 		/// <summary>
 		/// Raised after each Add or indexer insert of a new key, not on value changes, so only
@@ -414,6 +422,7 @@ namespace GalleLio.Actions
 		{
 			components=new KComponentsCollection();
 			components.AfterInsert+=new EventHandler(components_AfterInsert);
+			components.BeforeRemove+=new ComponentEventHandler(components_BeforeRemove);
 			visible=true;
 			enabled=true;
 		}
@@ -449,6 +458,8 @@ namespace GalleLio.Actions
 							if(component is IKActionControl)
 								component.GetType().GetEvent("Execute").RemoveEventHandler(component, delegat);
 							
+							else if(component is CheckBox)
+								component.GetType().GetEvent("CheckedChanged").RemoveEventHandler(component, delegat);
 							else
 								component.GetType().GetEvent("Click").RemoveEventHandler(component, delegat);
 						}
@@ -552,6 +563,17 @@ namespace GalleLio.Actions
 			private void components_AfterInsert(object sender, EventArgs e)
 			{
 				this.AddEventToControls();
+			}
+			private void components_BeforeRemove(object sender, ComponentEventArgs e)
+			{
+				if(OnExecute==null)
+					return;
+				string nazwa = e.Component is IKActionControl ? "Execute" : (e.Component is CheckBox ? "CheckedChanged" : "Click");
+				System.Reflection.EventInfo zdarzenie = e.Component.GetType().GetEvent(nazwa);
+				if(zdarzenie==null)
+					return;
+				foreach (Delegate delegat in OnExecute.GetInvocationList())
+					zdarzenie.RemoveEventHandler(e.Component, delegat);
 			}
 		#endregion
 		#region metody wywolujace zdarzenia
