@@ -158,18 +158,18 @@ namespace GalleLio.Grids
 					&& koncSel.Row<RowCount  )
 				{
 					
-					// Starts from whichever corner comes first, comparing columns and using rows
+					// Starts from whichever corner comes first, comparing rows and using columns
 					// only on a tie.
-					if(poczSel.Col<koncSel.Col)
+					if(poczSel.Row<koncSel.Row)
 					{
 						return((DateTimeCell)cells[poczSel.Col,poczSel.Row] ).Data;
 					}
-					else if(poczSel.Col>koncSel.Col)
+					else if(poczSel.Row>koncSel.Row)
 					{
 						return((DateTimeCell)	cells[koncSel.Col,koncSel.Row] ).Data;
 					}
 					
-					else if(poczSel.Row<koncSel.Row)
+					else if(poczSel.Col<koncSel.Col)
 					{
 						return((DateTimeCell)	 cells[poczSel.Col,poczSel.Row] ).Data;
 					}
@@ -209,16 +209,16 @@ namespace GalleLio.Grids
 					
 					// The end is the later corner's start plus 15 minutes, so one selected 10:00
 					// cell gives Od 10:00 and Do 10:15.
-					if(poczSel.Col<koncSel.Col)
+					if(poczSel.Row<koncSel.Row)
 					{
 						return((DateTimeCell)	cells[koncSel.Col,koncSel.Row] ).Data.AddMinutes(15);
 					}
-					else if(poczSel.Col>koncSel.Col)
+					else if(poczSel.Row>koncSel.Row)
 					{
 						return((DateTimeCell)	cells[poczSel.Col,poczSel.Row] ).Data.AddMinutes(15);
 					}
 					
-					else if(poczSel.Row<koncSel.Row)
+					else if(poczSel.Col<koncSel.Col)
 					{
 						return((DateTimeCell)	cells[koncSel.Col,koncSel.Row] ).Data.AddMinutes(15);
 					}
