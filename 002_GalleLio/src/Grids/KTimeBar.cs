@@ -399,7 +399,7 @@ namespace GalleLio.Grids
 							// The start matches a slot as [start, start+15). Only poczSel changes,
 							// and koncSel keeps its old cell.
 							if(value.TimeOfDay>=((DateTimeCell)this[col,row]).Data.TimeOfDay)
-								if(value.TimeOfDay<((DateTimeCell)this[col,row]).Data.AddMinutes(15).TimeOfDay )
+								if(value.TimeOfDay<((DateTimeCell)this[col,row]).Data.TimeOfDay.Add(TimeSpan.FromMinutes(15)) )
 							{
 								CzyscSelekcje();
 								poczSel.Row = row;
@@ -451,7 +451,7 @@ namespace GalleLio.Grids
 							// The end matches a slot as (start, start+15], so Do = 10:15 picks the
 							// 10:00 slot and reads back as 10:15.
 							if(value.TimeOfDay>((DateTimeCell)this[col,row]).Data.TimeOfDay)
-								if(value.TimeOfDay<=((DateTimeCell)this[col,row]).Data.AddMinutes(15).TimeOfDay)
+								if(value.TimeOfDay<=((DateTimeCell)this[col,row]).Data.TimeOfDay.Add(TimeSpan.FromMinutes(15)))
 							{
 								CzyscSelekcje();
 								koncSel.Row = row;
