@@ -112,12 +112,13 @@ namespace GalleLio
 					// The value is loaded before the picker is shown, so its TextChanged is not
 					// yet hooked and loading never counts as an edit.
 					dateTimePicker.KValue = value;
+					dateTimePicker.Enabled = !(ReadOnly || readOnly);
 					dateTimePicker.Visible = true;
 					dateTimePicker.RightToLeft = DataGrid.RightToLeft;
 					dateTimePicker.Focus();
-					// A read-only column never hooks the handler, so Commit always finds isEditing
-					// false for it.
-					if (!ReadOnly)
+					// A read-only column or cell never hooks the handler, so Commit always finds
+					// isEditing false for it.
+					if (!ReadOnly && !readOnly)
 						dateTimePicker.TextChanged+=new EventHandler(DateTimePickerValueChanged);
 				}
 				else
