@@ -137,6 +137,7 @@ namespace GalleLio
 					else
 						backgroundBrush.Color = ((KTableStyle)DataGridTableStyle).InactiveSelectionBackColor;
 				g.FillRectangle(backgroundBrush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
+				backgroundBrush.Dispose();
 			
 				Bitmap bmpColValue= GetBitmap(GetColumnValueAtRow(source,rowNum));
 
@@ -170,6 +171,10 @@ namespace GalleLio
 						// cause is lost.
 						throw new Exception("Błąd podczas rysowania obrazka w kolumnie");
 					}
+					finally
+					{
+						bmpColValue.Dispose();
+					}
 				}
 
 				BackColor=(Color)preChanges[0];
@@ -191,7 +196,8 @@ namespace GalleLio
 						bmp = GetBitmapFromDataSet(data);
 						break;
 					case ImageSource.File:
-						bmp = GetBitmapFromFile(data.ToString());
+						if (data != DBNull.Value)
+							bmp = GetBitmapFromFile(data.ToString());
 						break;
 					case ImageSource.ImageList:
 						// ImageList mode draws only for int values, so any other value leaves the
