@@ -116,10 +116,12 @@ namespace GalleLio
 					textBox.SelectionLength = 0;
 					textBox.Visible = true;
 					textBox.TextAlign = this.Alignment;
+					textBox.TextChanged-=new EventHandler(TextBoxValueChanged);
 					if (!ReadOnly)
 						textBox.TextChanged+=new EventHandler(TextBoxValueChanged);
 					// KeyPress is hooked even when the column is read-only, because AutoSearch
 					// forces ReadOnly yet still needs the keys.
+					textBox.KeyPress-=new KeyPressEventHandler(TextBox_KeyPress);
 					textBox.KeyPress+=new KeyPressEventHandler(TextBox_KeyPress);
 				}
 				else
