@@ -134,27 +134,27 @@ namespace GalleLio.Windows.Forms
 				// instances that are equal still pass and raise ValueChanged again.
 				if(val!=value)
 				{
-					// A null value throws here. A value that matches none of the configured values
+					// A value that matches none of the configured values
 					// is not stored, yet ValueChanged still fires.
-					if(value.Equals(ValueUnchecked))
+					if(object.Equals(value, ValueUnchecked))
 					{
 						this.CheckState = CheckState.Unchecked;
 						val=value;
 					}
 					else
-						if(value.Equals(ValueChecked))
+						if(object.Equals(value, ValueChecked))
 					{
 						this.CheckState = CheckState.Checked;
 						val=value;
 					}
 						else
-						if(value.Equals(ValueNull) && ThreeState)
+						if(object.Equals(value, ValueNull) && ThreeState)
 					{
 						this.CheckState = CheckState.Indeterminate;
 						val=value;
 					}
 						else
-						if(value.Equals(ValueNull) && !ThreeState)
+						if(object.Equals(value, ValueNull) && !ThreeState)
 					{
 						// Without three-state support, the empty value is mapped to unchecked and
 						// ValueUnchecked is stored instead of the empty value.
@@ -167,8 +167,11 @@ namespace GalleLio.Windows.Forms
 		}
 		protected override void OnCheckedChanged(EventArgs e)
 		{
-			// Checked is also true for Indeterminate, so this handler sets ValueChecked. If
-			// OnCheckStateChanged runs afterwards it overwrites that with ValueNull.
+			// Checked is also true for Indeterminate, so that state is tested first and
+			// mapped to ValueNull.
+			if(CheckState==CheckState.Indeterminate)
+				Value=ValueNull;
+			else
 			if(Checked)
 				Value=ValueChecked;
 			else
