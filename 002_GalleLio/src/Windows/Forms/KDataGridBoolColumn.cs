@@ -45,7 +45,7 @@ namespace GalleLio.Windows.Forms {
 			checkBox		= new KGridCheckBox();
 			// Starts hidden and out of the tab order. It is shown only over the cell being edited.
 			checkBox.TabStop = false;
-			checkBox.Style = 1;
+			checkBox.Style = 0;
 			checkBox.Visible	= false;
 		}
 
@@ -149,7 +149,7 @@ namespace GalleLio.Windows.Forms {
 				checkBox.Value = boolString;
 				checkBox.Visible = true;
 				checkBox.Focus();
-				if (!ReadOnly) {
+				if (!readOnly && !ReadOnly) {
 					// The change handler is attached only for a visible, editable cell, so on a
 					// read-only column isEditing never becomes true and Commit writes nothing.
 					// Each attach must be matched by the detach in Commit, Abort or ConcedeFocus,
@@ -574,10 +574,10 @@ namespace GalleLio.Windows.Forms {
 				trueImageIndex = value;
 				// The index is resolved only when ImageList is already set and the index is in
 				// range; otherwise the current image is kept, so set ImageList before the indexes.
-				// The resolved image is used only by the column's own painting, not by the check
+				// The resolved image is used by the column's own painting and by the check
 				// box.
 				if (value >= 0 && imageList != null && imageList.Images.Count > value)
-					trueImage = imageList.Images[value];
+					TrueImage = imageList.Images[value];
 			}
 		}
 
@@ -612,7 +612,7 @@ namespace GalleLio.Windows.Forms {
 			set {
 				falseImageIndex = value;
 				if (value >= 0 && imageList != null && imageList.Images.Count > value)
-					falseImage = imageList.Images[value];
+					FalseImage = imageList.Images[value];
 			}
 		}
 
@@ -647,7 +647,7 @@ namespace GalleLio.Windows.Forms {
 			set {
 				nullImageIndex = value;
 				if (value >= 0 && imageList != null && imageList.Images.Count > value)
-					nullImage = imageList.Images[value];
+					NullImage = imageList.Images[value];
 			}
 		}
 
