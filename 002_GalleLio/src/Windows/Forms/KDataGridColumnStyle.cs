@@ -145,7 +145,8 @@ namespace GalleLio.Windows.Forms
                     if (ibl.SupportsSorting)
                     {
                         DataGrid.SuspendLayout();
-                        if (!ibl.IsSorted) ibl.ApplySort(PropertyDescriptor, ListSortDirection.Ascending);
+                        if (!ibl.IsSorted || ibl.SortProperty == null || ibl.SortProperty.Name != PropertyDescriptor.Name)
+                            ibl.ApplySort(PropertyDescriptor, ListSortDirection.Ascending);
                         else if (ibl.SortDirection == ListSortDirection.Ascending)
                             ibl.ApplySort(PropertyDescriptor, ListSortDirection.Descending);
                         else ibl.RemoveSort();
