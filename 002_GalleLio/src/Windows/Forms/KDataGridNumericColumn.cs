@@ -8,6 +8,7 @@ namespace GalleLio.Windows.Forms
 	public class KDataGridNumericColumn : KDataGridTextBoxColumn
 	{
 		string format;
+		bool conversionWarningShown;
 		#region Properties
 		[Category("Example Components"), Description("Format wyświetlanej liczby zgodny z Numeric Format Strings")]
 		public string Format
@@ -48,6 +49,12 @@ namespace GalleLio.Windows.Forms
 				catch(System.InvalidCastException)
 				{
 					MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
+					value = value.ToString();
+				}
+				catch(System.FormatException)
+				{
+					MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
+					value = value.ToString();
 				}
 			}
 			else
@@ -65,7 +72,8 @@ namespace GalleLio.Windows.Forms
 				this.TextBox.Visible = true;
 				this.TextBox.RightToLeft = this.DataGrid.RightToLeft;
 				this.TextBox.Focus();
-				if (!ReadOnly)
+				this.TextBox.ReadOnly = readOnly || ReadOnly;
+				if (!this.TextBox.ReadOnly)
 				{
 					// The handlers are added on every Edit call and are not removed here, so each
 					// edit attaches another handler.
@@ -119,7 +127,16 @@ namespace GalleLio.Windows.Forms
 				}
 				catch(System.InvalidCastException)
 				{
-					MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
+					svalue = value.ToString();
+					if (!conversionWarningShown)
+					{
+						conversionWarningShown = true;
+						MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
+					}
+				}
+				catch(System.FormatException)
+				{
+					svalue = value.ToString();
 				}
 			}
 			else
@@ -143,10 +160,14 @@ namespace GalleLio.Windows.Forms
 				}
 				else
 				{
-					// Assumes the table style is a KTableStyle; with any other style the cast
-					// yields null and this line throws.
-					cellBackBrush.Color = (this.DataGridTableStyle as KTableStyle).InactiveSelectionBackColor;
-					cellForeBrush.Color = (this.DataGridTableStyle as KTableStyle).InactiveSelectionForeColor;
+					// Uses the inactive selection colours when the table style is a KTableStyle;
+					// with any other style the row colours are kept.
+					KTableStyle kStyle = this.DataGridTableStyle as KTableStyle;
+					if (kStyle != null)
+					{
+						cellBackBrush.Color = kStyle.InactiveSelectionBackColor;
+						cellForeBrush.Color = kStyle.InactiveSelectionForeColor;
+					}
 				}
 			}
 
