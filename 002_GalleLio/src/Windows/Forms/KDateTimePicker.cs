@@ -154,8 +154,16 @@ namespace GalleLio.Windows.Forms
 				KValueChanged(this,eventargs);
 		}
 
+		protected override void OnValueChanged(EventArgs eventargs)
+		{
+			base.OnValueChanged(eventargs);
+			if (realDate)
+				OnKValueChanged(eventargs);
+		}
+
 		protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
 		{
+			base.OnKeyDown(e);
 			if (e.KeyCode==Keys.Delete)
 				KValue=DBNull.Value;
 			else
