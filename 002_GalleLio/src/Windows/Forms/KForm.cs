@@ -541,7 +541,11 @@ namespace GalleLio.Windows.Forms
 							// after the restored ones.
 							for (int i = 0; i < gridView.Columns.Count; i++)
 								if (gridView.Columns[i].VisibleIndex == -1)
-									gridView.Columns[i].VisibleIndex = gridView.Columns.Count + 1;
+								{
+									RegistryKey keyHidden = keyView.OpenSubKey (gridView.Columns[i].Name);
+									if (keyHidden == null || !(keyHidden.GetValue ("Index") is int) || (int)keyHidden.GetValue ("Index") != -1)
+										gridView.Columns[i].VisibleIndex = gridView.Columns.Count + 1;
+								}
 						}
 						else if (gridViewType.CompareTo("BandedGridView") == 0)
 						{
@@ -603,7 +607,7 @@ namespace GalleLio.Windows.Forms
 									if (keyColumn.GetValue ("SortIndex") != null && keyColumn.GetValue ("SortIndex").ToString () != "")
 										bandy [i].Columns[j].SortIndex = (int)keyColumn.GetValue ("SortIndex");
 								}
-								if (keyColumn.GetValue("Index") != null && keyColumn.GetValue("Index") is int)
+								if (keyColumn.GetValue("Index") != null && keyColumn.GetValue("Index") is int && !sortedListColumns.Contains ((int)keyColumn.GetValue("Index")))
 									sortedListColumns.Add ((int)keyColumn.GetValue("Index"), bandy[i].Columns [j]);
 							}
 						}
