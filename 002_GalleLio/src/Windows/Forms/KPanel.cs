@@ -98,7 +98,7 @@ namespace GalleLio.Windows.Forms
 				rect.Inflate(-2,-2);
 				pe.Graphics.FillRectangle(new SolidBrush(this.BackColor), rect);
 			}
-			else base.OnPaint(pe);
+			base.OnPaint(pe);
 		}
 	}
 }
