@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -21,7 +22,7 @@ namespace GalleLio.Windows.Forms
 		}
 		#region W³asnoœci
 		/// <summary>
-		/// Exchanges the picture as encoded bytes. The getter re-encodes Image in its RawFormat.
+		/// Exchanges the picture as encoded bytes. The getter re-encodes Image in its RawFormat (PNG for in-memory images) and returns null when there is no picture.
 		/// </summary>
 		[Category("Contoso S.A.")]
 		[Browsable(false)]
@@ -29,8 +30,9 @@ namespace GalleLio.Windows.Forms
 		{
 			get
 			{
+				if (this.Image==null) return null;
 				MemoryStream ms = new MemoryStream();
-				this.Image.Save(ms,Image.RawFormat);
+				this.Image.Save(ms,Image.RawFormat.Guid==ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : Image.RawFormat);
 				return ms.ToArray();
 			}
 			set 
