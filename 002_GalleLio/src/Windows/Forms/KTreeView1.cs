@@ -116,9 +116,8 @@ namespace GalleLio.Windows.Forms
 				if (value == null) 
 				{
 					dataSource = null;
-					// Going through the DataMember setter calls Bind with a null source, which
-					// releases the current CurrencyManager.
-					DataMember = "";
+					// Calling Bind with a null source releases the current CurrencyManager.
+					Bind(null, "");
 				}
 				else
 				{
