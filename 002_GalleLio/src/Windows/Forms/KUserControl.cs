@@ -65,8 +65,8 @@ namespace GalleLio.Windows.Forms
 				}
 				if (value == null) 
 				{
-					dataSource = null;
-					// The DataMember setter rebinds to null and raises DataMemberChanged.
+					Bind(null, dataMember);
+					// The DataMember setter raises DataMemberChanged when the member was not empty.
 					// DataSourceChanged is raised only when a non-null source is set.
 					DataMember = "";
 				}
