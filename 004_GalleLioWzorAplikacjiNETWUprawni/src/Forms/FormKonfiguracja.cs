@@ -280,11 +280,13 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 		private void actOk_OnExecute(object sender, System.EventArgs e)
 		{
 			FormKonfiguracjaOpcjiUzytkownika formKonfiguracja = new FormKonfiguracjaOpcjiUzytkownika((System.Data.SqlClient.SqlConnection)parametry.Odczytaj("CONNECTION"));
-			// If neither option is checked, G_U is not set at all.
-			if (rbUzytkownik.Checked)
+			// If neither enabled option is checked, no configuration is opened.
+			if (rbUzytkownik.Checked && rbUzytkownik.Enabled)
 				formKonfiguracja.UstawParametr("G_U", "U");
 			else if (rbOgolne.Checked)
 				formKonfiguracja.UstawParametr("G_U", "G");
+			else
+				return;
 			// The user's id and name are passed in both modes, including the company-wide one.
 			formKonfiguracja.UstawParametr("ID_UZYTKOWNIKA", idUzytkownika);
 			formKonfiguracja.UstawParametr("IMIE", imie);
