@@ -335,6 +335,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
       InicjujTabele(dtLogiTabeli, sqlReader.GetSchemaTable());
 
       // Zamiana XML na tabelÄ™
+      try
+      {
       while (sqlReader.Read())
       {
         DataRow drLogTabel = dtLogiTabeli.NewRow();
@@ -379,10 +381,13 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 
         dtLogiTabeli.Rows.Add(drLogTabel);
       }
-
-
-      sqlcmdLogiTabel.Connection.Close();
-      this.Cursor = Cursors.Default;
+      }
+      finally
+      {
+        sqlReader.Close();
+        sqlcmdLogiTabel.Connection.Close();
+        this.Cursor = Cursors.Default;
+      }
 
     }
 
