@@ -88,8 +88,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     private void FormatkaSzczegolow(AkcjaOtwierania akcjaOtwieraniaFormatki)
     {
       var vForm = new FormOpcjeSzczegoly((SqlConnection)this.parametry.Odczytaj("CONNECTION"));
-      // For Dodaj the current row's id is still passed; an empty list makes Current throw here.
-      vForm.UstawParametr("ID_OPCJI", ((DataRowView)this.BindingContext[this.dsOpcje, "OPCJE"].Current)["ID_OPCJI"].ToString());
+      // For Dodaj the current row's id is still passed, or an empty id when the list is empty.
+      vForm.UstawParametr("ID_OPCJI", (akcjaOtwieraniaFormatki == AkcjaOtwierania.actDodaj && this.BindingContext[this.dsOpcje, "OPCJE"].Count == 0) ? string.Empty : ((DataRowView)this.BindingContext[this.dsOpcje, "OPCJE"].Current)["ID_OPCJI"].ToString());
       vForm.UstawParametr("AKCJA", akcjaOtwieraniaFormatki);
       vForm.ShowDialog();
       // Reads the id back from the detail form after it closes, so Odswiez gets the id of the
