@@ -60,6 +60,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 			// Assigned after InitializeComponent, which creates its own connection, so the detail
 			// dialogs receive the caller's connection.
 			conn = connection;
+			pnPrzyciski.KluczPrawa = prawa.ADM__SL_TABEL;
 		}
 
 		#region Opisanie czynności na formie
@@ -337,8 +338,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 						"Uwaga! ",
 						MessageBoxButtons.OK,
 						MessageBoxIcon.Warning,
-						MessageBoxDefaultButton.Button1,
-						MessageBoxOptions.DefaultDesktopOnly
+						MessageBoxDefaultButton.Button1
 						);
 
 					return;
@@ -461,8 +461,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 					"Uwaga! ", 
 					MessageBoxButtons.YesNo, 
 					MessageBoxIcon.Warning,
-					MessageBoxDefaultButton.Button1,
-					MessageBoxOptions.DefaultDesktopOnly
+					MessageBoxDefaultButton.Button1
 					);
 
 				if (dlgRv == DialogResult.Yes)
