@@ -151,10 +151,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 		protected virtual void UstawPrzyciski()
 		{
 			// In a tree the current row's parent column is DBNull for a root node, so edit,
-			// browse, delete and picking are turned off there. This code expects a current row to
-			// exist.
+			// browse, delete and picking are turned off there, as they are when the list has no
+			// rows.
 			if(drzewo)
-				if((BindingContext[dtZrodloDanych].Current as DataRowView)[drzewoKlucz] == System.DBNull.Value)
+				if(BindingContext[dtZrodloDanych].Count == 0 || (BindingContext[dtZrodloDanych].Current as DataRowView)[drzewoKlucz] == System.DBNull.Value)
 				{
 					pnPrzyciski.btnEdytuj.Enabled = false;
 					pnPrzyciski.btnPrzegladaj.Enabled = false;
