@@ -128,7 +128,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
       /// <summary>
       /// Id.
       /// </summary>
-      public int idFrom;	        // Identifier of control sending message
+      public IntPtr idFrom;	        // Identifier of control sending message
       /// <summary>
       /// Rodzaj wiadomości.
       /// </summary>
