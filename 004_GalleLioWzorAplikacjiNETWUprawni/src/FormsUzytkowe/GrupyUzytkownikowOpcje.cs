@@ -135,6 +135,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                     OknoKomunikatu.Wyswietl("Błąd w czasie w czasie wykonywania procedury sql",
                         ex.Procedure.ToString() + "\n\n" + ex.Message + "\n" + this.ToString(),
                         OknoKomunikatu.Rodzaj.Blad);
+                    return;
                 }
                 finally
                 {
@@ -177,6 +178,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                     OknoKomunikatu.Wyswietl("Błąd w czasie w czasie wykonywania procedury sql",
                         ex.Procedure.ToString() + "\n\n" + ex.Message + "\n" + this.ToString(),
                         OknoKomunikatu.Rodzaj.Blad);
+                    return;
                 }
                 finally
                 {
