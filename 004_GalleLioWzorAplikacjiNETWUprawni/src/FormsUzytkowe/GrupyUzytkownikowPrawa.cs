@@ -160,7 +160,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			new Guid(parametry.Odczytaj("ID_FIRMY").ToString());	
 			cmdGrupyPrawaZapisz.Parameters["@P_ID_DRZEWA"].Value=new Guid(idDrzewa);
 
-			((DataRowView)(BindingContext[dsGrupyPrawa, "GRUPY_PRAWA"].Current)).EndEdit();
+				if(dsGrupyPrawa.Tables["GRUPY_PRAWA"].Rows.Count>0)
+				((DataRowView)(BindingContext[dsGrupyPrawa, "GRUPY_PRAWA"].Current)).EndEdit();
 
 			DataTable chg=dsGrupyPrawa.Tables["GRUPY_PRAWA"].GetChanges();
 				if(chg!=null)
