@@ -945,11 +945,14 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                               pnEdycja.Height=80;
                         }
                         //ustalanie zakresu dla wartosci
+                        wartoscMin=-1;
+                        wartoscMax=-1;
+                        liczbaMiejscPoPrzecinku=-1;
 						if (typWartosci!="" && warunek2!="")
                         {
                               // Range limits are applied only when both the value type and
                               // WARUNEK2 are present. Otherwise the editor keeps its default
-                              // limits.
+                              // limits and the real-number limits stay marked as unusable.
                               if (typWartosci=="I" || typWartosci=="R")
                               {
                                     int indx;
@@ -966,7 +969,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                     }
                                     if (typWartosci=="R")
                                     {
-                                          indx=warunek2.IndexOf(";");
+                                          indx=maks.IndexOf(";")-1;
                                           try
                                           {
                                                 wartoscMax=Convert.ToDouble(maks.Substring(0,indx+1));
@@ -1033,7 +1036,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                     string s=(this.edPole as KTextBox).Text;
                                     int i=s.IndexOf(",");
                                     if (i<0)
-                                          i=0;
+                                          i=s.Length;
                                     // The result keeps everything up to the comma plus the allowed
                                     // number of decimals. For "12,3456" with 2 places, the comma
                                     // is at 2, so 2+2+1=5 characters remain and "12,34" is
@@ -1077,7 +1080,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                               // index. Shortcut combos ("H") return their text, because they have
                               // no paired code list.
                               if (dsKonfigOpcje.Tables.Contains("OPCJE_WARTOSCI") && dsKonfigOpcje.Tables["OPCJE_WARTOSCI"].Rows.Count>0 && ((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["KONTROLKA"].ToString()!="H")
-                                    return listaWartosci[(this.edPole as KComboBox).SelectedIndex].ToString();
+                                    return ((this.edPole as KComboBox).SelectedIndex>=0)?listaWartosci[(this.edPole as KComboBox).SelectedIndex].ToString():((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["WARTOSC"].ToString();
                               else
                                     return (this.edPole as KComboBox).Text;
                         }
@@ -1088,7 +1091,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                     string s=(this.edPole as KTextBox).Text;
                                     int i=s.IndexOf(",");
                                     if (i<0)
-                                          i=0;
+                                          i=s.Length;
                                     // The cut here matches KontrolkaZwrocText, so the stored value
                                     // and the displayed text carry the same number of decimals.
                                     // For "7,125" with 1 place, the result is "7,1".
@@ -1163,7 +1166,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                           // An entry that is not a number throws here and is
                                           // reported through the catch below. Nothing is saved
                                           // after either error.
-                                          if (Convert.ToDouble((this.edPole as KTextBox).Text)<wartoscMin || Convert.ToDouble((this.edPole as KTextBox).Text)>wartoscMax )
+                                          if ((Convert.ToDouble((this.edPole as KTextBox).Text)<wartoscMin || Convert.ToDouble((this.edPole as KTextBox).Text)>wartoscMax) && liczbaMiejscPoPrzecinku>=0)
                                           {
                                                 epKonfigOpcje.SetError((this.edPole as KTextBox),"liczba musi zawierać się w granicach <"+wartoscMin.ToString()+";"+wartoscMax.ToString()+">");
                                                 return;
@@ -1176,9 +1179,9 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                     }
                               }
                               //sprawdzanie powtorzenia sie skrotu
-                              if (((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["KONTROLKA"].ToString()=="H")
+                              if (((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["KONTROLKA"].ToString()=="H" && (edPole as KComboBox).Text!=((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["WARTOSC"].ToString())
                               {//walidacja skrótów
-                                    // A shortcut is refused if any row of this user already holds
+                                    // A changed shortcut is refused if any row of this user already holds
                                     // the same value. The query is parameterised and replaces
                                     // whatever lookup query the command held before.
                                     cmdOpcjeWartosci.CommandText="SELECT 1 from konfig_uzytk where WARTOSC = @WARTOSC AND ID_UZYTKOWNIKA = @ID_UZYTKOWNIKA";
