@@ -173,7 +173,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			}
             if ((nazw != "SUPERADMIN") && (nazw != "ADMINISTRATOR"))
             {
-                if (haslo == "d41d8cd98f00b204e9800998ecf8427e")
+                if ((haslo == "d41d8cd98f00b204e9800998ecf8427e") || ((akcjaFormatki == GalleLio.Forms.AkcjaOtwierania.actDodaj) && (haslo == "")))
                 {
                     this.epUzytkownicy.SetError(this.sbZmianaHasla, "Hasło jest wymagane");
                     return false;
