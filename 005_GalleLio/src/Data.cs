@@ -237,6 +237,7 @@ namespace GalleLio
 
             try
             {
+                if (table == null) return false;
                 sqlCommand.Connection = conn;
                 if (conn.State != ConnectionState.Open) conn.Open();
                 table.BeginLoadData();
@@ -710,9 +711,9 @@ namespace GalleLio
                         Wynik = false;
                     }
 
-                    // The form closes even when Update failed. The false result is the only signal
-                    // of the failure.
-                    frm.Close();
+                    // The form closes only when Update succeeded. After a failure it stays open
+                    // with the edits, and the false result reports the failure.
+                    if (Wynik) frm.Close();
                 }
                 else ds.Tables[tabela].Rows[0].BeginEdit();
             else frm.Close();
@@ -758,7 +759,7 @@ namespace GalleLio
                         Wynik = false;
                     }
 
-                    frm.Close();
+                    if (Wynik) frm.Close();
                 }
                 else dt.Rows[0].BeginEdit();
             else frm.Close();
