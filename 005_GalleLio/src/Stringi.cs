@@ -97,8 +97,8 @@ namespace GalleLio
                                 else
                                 {
                                     // Every non-row element becomes an attribute name. Its value
-                                    // comes from the next Text node. Values are not escaped, so
-                                    // quotes inside them break the output.
+                                    // comes from the next Text node. Values are escaped for use
+                                    // in an attribute.
                                     rowdata = rowdata + tr.Name + "=";
                                     inTag = true;
                                 }
@@ -106,7 +106,7 @@ namespace GalleLio
                             break;
                         case System.Xml.XmlNodeType.Text:
                             if (inTag)
-                                rowdata = rowdata + "\"" + tr.Value + "\" ";
+                                rowdata = rowdata + "\"" + System.Security.SecurityElement.Escape(tr.Value) + "\" ";
                             break;
                     }
                 }
