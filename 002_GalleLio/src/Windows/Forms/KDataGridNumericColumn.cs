@@ -73,13 +73,17 @@ namespace GalleLio.Windows.Forms
 				this.TextBox.RightToLeft = this.DataGrid.RightToLeft;
 				this.TextBox.Focus();
 				this.TextBox.ReadOnly = readOnly || ReadOnly;
+				// The handlers are removed before they are added, so an Edit call on a cell that is
+				// still shown does not attach them twice.
+				this.TextBox.TextChanged -= new EventHandler(
+					this.TextBoxValueChanged);
 				if (!this.TextBox.ReadOnly)
 				{
-					// The handlers are added on every Edit call and are not removed here, so each
-					// edit attaches another handler.
 					this.TextBox.TextChanged += new EventHandler(
 						this.TextBoxValueChanged);
 				}
+				this.TextBox.KeyPress -= new KeyPressEventHandler(
+					this.TextBox_KeyPress);
 				this.TextBox.KeyPress += new KeyPressEventHandler(
 					this.TextBox_KeyPress);
 			}
