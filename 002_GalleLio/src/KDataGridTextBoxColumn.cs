@@ -117,7 +117,7 @@ namespace GalleLio
 					textBox.Visible = true;
 					textBox.TextAlign = this.Alignment;
 					textBox.TextChanged-=new EventHandler(TextBoxValueChanged);
-					if (!ReadOnly)
+					if (!ReadOnly && !readOnly)
 						textBox.TextChanged+=new EventHandler(TextBoxValueChanged);
 					// KeyPress is hooked even when the column is read-only, because AutoSearch
 					// forces ReadOnly yet still needs the keys.
