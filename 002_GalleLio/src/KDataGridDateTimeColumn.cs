@@ -188,9 +188,10 @@ namespace GalleLio
 						backgroundBrush.Color = DataGridTableStyle.SelectionBackColor;
 						foregroundBrush.Color = DataGridTableStyle.SelectionForeColor; //SelectionForeColor
 					}
-					else
+					// Only a KTableStyle has inactive selection colours; with any other style the
+					// row colours are kept.
+					else if (DataGridTableStyle is KTableStyle)
 					{
-						// This cast assumes the column sits in a KTableStyle.
 						backgroundBrush.Color = ((KTableStyle)DataGridTableStyle).InactiveSelectionBackColor;
 						foregroundBrush.Color = ((KTableStyle)DataGridTableStyle).InactiveSelectionForeColor;
 					}

@@ -134,7 +134,7 @@ namespace GalleLio
 				if (rowNum == DataGrid.CurrentRowIndex)
 					if (DataGrid.ContainsFocus)
 						backgroundBrush.Color = DataGridTableStyle.SelectionBackColor;
-					else
+					else if (DataGridTableStyle is KTableStyle)
 						backgroundBrush.Color = ((KTableStyle)DataGridTableStyle).InactiveSelectionBackColor;
 				g.FillRectangle(backgroundBrush, bounds.X, bounds.Y, bounds.Width, bounds.Height);
 				backgroundBrush.Dispose();

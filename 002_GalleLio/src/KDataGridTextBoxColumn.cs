@@ -183,7 +183,7 @@ namespace GalleLio
 						backgroundBrush.Color = DataGridTableStyle.SelectionBackColor;
 						foregroundBrush.Color = DataGridTableStyle.SelectionForeColor; //SelectionForeColor
 					}
-					else
+					else if (DataGridTableStyle is KTableStyle)
 					{
 						backgroundBrush.Color = ((KTableStyle)DataGridTableStyle).InactiveSelectionBackColor;
 						foregroundBrush.Color = ((KTableStyle)DataGridTableStyle).InactiveSelectionForeColor;

@@ -262,9 +262,9 @@ namespace GalleLio.Windows.Forms {
 					background.Color = DataGridTableStyle.SelectionBackColor;
 					front.Color = DataGridTableStyle.SelectionForeColor;
 				}
-				else {
-					// Assumes the table style is a KTableStyle, since the inactive selection
-					// colours are read from it.
+				else if (DataGridTableStyle is KTableStyle) {
+					// The inactive selection colours come from a KTableStyle; with any other
+					// style the row colours are kept.
 					background.Color = (DataGridTableStyle as KTableStyle).InactiveSelectionBackColor;
 					front.Color = (DataGridTableStyle as KTableStyle).InactiveSelectionForeColor;
 				}
