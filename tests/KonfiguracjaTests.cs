@@ -8,6 +8,7 @@ using GalleLio.Windows.Forms;
 using GalleLio.WzorAplikacji_NET.WParametry_NET;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms;
 using GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe;
+using Przyklad;
 using Xunit;
 
 namespace Tests
@@ -105,7 +106,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Uzytkownika_CheckBoxAndShortcutSavedByOk_KeptOnReopen_ShortcutGivenTwiceRefused()
+		public void Uzytkownika_CheckBoxAndShortcutSavedByOk_KeptOnReopen_ShortcutGivenTwiceRefused_KeptOneAccepted_NoneWithoutTheRight()
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
@@ -118,11 +119,14 @@ namespace Tests
 					return okno.DialogResult;
 				});
 				Assert.Equal("Chcesz zapisać wprowadzone zmiany?", okna.Last());
-				string ogolne = null, skroty = null, blad = null;
+				string ogolne = null, skroty = null, blad = null, bezZmiany = null;
 				Konfiguruj(false, (okno, strony) =>
 				{
 					ogolne = Wartosci(strony[0]);
 					skroty = Wartosci(strony[1]);
+					Opcja(strony[1], "SKROT_NOWY");
+					Okna.Klik(strony[1], "btnZapisz");
+					bezZmiany = Blad(strony[1]);
 					((ComboBox)Opcja(strony[1], "SKROT_ZAPISZ")).SelectedItem = "F5";
 					Okna.Klik(strony[1], "btnZapisz");
 					blad = Blad(strony[1]);
@@ -130,8 +134,14 @@ namespace Tests
 				});
 				Assert.Equal("POTWIERDZAJ_USUWANIE=Nie, PODPIS=, LICZBA_OSTATNICH=5", ogolne);
 				Assert.Equal("SKROT_NOWY=F5, SKROT_ZAPISZ=F2", skroty);
+				Assert.Equal("", bezZmiany);
 				Assert.Equal("dany skrót jest już przypisany", blad);
 				Assert.Equal("N,F5", app.Skalar("SELECT string_agg(wartosc, ',' ORDER BY id_opcji) FROM konfig_uzytk"));
+
+				// Without the right to configure his own options the user gets no configuration.
+				app.Skalar("UPDATE uzytk_prawa SET wykonanie = @p0 WHERE id_operacji = md5(@p1)::uuid", "N", "ADM__KONFIG__UZYTK");
+				Logowanie.Zaloguj(Baza.Serwer, app.Baza.Nazwa, Aplikacja.Login, Aplikacja.Haslo);
+				Assert.Empty(Konfiguruj(false, (okno, strony) => DialogResult.Cancel));
 			}
 		}
 
