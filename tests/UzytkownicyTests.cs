@@ -282,16 +282,26 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Uzytkownicy_AddNew_RequiredFieldsAreReported()
+		public void Uzytkownicy_AddNew_RequiredFieldsAreReported_PasswordToo()
 		{
+			string bladHasla = null;
 			var okna = Lista(f => Okna.Pole<MenuItem>(f, "miNowy").PerformClick(), okno =>
 			{
+				if (okno is FormGrupyUzytkownikow) return WybierzGrupe(okno, Admini);
 				if (!(okno is FormUzytkownicySzczegoly)) return DialogResult.Yes;
 				Okna.Klik(okno, "btnOk");
+				var dane = Okna.Pole<Uzytkownicy>(okno, "uzytkownicy");
+				Wpisz(dane, "tbNazwisko", "Kowalski");
+				Wpisz(dane, "tbImie", "Jan");
+				Wpisz(dane, "tbLogin", "JKOWALSKI");
+				Okna.Klik(dane, "btnNazwaGrupy");
+				Okna.Klik(okno, "btnOk");
+				bladHasla = Okna.Pole<ErrorProvider>(dane, "epUzytkownicy").GetError(Okna.Pole<Control>(dane, "sbZmianaHasla"));
 				Okna.Klik(okno, "btnAnuluj");
 				return okno.DialogResult;
 			});
 			Assert.Contains("Pola: Nazwisko, Imię, Login, Hasło, Nazwa grupy \nsą wymagane", okna);
+			Assert.Equal("Hasło jest wymagane", bladHasla);
 			Assert.Contains("Chcesz zrezygnowac z wprowadzonych zmian?", okna);
 			Assert.Equal(1L, Sql("SELECT count(*) FROM uzytkownicy"));
 		}
