@@ -177,7 +177,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Opcje_Add_AddedRowIsCurrent_Edit_View_Delete()
+		public void Opcje_Add_AddedRowIsCurrent_Edit_View_Delete_FirstAddedToAnEmptyList()
 		{
 			using (Aplikacja app = new Aplikacja())
 			using (FormOpcjeLista form = new FormOpcjeLista(Polaczenie))
@@ -206,6 +206,14 @@ namespace Tests
 				Assert.Equal(new[] { "Wybrany rekord zostanie usunięty\nChcesz kontynuować?" }, Okna.ZOknami(() => Okna.Klik(panel, "btnUsun"), DialogResult.Yes));
 				Assert.Equal(5, Nazwy(opcje).Length);
 				Assert.Equal(0L, app.Skalar("SELECT count(*) FROM opcje WHERE akcja = @p0", "actFaktury"));
+
+				app.Skalar("DELETE FROM opcje");
+				using (FormOpcjeLista pusta = new FormOpcjeLista(Polaczenie))
+				{
+					pusta.Show();
+					Okna.ZOknami(() => Okna.Klik(Okna.Pole<Control>(pusta, "panelPrzyciski"), "btnDodaj"), Wpisz<FormOpcjeSzczegoly>("tbIndex", "5", "tbNazwaAkcji", "actFaktury", "tbNazwa", "Faktury"));
+					Assert.Equal(new[] { "Faktury" }, Nazwy(Okna.Pole<DataSet>(pusta, "dsOpcje").Tables["OPCJE"]));
+				}
 			}
 		}
 
