@@ -101,7 +101,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void KScheduleGrid_QuarterCells_ScrollsToEvening_ClickSelectsQuarter()
+		public void KScheduleGrid_QuarterCells_ScrollsToEvening_ClickSelectsQuarter_SelectionIntoNextDayKeepsOdBeforeDo()
 		{
 			DateTime dzien = new DateTime(2024, 5, 6);
 			KScheduleGrid harmonogram = new KScheduleGrid { DataOd = dzien, DataDo = dzien.AddDays(2), Size = new Size(400, 250) };
@@ -116,11 +116,15 @@ namespace Tests
 				Klik(harmonogram, ostatni);
 				Assert.Equal(dzien.AddHours(23).AddMinutes(45), harmonogram.Od);
 				Assert.Equal(dzien.AddDays(1), harmonogram.Do);
+				Klawisz(harmonogram, Keys.Shift | Keys.Down);
+				Klawisz(harmonogram, Keys.Shift | Keys.Left);
+				Assert.Equal(dzien.AddHours(23).AddMinutes(45), harmonogram.Od);
+				Assert.Equal(dzien.AddDays(1).AddHours(23).AddMinutes(45), harmonogram.Do);
 			});
 		}
 
 		[Fact]
-		public void KTimeBar_OdDoSelectQuarters_ClickSelectsOne_ShiftLeftPastStartKeepsOdBeforeDo()
+		public void KTimeBar_OdDoSelectQuarters_DoReachesMidnight_ClickSelectsOne_ShiftLeftPastStartKeepsOdBeforeDo()
 		{
 			DateTime dzien = new DateTime(2024, 5, 6);
 			KTimeBar pasek = new KTimeBar { Data = dzien };
@@ -130,6 +134,8 @@ namespace Tests
 				pasek.Do = dzien.AddHours(9);
 				Assert.Equal(4, Enumerable.Range(0, 96).Count(k => pasek[k, 1].Selected));
 				Assert.Equal(dzien.AddHours(9), pasek.Do);
+				pasek.Do = dzien.AddHours(23).AddMinutes(50);
+				Assert.Equal(dzien.AddDays(1), pasek.Do);
 				Klik(pasek, pasek[dzien.AddHours(12)]);
 				Assert.Equal(dzien.AddHours(12), pasek.Od);
 				Assert.Equal(dzien.AddHours(12).AddMinutes(15), pasek.Do);
