@@ -30,7 +30,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Stringi_StripsPolishLetters_AndRowDataRoundTrip()
+		public void Stringi_StripsPolishLetters_AndRowDataRoundTrip_AmpersandEscaped()
 		{
 			Assert.Equal("Zazolc gesla jazn LODZ", Stringi.UsunPolskie("Zażółć gęślą jaźń ŁÓDŹ"));
 
@@ -44,6 +44,8 @@ namespace Tests
 			Assert.Equal("<ROWDATA><ROW ID=\"1\" NAZWA=\"Nowak\" /><ROW ID=\"2\" NAZWA=\"Kowalski\" /></ROWDATA>", rowData);
 			Assert.Equal("<OSOBA>\r\n<ID>1</ID>\r\n<NAZWA>Nowak</NAZWA>\r\n</OSOBA>\r\n<OSOBA>\r\n<ID>2</ID>\r\n<NAZWA>Kowalski</NAZWA>\r\n</OSOBA>\r\n",
 				Stringi.ConvertRowDataToDataSet(rowData, "OSOBA"));
+			t.Rows.Add("3", "Nowak & Syn");
+			Assert.Equal("Nowak & Syn", System.Xml.Linq.XElement.Parse(Stringi.ConvertDataSetToRowData(ds.GetXml(), "OSOBA")).Elements().Last().Attribute("NAZWA").Value);
 		}
 
 		[Theory]
