@@ -103,6 +103,17 @@ namespace Tests
 			return okno.DialogResult;
 		}
 
+		/// <summary>Fills Ogólne of a new user: Kowalski Jan, login JKOWALSKI, and clicks for the group.</summary>
+		private static Uzytkownicy JanKowalski(Form okno)
+		{
+			var dane = Okna.Pole<Uzytkownicy>(okno, "uzytkownicy");
+			Wpisz(dane, "tbNazwisko", "Kowalski");
+			Wpisz(dane, "tbImie", "Jan");
+			Wpisz(dane, "tbLogin", "JKOWALSKI");
+			Okna.Klik(dane, "btnNazwaGrupy");
+			return dane;
+		}
+
 		/// <summary>Types the password twice in FormZmianaHaslaUzytkownika and confirms.</summary>
 		private static DialogResult Haslo(Form okno, string haslo, string powtorzone)
 		{
@@ -147,11 +158,7 @@ namespace Tests
 				if (okno is FormZmianaHaslaUzytkownika) return Haslo(okno, "tajne1", "TAJNE1");
 				if (!(okno is FormUzytkownicySzczegoly)) return Okna.Tekst(okno).StartsWith("Czy nadpisać") ? DialogResult.No : DialogResult.Yes;
 				var f = (FormUzytkownicySzczegoly)okno;
-				var dane = Okna.Pole<Uzytkownicy>(f, "uzytkownicy");
-				Wpisz(dane, "tbNazwisko", "Kowalski");
-				Wpisz(dane, "tbImie", "Jan");
-				Wpisz(dane, "tbLogin", "JKOWALSKI");
-				Okna.Klik(dane, "btnNazwaGrupy");
+				var dane = JanKowalski(f);
 				Okna.Klik(dane, "sbZmianaHasla");
 				f.tcGlowny.SelectedIndex = 1;
 				var prawa = Okna.Pole<UzytkownicyPrawa>(f, "uzytkownicyPrawa");
@@ -290,11 +297,7 @@ namespace Tests
 				if (okno is FormGrupyUzytkownikow) return WybierzGrupe(okno, Admini);
 				if (!(okno is FormUzytkownicySzczegoly)) return DialogResult.Yes;
 				Okna.Klik(okno, "btnOk");
-				var dane = Okna.Pole<Uzytkownicy>(okno, "uzytkownicy");
-				Wpisz(dane, "tbNazwisko", "Kowalski");
-				Wpisz(dane, "tbImie", "Jan");
-				Wpisz(dane, "tbLogin", "JKOWALSKI");
-				Okna.Klik(dane, "btnNazwaGrupy");
+				var dane = JanKowalski(okno);
 				Okna.Klik(okno, "btnOk");
 				bladHasla = Okna.Pole<ErrorProvider>(dane, "epUzytkownicy").GetError(Okna.Pole<Control>(dane, "sbZmianaHasla"));
 				Okna.Klik(okno, "btnAnuluj");
