@@ -810,43 +810,43 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                           WypelnijListeSkrotowKlawisz((edPole as KComboBox));
                                           // The stored shortcut is selected only when it matches a
                                           // listed name exactly.
-                                          if (((KComboBox)(edPole as KComboBox)).Items.Contains(wartosc))
-                                                ((KComboBox)(edPole as KComboBox)).SelectedIndex=((KComboBox)(edPole as KComboBox)).Items.IndexOf(wartosc);
-                                          ((KComboBox)(edPole as KComboBox)).Enabled=(edycjaDost || tylkoDoOdczytu)?false:true;
-                                          ((KComboBox)(edPole as KComboBox)).DropDownStyle=ComboBoxStyle.DropDownList;
+                                          if ((edPole as KComboBox).Items.Contains(wartosc))
+                                                (edPole as KComboBox).SelectedIndex=(edPole as KComboBox).Items.IndexOf(wartosc);
+                                          (edPole as KComboBox).Enabled=(edycjaDost || tylkoDoOdczytu)?false:true;
+                                          (edPole as KComboBox).DropDownStyle=ComboBoxStyle.DropDownList;
                                           break;
                               //TextBox
                               case "E":edPole=new KTextBox();
-                                          ((KTextBox)(edPole as KTextBox)).Text=wartosc;
-                                          ((KTextBox)(edPole as KTextBox)).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
-                                          ((KTextBox)(edPole as KTextBox)).Width=tbOpis.Width;
+                                          (edPole as KTextBox).Text=wartosc;
+                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //TextBox - haslo
                               case "P":edPole=new KTextBox();
-                                          ((KTextBox)(edPole as KTextBox)).Text=wartosc;
-                                          ((KTextBox)(edPole as KTextBox)).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).Text=wartosc;
+                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
                                           ((TextBox)(edPole as KTextBox)).PasswordChar='*';
-                                          ((KTextBox)(edPole as KTextBox)).Width=tbOpis.Width;
+                                          (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //CheckBox
                               case "B":edPole=new KCheckBox();
                                           (edPole as KCheckBox).Value=wartosc;
-                                          ((KCheckBox)(edPole as KCheckBox)).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
+                                          (edPole as KCheckBox).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
                                           break;
                               //Memo
                               case "M":edPole=new KTextBox();
-                                          ((KTextBox)(edPole as KTextBox)).Text=wartosc;
-                                          ((KTextBox)(edPole as KTextBox)).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
-                                          ((KTextBox)(edPole as KTextBox)).AutoSize=false;
+                                          (edPole as KTextBox).Text=wartosc;
+                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).AutoSize=false;
                                           ((TextBox)(edPole as KTextBox)).AcceptsReturn=true;
-                                          ((KTextBox)(edPole as KTextBox)).AcceptsTab=true;
-                                          ((KTextBox)(edPole as KTextBox)).Multiline=true;
-                                          ((KTextBox)(edPole as KTextBox)).Width=tbOpis.Width;
+                                          (edPole as KTextBox).AcceptsTab=true;
+                                          (edPole as KTextBox).Multiline=true;
+                                          (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //DateTimePicker
                               case "D":edPole=new KDateTimePicker();
-                                          ((KDateTimePicker)(edPole as KDateTimePicker)).Value=Convert.ToDateTime(wartosc);
-                                          ((KDateTimePicker)(edPole as KDateTimePicker)).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
+                                          (edPole as KDateTimePicker).Value=Convert.ToDateTime(wartosc);
+                                          (edPole as KDateTimePicker).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
                                           break;
                               //NumericUpDown
                               case "I":edPole=new System.Windows.Forms.NumericUpDown();
@@ -855,13 +855,13 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                           break;
                               //TextBox - liczba rzeczywista
                               case "R":edPole=new KTextBox();
-                                          ((KTextBox)(edPole as KTextBox)).Text=wartosc;
-                                          ((KTextBox)(edPole as KTextBox)).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
-                                          ((KTextBox)(edPole as KTextBox)).Width=tbOpis.Width;
+                                          (edPole as KTextBox).Text=wartosc;
+                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //ComboBox - wartoŚci w innej tabeli
                               case "C":edPole=new KComboBox();
-                                          ((KComboBox)(edPole as KComboBox)).Enabled=(edycjaDost || tylkoDoOdczytu)?false:true;
+                                          (edPole as KComboBox).Enabled=(edycjaDost || tylkoDoOdczytu)?false:true;
                                           cmdKonfigOpcjaSzczeg.Connection=(SqlConnection)parametry.Odczytaj("CONNECTION");
                                           cmdKonfigOpcjaSzczeg.Parameters["@P_ID_OPCJI"].Value=new Guid(((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["ID_OPCJI"].ToString());
                                           // A user id is sent only while the per-user list is
@@ -912,16 +912,16 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                           // turns the selected index back into a stored code.
                                           for (int i=0; i<dsKonfigOpcje.Tables["OPCJE_WARTOSCI"].Rows.Count;i++)
                                           {
-                                                ((KComboBox)(edPole as KComboBox)).Items.Add(dsKonfigOpcje.Tables["OPCJE_WARTOSCI"].Rows[i][pole]);
+                                                (edPole as KComboBox).Items.Add(dsKonfigOpcje.Tables["OPCJE_WARTOSCI"].Rows[i][pole]);
                                                 listaWartosci.Add(dsKonfigOpcje.Tables["OPCJE_WARTOSCI"].Rows[i][kod]);
                                           }
                                           int indx;
                                           // The item is matched by the displayed text, not by the
                                           // stored code. If no item matches, the index is -1 and
                                           // nothing is selected.
-                                          indx=((KComboBox)(edPole as KComboBox)).FindStringExact(((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["WARTOSC_WYSWIETL"].ToString(), 0);
-                                          ((KComboBox)(edPole as KComboBox)).SelectedIndex=indx;
-                                          ((KComboBox)(edPole as KComboBox)).DropDownStyle=ComboBoxStyle.DropDownList;
+                                          indx=(edPole as KComboBox).FindStringExact(((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["WARTOSC_WYSWIETL"].ToString(), 0);
+                                          (edPole as KComboBox).SelectedIndex=indx;
+                                          (edPole as KComboBox).DropDownStyle=ComboBoxStyle.DropDownList;
                                           break;
                         }
                         //dodanie kontrolki i ustawienie wspolrzednych
@@ -964,8 +964,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                     string min=warunek2.Substring(0,indx);
                                     if (edPole is System.Windows.Forms.NumericUpDown)
                                     {
-                                          ((NumericUpDown)(edPole as NumericUpDown)).Maximum=Convert.ToInt32(maks);
-                                          ((NumericUpDown)(edPole as NumericUpDown)).Minimum=Convert.ToInt32(min);
+                                          (edPole as NumericUpDown).Maximum=Convert.ToInt32(maks);
+                                          (edPole as NumericUpDown).Minimum=Convert.ToInt32(min);
                                     }
                                     if (typWartosci=="R")
                                     {
@@ -1055,7 +1055,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                         else if (this.edPole is KTextBox)
                               return (this.edPole as KTextBox).Text;
                         else if (this.edPole is KCheckBox)
-                              if (((KCheckBox)(this.edPole as KCheckBox)).Value.ToString()=="T")
+                              if ((this.edPole as KCheckBox).Value.ToString()=="T")
                                     return "Tak";
                               else
                                     return "Nie";
