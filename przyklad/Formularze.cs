@@ -9,14 +9,14 @@ namespace Przyklad
 {
 	/// <summary>
 	/// "Przyklad.exe NazwaFormularza": logowanie w FormLogowanie (serwer, baza, użytkownik z tabeli
-	/// użytkowników i jego hasło), potem formularz 004 otwarty tak, jak otwiera go program wywołujący.
+	/// użytkowników i jego hasło), potem formularz WUprawnienia_NET otwarty tak, jak otwiera go program wywołujący.
 	/// </summary>
 	public static class Formularze
 	{
 		public static readonly string[] Nazwy = { "FormUzytkownicy", "FormGrupyUzytkownikow", "FormPrawa", "FormOpcjeLista",
 			"FormOpcjeUzytkownika", "FormSlownikTabel", "FormLogTabeli", "FormKonfiguracja", "FormZmianaHaslaUzytkownika" };
 
-		/// <summary>Loguje i otwiera formularz; false, gdy nazwa nie jest nazwą formularza 004.</summary>
+		/// <summary>Loguje i otwiera formularz; false, gdy nazwa nie jest nazwą formularza WUprawnienia_NET.</summary>
 		public static bool Otworz(string nazwa)
 		{
 			if (Array.IndexOf(Nazwy, nazwa) < 0) return false;

@@ -11,7 +11,7 @@ using GalleLio.WzorAplikacji_NET.WUprawnienia_NET;
 namespace Przyklad
 {
 	/// <summary>
-	/// Część hosta dla formularzy 004: łączy się z bazą z FormLogowanie loginem SQL aplikacji (sekcja
+	/// Część hosta dla formularzy WUprawnienia_NET: łączy się z bazą z FormLogowanie loginem SQL aplikacji (sekcja
 	/// [Aplikacja], klucze Login i Haslo pliku Przyklad.ini obok Przyklad.exe), sprawdza hasło użytkownika
 	/// z tabeli użytkowników, ustawia Parametry, które czytają formularze, i wczytuje Prawa zalogowanego użytkownika.
 	/// </summary>

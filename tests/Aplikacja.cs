@@ -12,7 +12,7 @@ namespace Tests
 	/// The application database restored from sql/baza.sql into a database of the test's own, with
 	/// the application's SQL login (as "Odtwórz bazę" leaves it) in the example's Przyklad.ini, and the
 	/// example's login step done as the seed administrator ADMIN (no password), so Parametry and Prawa
-	/// are what the 004 forms read.
+	/// are what the WUprawnienia_NET forms read.
 	/// </summary>
 	class Aplikacja : IDisposable
 	{

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>GalleLio controls of 002 on a KForm: painted, scrolled, clicked and typed into through their own handlers.</summary>
+	/// <summary>GalleLio controls on a KForm: painted, scrolled, clicked and typed into through their own handlers.</summary>
 	public class GalleLioControlTests
 	{
 		static void NaOknie(Control kontrolka, Action test)

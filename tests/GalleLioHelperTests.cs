@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The helpers of 005 (amount in words, strings, rounding, identifiers, ini files) and its two windows.</summary>
+	/// <summary>The GalleLio helpers (amount in words, strings, rounding, identifiers, ini files) and its two windows.</summary>
 	public class GalleLioHelperTests
 	{
 		[Theory]
