@@ -187,7 +187,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 		{
 			if( dtOpcjeUzytkow.Rows.Count>0)
             {	
-				object wartoscPoprzednia, wartoscista;
+				object wartoscPoprzednia, wartoscBiezaca;
 				wartoscPoprzednia=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
 				System.Data.DataRow row=dtOpcje.NewRow();
 				row["ID_OPCJI"]= ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["ID_OPCJI"];
@@ -215,9 +215,9 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                             // because the rows are edited through the currency manager rather than
                             // by index.
                             cmUzytkOpcje.Position= i;
-                            wartoscista= ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
+                            wartoscBiezaca= ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
                             ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= wartoscPoprzednia;
-                            wartoscPoprzednia= wartoscista;
+                            wartoscPoprzednia= wartoscBiezaca;
                         }
                         // Returns the selection to the row that now holds the removed row's place.
                         cmUzytkOpcje.Position= ostatnia;
@@ -240,19 +240,19 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			{
 				cmUzytkOpcje= (CurrencyManager)this.BindingContext[dtOpcjeUzytkow];
 			
-				object kolumnaColodnoinSelectedIndex=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
+				object lpWybranego=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
 				-- cmUzytkOpcje.Position;
 
 				//załatwienie "kolizji" wartości dwóch wierszy za pomocą wyjątkowej wartości kolumny 
-				object colodnaPier=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
+				object lpSasiedniego=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
 				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= dtOpcjeUzytkow.Rows.Count+1;
 				// After that re-sort, position 1 holds the former LP 3 row, which now receives 2.
 				cmUzytkOpcje.Position=obecnyInd-1;
-				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= colodnaPier;
+				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= lpSasiedniego;
 
-				//początkowa wartość kolumny została w zmiennej-kolumnacolodno..
+				//początkowa wartość kolumny została w zmiennej lpWybranego
 				cmUzytkOpcje.Position=dtOpcjeUzytkow.Rows.Count-1;
-				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= kolumnaColodnoinSelectedIndex;
+				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= lpWybranego;
 
 				// Moves the position up one row.
 				-- cmUzytkOpcje.Position;
@@ -309,18 +309,18 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 				int obecnyInd= this.BindingContext[dtOpcjeUzytkow].Position;
 				cmUzytkOpcje= (CurrencyManager)this.BindingContext[dtOpcjeUzytkow];
 				
-				object kolumnaColodnoinSelectedIndex=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
+				object lpWybranego=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
 				++ cmUzytkOpcje.Position;
 				
 				//załatwienie "kolizji" wartości dwóch wierszy za pomocą wyjątkowej wartości kolumny 
-				object colodnaPier=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
+				object lpSasiedniego=((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"];
 				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= dtOpcjeUzytkow.Rows.Count+1;
 				cmUzytkOpcje.Position=obecnyInd;
-				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= colodnaPier;
+				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= lpSasiedniego;
 
-				//początkowa wartość kolumny została w zmiennej-kolumnacolodno..
+				//początkowa wartość kolumny została w zmiennej lpWybranego
 				cmUzytkOpcje.Position=dtOpcjeUzytkow.Rows.Count-1;
-				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= kolumnaColodnoinSelectedIndex;
+				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= lpWybranego;
 
 				// Moves the position down one row.
 				++ cmUzytkOpcje.Position;
