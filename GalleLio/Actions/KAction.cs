@@ -548,7 +548,7 @@ namespace GalleLio.Actions
 						SimpleButton con = component as SimpleButton;
 						con.Text=Text;
 						con.ImageIndex = ImageIndex;
-						con.ImageList = (System.Windows.Forms.ImageList)ImageList;
+						con.ImageList = ImageList;
 						con.Enabled = Enabled;
 						con.Visible = Visible;
 					}

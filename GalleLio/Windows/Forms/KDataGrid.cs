@@ -379,7 +379,7 @@ namespace GalleLio.Windows.Forms
                 if (this.DataSource != null)
                 {
                     CurrencyManager cm = (CurrencyManager)this.BindingContext[DataSource, DataMember];
-                    IList dataList = (IList)cm.List;
+                    IList dataList = cm.List;
                     ITypedList dataViewList = (ITypedList)dataList;
                     // The table style is looked up by the list name of the bound list. The list
                     // must implement ITypedList, or the cast throws.
@@ -491,7 +491,7 @@ namespace GalleLio.Windows.Forms
         /// lub -1 jeżeli nie znaleziono napisu.</returns>
         public int Find(string columnName, string serchingString, bool caseSensitive)
         {
-            CurrencyManager cmDataGrid = ((CurrencyManager)ListManager);
+            CurrencyManager cmDataGrid = ListManager;
             IBindingList lista;
             int pozycja = -1;
             // Search needs an IBindingList that can sort, and an unsortable list returns -1

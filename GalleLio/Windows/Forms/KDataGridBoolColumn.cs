@@ -489,7 +489,7 @@ namespace GalleLio.Windows.Forms {
 				font = value;
 				// A null font is kept by the column but not passed to the check box.
 				if (value != null && checkBox != null)
-					checkBox.Font = (Font) value;
+					checkBox.Font = value;
 			}
 		}
 

@@ -216,7 +216,7 @@ namespace GalleLio
 					{
 						// The resource is looked up in the assembly of the form that hosts the
 						// grid, so the name must include that assembly's namespace prefix.
-						Stream stream =((Form)DataGrid.FindForm()).GetType().Assembly.GetManifestResourceStream(resourceName);
+						Stream stream =DataGrid.FindForm().GetType().Assembly.GetManifestResourceStream(resourceName);
 						return new Bitmap(stream);
 					}
 					catch

@@ -825,7 +825,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                               case "P":edPole=new KTextBox();
                                           (edPole as KTextBox).Text=wartosc;
                                           (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
-                                          ((TextBox)(edPole as KTextBox)).PasswordChar='*';
+                                          (edPole as KTextBox).PasswordChar='*';
                                           (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //CheckBox
@@ -838,7 +838,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                           (edPole as KTextBox).Text=wartosc;
                                           (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
                                           (edPole as KTextBox).AutoSize=false;
-                                          ((TextBox)(edPole as KTextBox)).AcceptsReturn=true;
+                                          (edPole as KTextBox).AcceptsReturn=true;
                                           (edPole as KTextBox).AcceptsTab=true;
                                           (edPole as KTextBox).Multiline=true;
                                           (edPole as KTextBox).Width=tbOpis.Width;
@@ -851,7 +851,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                               //NumericUpDown
                               case "I":edPole=new System.Windows.Forms.NumericUpDown();
                                           (edPole as System.Windows.Forms.NumericUpDown).Value=Convert.ToInt32(wartosc);
-                                          ((NumericUpDown)(edPole as System.Windows.Forms.NumericUpDown)).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
+                                          (edPole as System.Windows.Forms.NumericUpDown).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
                                           break;
                               //TextBox - liczba rzeczywista
                               case "R":edPole=new KTextBox();

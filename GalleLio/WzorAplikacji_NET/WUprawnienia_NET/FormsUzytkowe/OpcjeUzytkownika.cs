@@ -292,9 +292,9 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 				if(!table.Columns.Contains(schemaTable.Columns[i].ColumnName))
 				{
 				col.ColumnName= schemaTable.Columns[i].ColumnName;
-				col.Unique= System.Convert.ToBoolean(schemaTable.Columns[i].Unique);
-				col.AllowDBNull= System.Convert.ToBoolean(schemaTable.Columns[i].AllowDBNull);
-				col.ReadOnly= System.Convert.ToBoolean(schemaTable.Columns[i].ReadOnly);
+				col.Unique= schemaTable.Columns[i].Unique;
+				col.AllowDBNull= schemaTable.Columns[i].AllowDBNull;
+				col.ReadOnly= schemaTable.Columns[i].ReadOnly;
 				table.Columns.Add(col);
 				}
 			}

@@ -116,7 +116,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
       {
         // The node is found by the operation's identifier text, which matches the tree's FieldId
         // column ID_OPERACJI.
-        tvUzytkPrawa.SelectedNode = (TreeNode)tvUzytkPrawa.FindItem(selectedId.ToString());
+        tvUzytkPrawa.SelectedNode = tvUzytkPrawa.FindItem(selectedId.ToString());
         tvUzytkPrawa.SelectedNode.Expand();
       }
       tvUzytkPrawa.HideSelection = false;
