@@ -93,7 +93,7 @@ namespace GalleLio.WzorAplikacji_NET.WParametry_NET
                 cmd.Parameters["@P_ONLINE_WYMAGANE"].Direction = System.Data.ParameterDirection.Output;
                 bool otw = false;
 
-                object busy;
+                object wartosc;
                 try
                 {
                     // The connection is closed afterwards only if it was opened here, so a
@@ -104,11 +104,11 @@ namespace GalleLio.WzorAplikacji_NET.WParametry_NET
                         otw = true;
                     }
                     cmd.ExecuteNonQuery();
-                    busy = cmd.Parameters["@P_WARTOSC"].Value;
+                    wartosc = cmd.Parameters["@P_WARTOSC"].Value;
                 }
                 catch (Exception)
                 {
-                    busy = null;
+                    wartosc = null;
                 }
                 finally
                 {
@@ -118,7 +118,7 @@ namespace GalleLio.WzorAplikacji_NET.WParametry_NET
 
                 // The fetched value is not stored in the list, so each call for a name that is not
                 // held goes back to the database.
-                return busy;
+                return wartosc;
             }
             return null;
         }
@@ -129,23 +129,23 @@ namespace GalleLio.WzorAplikacji_NET.WParametry_NET
         /// </summary>
         public void ZapiszOpcje(string idOpcji, string idUzytkownika, string wartosc, string wartoscWyswietl, string SYMBOL_POZ_UPR, string nazwa)
         {
-            SqlCommand cmd_getsupervisor = new SqlCommand();
+            SqlCommand cmd_szczegolyOpcji = new SqlCommand();
 
-            cmd_getsupervisor.CommandText = "W_KONFIG_OPCJA_SZCZEG";
-            cmd_getsupervisor.CommandType = System.Data.CommandType.StoredProcedure;
+            cmd_szczegolyOpcji.CommandText = "W_KONFIG_OPCJA_SZCZEG";
+            cmd_szczegolyOpcji.CommandType = System.Data.CommandType.StoredProcedure;
 
-            cmd_getsupervisor.Connection = new SqlConnection(Odczytaj("CONNECTION_STRING").ToString());
+            cmd_szczegolyOpcji.Connection = new SqlConnection(Odczytaj("CONNECTION_STRING").ToString());
 
-            cmd_getsupervisor.Parameters.Add(new SqlParameter("@P_ID_OPCJI", System.Data.SqlDbType.UniqueIdentifier, 16));
-            cmd_getsupervisor.Parameters.Add(new SqlParameter("@P_ID_UZYTKOWNIKA", System.Data.SqlDbType.UniqueIdentifier, 16));
+            cmd_szczegolyOpcji.Parameters.Add(new SqlParameter("@P_ID_OPCJI", System.Data.SqlDbType.UniqueIdentifier, 16));
+            cmd_szczegolyOpcji.Parameters.Add(new SqlParameter("@P_ID_UZYTKOWNIKA", System.Data.SqlDbType.UniqueIdentifier, 16));
 
-            cmd_getsupervisor.Parameters.Add(new SqlParameter("@P_WARUNEK1", System.Data.SqlDbType.NVarChar, 2000));
-            cmd_getsupervisor.Parameters.Add(new SqlParameter("@P_TABELA", System.Data.SqlDbType.NVarChar, 100));
-            cmd_getsupervisor.Parameters.Add(new SqlParameter("@P_POLE", System.Data.SqlDbType.NVarChar, 100));
+            cmd_szczegolyOpcji.Parameters.Add(new SqlParameter("@P_WARUNEK1", System.Data.SqlDbType.NVarChar, 2000));
+            cmd_szczegolyOpcji.Parameters.Add(new SqlParameter("@P_TABELA", System.Data.SqlDbType.NVarChar, 100));
+            cmd_szczegolyOpcji.Parameters.Add(new SqlParameter("@P_POLE", System.Data.SqlDbType.NVarChar, 100));
 
-            cmd_getsupervisor.Parameters["@P_WARUNEK1"].Direction = System.Data.ParameterDirection.Output;
-            cmd_getsupervisor.Parameters["@P_TABELA"].Direction = System.Data.ParameterDirection.Output;
-            cmd_getsupervisor.Parameters["@P_POLE"].Direction = System.Data.ParameterDirection.Output;
+            cmd_szczegolyOpcji.Parameters["@P_WARUNEK1"].Direction = System.Data.ParameterDirection.Output;
+            cmd_szczegolyOpcji.Parameters["@P_TABELA"].Direction = System.Data.ParameterDirection.Output;
+            cmd_szczegolyOpcji.Parameters["@P_POLE"].Direction = System.Data.ParameterDirection.Output;
 
 
             SqlCommand cmd_zapisz = new SqlCommand();
@@ -163,16 +163,16 @@ namespace GalleLio.WzorAplikacji_NET.WParametry_NET
 
 
             //Cotam id_opcji ktora ma byc zmieniana
-            cmd_getsupervisor.Parameters["@P_ID_OPCJI"].Value = new Guid(idOpcji);
+            cmd_szczegolyOpcji.Parameters["@P_ID_OPCJI"].Value = new Guid(idOpcji);
             //Cotam id uzytkonika ktora opcje zamieniamy
-            cmd_getsupervisor.Parameters["@P_ID_UZYTKOWNIKA"].Value = new Guid(idUzytkownika);
+            cmd_szczegolyOpcji.Parameters["@P_ID_UZYTKOWNIKA"].Value = new Guid(idUzytkownika);
             // A failure reading the option details shows the error and returns before anything is
             // saved.
             try
             {
-                cmd_getsupervisor.Connection.Open();
-                cmd_getsupervisor.ExecuteNonQuery();
-                cmd_getsupervisor.Connection.Close();
+                cmd_szczegolyOpcji.Connection.Open();
+                cmd_szczegolyOpcji.ExecuteNonQuery();
+                cmd_szczegolyOpcji.Connection.Close();
             }
             catch (Exception exo)
             {
@@ -182,8 +182,8 @@ namespace GalleLio.WzorAplikacji_NET.WParametry_NET
 
             // Output parameters that come back as DBNull give an empty string here, which skips
             // the lookup check below.
-            string pole = cmd_getsupervisor.Parameters["@P_POLE"].Value.ToString();
-            string tabela = cmd_getsupervisor.Parameters["@P_TABELA"].Value.ToString();
+            string pole = cmd_szczegolyOpcji.Parameters["@P_POLE"].Value.ToString();
+            string tabela = cmd_szczegolyOpcji.Parameters["@P_TABELA"].Value.ToString();
 
             //Sprawdzaniei czy parametr zawiera sie w slowniku opcji
             if (tabela != "" && pole != "")
@@ -200,11 +200,11 @@ namespace GalleLio.WzorAplikacji_NET.WParametry_NET
      
              
                 //Odczyt ilosci wierszy ktore zostaly zmienione
-                int rowsAffected = cmd_sprawdz.ExecuteScalar() == null ? 0 : 1;
+                int wSlowniku = cmd_sprawdz.ExecuteScalar() == null ? 0 : 1;
                 cmd_sprawdz.Connection.Close();
                 // A value outside the lookup table only raises a warning; the save below still
                 // runs.
-                if (rowsAffected == 0)
+                if (wSlowniku == 0)
                 {
                      System.Windows.Forms.MessageBox.Show(null, "Wartość parametru z poza zakresu " + this.ToString(), "Uwaga! ", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
