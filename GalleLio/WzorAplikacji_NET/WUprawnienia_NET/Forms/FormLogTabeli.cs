@@ -199,7 +199,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
     {
       pnCBKolumny.Controls.Clear();
       pnKolumny.Enabled = true;
-      int tmp = 5;  // Zmienna przechowujÄ…ca pionowe przesuniÄ™cie
+      int przesuniecieY = 5;  // Zmienna przechowujÄ…ca pionowe przesuniÄ™cie
 
       // Pomijam 6 pierwszych kolumn bo sÄ… to informacje z logu
       foreach (DataColumn dc in dtLogiTabeli.Columns)
@@ -216,7 +216,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
           KCheckBox tmpCheckBox = new KCheckBox();
           tmpCheckBox.Name = dc.ColumnName;
           tmpCheckBox.Text = dc.ColumnName;
-          tmpCheckBox.Location = new Point(8, tmp);
+          tmpCheckBox.Location = new Point(8, przesuniecieY);
           tmpCheckBox.FlatStyle = FlatStyle.Flat;
           // Width grows 12 pixels per character, for example a 5-character name gives 60 pixels.
           tmpCheckBox.Width = tmpCheckBox.Text.Length * 12;
@@ -224,10 +224,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
           tmpCheckBox.CheckedChanged += new EventHandler(cb_CheckedChanged);
           // Checkboxes sit 18 pixels apart starting at y=5. The third one is at y=41, the panel
           // height becomes 71 and the scroll minimum 81.
-          pnCBKolumny.Height = tmp + 30;
+          pnCBKolumny.Height = przesuniecieY + 30;
           pnCBKolumny.Controls.Add(tmpCheckBox);
-          pnCBKolumny.AutoScrollMinSize = new Size(0, tmp + 40);
-          tmp = tmp + 18;
+          pnCBKolumny.AutoScrollMinSize = new Size(0, przesuniecieY + 40);
+          przesuniecieY = przesuniecieY + 18;
 
         }
       }

@@ -778,7 +778,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                         string kontrolka="";
                         string warunek2="";
                         string typWartosci="";
-                        bool edycjaDost=true;
+                        bool edycjaNiedostepna=true;
                         string aktTab="";
 
 						//usuniecie edytowanego pola
@@ -799,7 +799,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                         string idOpcji=((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["ID_OPCJI"].ToString();
                         wartosc=((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["WARTOSC"].ToString();//wartosc przechowywana w tabeli
                         kontrolka=((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["KONTROLKA"].ToString();
-                        edycjaDost=(((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["EDYCJA_DOSTEPNA"].ToString()=="N")?true:false;
+                        edycjaNiedostepna=(((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["EDYCJA_DOSTEPNA"].ToString()=="N")?true:false;
                         warunek2=((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["WARUNEK2"].ToString();
                         typWartosci=((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["TYP_WARTOSCI"].ToString();
                         //utworzenie kontrolki odpowiadającej kontrolce
@@ -812,31 +812,31 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                           // listed name exactly.
                                           if ((edPole as KComboBox).Items.Contains(wartosc))
                                                 (edPole as KComboBox).SelectedIndex=(edPole as KComboBox).Items.IndexOf(wartosc);
-                                          (edPole as KComboBox).Enabled=(edycjaDost || tylkoDoOdczytu)?false:true;
+                                          (edPole as KComboBox).Enabled=(edycjaNiedostepna || tylkoDoOdczytu)?false:true;
                                           (edPole as KComboBox).DropDownStyle=ComboBoxStyle.DropDownList;
                                           break;
                               //TextBox
                               case "E":edPole=new KTextBox();
                                           (edPole as KTextBox).Text=wartosc;
-                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).ReadOnly=(edycjaNiedostepna||tylkoDoOdczytu)?true:false;
                                           (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //TextBox - haslo
                               case "P":edPole=new KTextBox();
                                           (edPole as KTextBox).Text=wartosc;
-                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).ReadOnly=(edycjaNiedostepna||tylkoDoOdczytu)?true:false;
                                           (edPole as KTextBox).PasswordChar='*';
                                           (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //CheckBox
                               case "B":edPole=new KCheckBox();
                                           (edPole as KCheckBox).Value=wartosc;
-                                          (edPole as KCheckBox).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
+                                          (edPole as KCheckBox).Enabled=(edycjaNiedostepna||tylkoDoOdczytu)?false:true;
                                           break;
                               //Memo
                               case "M":edPole=new KTextBox();
                                           (edPole as KTextBox).Text=wartosc;
-                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).ReadOnly=(edycjaNiedostepna||tylkoDoOdczytu)?true:false;
                                           (edPole as KTextBox).AutoSize=false;
                                           (edPole as KTextBox).AcceptsReturn=true;
                                           (edPole as KTextBox).AcceptsTab=true;
@@ -846,22 +846,22 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                               //DateTimePicker
                               case "D":edPole=new KDateTimePicker();
                                           (edPole as KDateTimePicker).Value=Convert.ToDateTime(wartosc);
-                                          (edPole as KDateTimePicker).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
+                                          (edPole as KDateTimePicker).Enabled=(edycjaNiedostepna||tylkoDoOdczytu)?false:true;
                                           break;
                               //NumericUpDown
                               case "I":edPole=new System.Windows.Forms.NumericUpDown();
                                           (edPole as System.Windows.Forms.NumericUpDown).Value=Convert.ToInt32(wartosc);
-                                          (edPole as System.Windows.Forms.NumericUpDown).Enabled=(edycjaDost||tylkoDoOdczytu)?false:true;
+                                          (edPole as System.Windows.Forms.NumericUpDown).Enabled=(edycjaNiedostepna||tylkoDoOdczytu)?false:true;
                                           break;
                               //TextBox - liczba rzeczywista
                               case "R":edPole=new KTextBox();
                                           (edPole as KTextBox).Text=wartosc;
-                                          (edPole as KTextBox).ReadOnly=(edycjaDost||tylkoDoOdczytu)?true:false;
+                                          (edPole as KTextBox).ReadOnly=(edycjaNiedostepna||tylkoDoOdczytu)?true:false;
                                           (edPole as KTextBox).Width=tbOpis.Width;
                                           break;
                               //ComboBox - wartoŚci w innej tabeli
                               case "C":edPole=new KComboBox();
-                                          (edPole as KComboBox).Enabled=(edycjaDost || tylkoDoOdczytu)?false:true;
+                                          (edPole as KComboBox).Enabled=(edycjaNiedostepna || tylkoDoOdczytu)?false:true;
                                           cmdKonfigOpcjaSzczeg.Connection=(SqlConnection)parametry.Odczytaj("CONNECTION");
                                           cmdKonfigOpcjaSzczeg.Parameters["@P_ID_OPCJI"].Value=new Guid(((DataRowView) BindingContext[dsKonfigOpcje,aktTab].Current)["ID_OPCJI"].ToString());
                                           // A user id is sent only while the per-user list is
@@ -1143,18 +1143,18 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   public void Zapisz()
                   {
                         
-                        string idPDostep="";
+                        string symbolPozUpr="";
                         string aktualnaTabela="";
                         //pobranie nazwy aktualnej tabeli
                         aktualnaTabela=this.aktualnaTabela;
-                        idPDostep=cbPoziom.Text;
+                        symbolPozUpr=cbPoziom.Text;
                         // With no loaded row to save, only the view is restored.
                         if (aktualnaTabela!="")
                         {
                               // When no level is picked in the combo, the row's current level is
                               // kept.
-                              if (idPDostep=="")
-                                    idPDostep=((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["SYMBOL_POZ_UPR"].ToString();
+                              if (symbolPozUpr=="")
+                                    symbolPozUpr=((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["SYMBOL_POZ_UPR"].ToString();
                               //dodatkowa walidacja dla liczby z miejscami po przecinku
                               if (((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["TYP_WARTOSCI"].ToString()=="R" && this.edPole is KTextBox)
                               {
@@ -1214,7 +1214,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                                     }
                               }
                               //zapis do bazy danych
-                              parametry.ZapiszOpcje(((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["ID_OPCJI"].ToString(),idUzytkownika,KontrolkaZwrocWartosc(),KontrolkaZwrocText(),idPDostep,((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["NAZWA"].ToString());
+                              parametry.ZapiszOpcje(((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["ID_OPCJI"].ToString(),idUzytkownika,KontrolkaZwrocWartosc(),KontrolkaZwrocText(),symbolPozUpr,((DataRowView) BindingContext[dsKonfigOpcje,aktualnaTabela].Current)["NAZWA"].ToString());
                         }
                         //przywrocenie widocznosci i uaktualnienie pol
                         pnPrawy.Show();

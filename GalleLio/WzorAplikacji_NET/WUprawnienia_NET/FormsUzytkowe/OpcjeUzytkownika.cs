@@ -199,17 +199,17 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 				dtOpcje.Rows.Add(row);
 				dgDostepne.SetDataBinding(dtOpcje, null);
 				//jeśli nie jest to ostatnia pozycja
-				bool jestOstatni= this.BindingContext[dtOpcjeUzytkow].Position+1 < dtOpcjeUzytkow.Rows.Count ;
+				bool saNastepne= this.BindingContext[dtOpcjeUzytkow].Position+1 < dtOpcjeUzytkow.Rows.Count ;
 				((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row.Delete();
 			
 					// Renumbering runs only when rows remain after the removed one. Each of them
 					// takes the LP of the row before it, so the sequence stays unbroken. For
 					// example, LPs 1,2,3,4 with row 2 removed become 1,2,3.
-					if((dtOpcjeUzytkow.Rows.Count>1) && jestOstatni!=false)
+					if((dtOpcjeUzytkow.Rows.Count>1) && saNastepne!=false)
                     {
                         cmUzytkOpcje= (CurrencyManager)this.BindingContext[dtOpcjeUzytkow];
-                        int ostatnia= this.BindingContext[dtOpcjeUzytkow].Position;
-						for (int i=ostatnia; i<dtOpcjeUzytkow.Rows.Count; i++)
+                        int pozycjaUsunietego= this.BindingContext[dtOpcjeUzytkow].Position;
+						for (int i=pozycjaUsunietego; i<dtOpcjeUzytkow.Rows.Count; i++)
                         {
                             // The position has to move so that Current reaches each following row,
                             // because the rows are edited through the currency manager rather than
@@ -220,7 +220,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                             wartoscPoprzednia= wartoscBiezaca;
                         }
                         // Returns the selection to the row that now holds the removed row's place.
-                        cmUzytkOpcje.Position= ostatnia;
+                        cmUzytkOpcje.Position= pozycjaUsunietego;
                     }
                     else if(dtOpcjeUzytkow.Rows.Count== 1)
                             ((DataRowView)(this.BindingContext [dtOpcjeUzytkow].Current)).Row["LP"]= 1;
