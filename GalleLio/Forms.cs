@@ -198,13 +198,13 @@ namespace GalleLio
                         int indexOf = nazwaStruktury.IndexOf(".");
 
                         string nazwaKolumny = nazwaStruktury.Substring(indexOf + 1, nazwaStruktury.Length - indexOf - 1);
-                        string nazwaPluGry = nazwaStruktury.Substring(0, indexOf);
+                        string nazwaTabeli = nazwaStruktury.Substring(0, indexOf);
 
 
                         // Assumes the binding source is a DataSet that contains this table and
                         // column. Any other source, or a missing name, throws
                         // NullReferenceException.
-                        if ((bindFld.DataSource as DataSet).Tables[nazwaPluGry].Columns[nazwaKolumny].AllowDBNull == false)
+                        if ((bindFld.DataSource as DataSet).Tables[nazwaTabeli].Columns[nazwaKolumny].AllowDBNull == false)
                         {
                             // Check boxes never get the required colour, even when bound to a
                             // non-null column.

@@ -155,30 +155,30 @@ namespace GalleLio
             String[] Zapis = new String[3];
             int J1;
             String Zap1;
-            String[] Jidy = new String[10];
-            String[] Dwudziestki = new String[9];
+            String[] Nastki = new String[10];
+            String[] Jednostki = new String[9];
             String[] Dziesiatki = new String[9];
             String[] Setki = new String[9];
             Zap1 = "";
-            Dwudziestki[0] = " jeden";
-            Dwudziestki[1] = " dwa";
-            Dwudziestki[2] = " trzy";
-            Dwudziestki[3] = " cztery";
-            Dwudziestki[4] = " pięć";
-            Dwudziestki[5] = " sześć";
-            Dwudziestki[6] = " siedem";
-            Dwudziestki[7] = " osiem";
-            Dwudziestki[8] = " dziewięć";
-            Jidy[0] = " dziesięć";
-            Jidy[1] = " jedenaście";
-            Jidy[2] = " dwanaście";
-            Jidy[3] = " trzynaście";
-            Jidy[4] = " czternaście";
-            Jidy[5] = " piętnaście";
-            Jidy[6] = " szesnaście";
-            Jidy[7] = " siedemnaście";
-            Jidy[8] = " osiemnaście";
-            Jidy[9] = " dziewiętnaście";
+            Jednostki[0] = " jeden";
+            Jednostki[1] = " dwa";
+            Jednostki[2] = " trzy";
+            Jednostki[3] = " cztery";
+            Jednostki[4] = " pięć";
+            Jednostki[5] = " sześć";
+            Jednostki[6] = " siedem";
+            Jednostki[7] = " osiem";
+            Jednostki[8] = " dziewięć";
+            Nastki[0] = " dziesięć";
+            Nastki[1] = " jedenaście";
+            Nastki[2] = " dwanaście";
+            Nastki[3] = " trzynaście";
+            Nastki[4] = " czternaście";
+            Nastki[5] = " piętnaście";
+            Nastki[6] = " szesnaście";
+            Nastki[7] = " siedemnaście";
+            Nastki[8] = " osiemnaście";
+            Nastki[9] = " dziewiętnaście";
             Dziesiatki[0] = "";
             Dziesiatki[1] = " dwadzieścia";
             Dziesiatki[2] = " trzydzieści";
@@ -220,9 +220,9 @@ namespace GalleLio
                         if (Liczba[J1] > 0 || Liczba[1] == 1)
                         {
                             // For teens the units digit picks the whole word. Example: 17 gives
-                            // Jidy[7], " siedemnaście".
-                            if (Liczba[1] == 1) Zapis[J1] = Jidy[Liczba[J1]];
-                            else Zapis[J1] = Dwudziestki[Liczba[J1] - 1];
+                            // Nastki[7], " siedemnaście".
+                            if (Liczba[1] == 1) Zapis[J1] = Nastki[Liczba[J1]];
+                            else Zapis[J1] = Jednostki[Liczba[J1] - 1];
                         }
                         else Zapis[J1] = "";
                         break;

@@ -1443,8 +1443,8 @@ namespace GalleLio.Grids
 			int visibleWidth=0;
 			
 
-			int fixedColsCount=0;
-			int fixedRowsCount =0;
+			int ostatniaKolumnaStala=0;
+			int ostatniWierszStaly =0;
 
 			if(hScrollBar.Visible==true)visibleHeig=this.Height-hScrollBar.Height;
 			else visibleHeig=this.Height;
@@ -1452,19 +1452,19 @@ namespace GalleLio.Grids
 			else visibleWidth=this.Width;
 			// Index of the last header column; stays 0 when there are no header columns, so the
 			// comparison falls back to column 0.
-			if(this.FixedColCount>0)fixedColsCount=this.FixedColCount-1;
-			if(this.FixedRowCount>0) fixedRowsCount = this.FixedRowCount-1;
+			if(this.FixedColCount>0)ostatniaKolumnaStala=this.FixedColCount-1;
+			if(this.FixedRowCount>0) ostatniWierszStaly = this.FixedRowCount-1;
 			
-			if(this.cells[col,row].Rect.Top<this.cells[col,fixedRowsCount].Rect.Bottom)
-				if(row== this.FixedRowCount) dy = this.cells[col,row].Rect.Top-this.cells[col,fixedRowsCount].Rect.Bottom;
-				else dy = this.cells[col,row].Rect.Top-this.cells[col,fixedRowsCount].Rect.Bottom-10;
+			if(this.cells[col,row].Rect.Top<this.cells[col,ostatniWierszStaly].Rect.Bottom)
+				if(row== this.FixedRowCount) dy = this.cells[col,row].Rect.Top-this.cells[col,ostatniWierszStaly].Rect.Bottom;
+				else dy = this.cells[col,row].Rect.Top-this.cells[col,ostatniWierszStaly].Rect.Bottom-10;
 			// A cell below the visible area overrides any dy set by the check above.
 			if (cells[col,row].Rect.Bottom>visibleHeig)
 					dy=cells[col,row].Rect.Bottom - visibleHeig+10;
 
-			if(this.cells[col,row].Rect.Left<this.cells[fixedColsCount,row].Rect.Right)
-				if(col== this.FixedColCount) dx = this.cells[col,row].Rect.Left-this.cells[fixedColsCount,row].Rect.Right;
-				else dx = this.cells[col,row].Rect.Left-this.cells[fixedColsCount,row].Rect.Right-10;
+			if(this.cells[col,row].Rect.Left<this.cells[ostatniaKolumnaStala,row].Rect.Right)
+				if(col== this.FixedColCount) dx = this.cells[col,row].Rect.Left-this.cells[ostatniaKolumnaStala,row].Rect.Right;
+				else dx = this.cells[col,row].Rect.Left-this.cells[ostatniaKolumnaStala,row].Rect.Right-10;
 			if (cells[col,row].Rect.Right>visibleWidth)
 				dx =cells[col,row].Rect.Right -visibleWidth+10;
 

@@ -222,14 +222,14 @@ namespace GalleLio.Grids
 				int yFrom = rect.Bottom-8;
 				// Ticks are 8 px high from the bottom; labels sit one font height plus 2 px above
 				// it.
-				int tails = rect.Bottom - Font.Height -2;
+				int yGodzin = rect.Bottom - Font.Height -2;
 				
 				
 				for(int hour = 0;hour<24;hour++)
 				{
 					e.Graphics.DrawLine(pen, x, yFrom, x, rect.Bottom);
 					
-					e.Graphics.DrawString(hour.ToString(), Font, sb, x, tails);
+					e.Graphics.DrawString(hour.ToString(), Font, sb, x, yGodzin);
 					
 					x += xi;
 				}

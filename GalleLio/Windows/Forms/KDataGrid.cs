@@ -463,10 +463,10 @@ namespace GalleLio.Windows.Forms
                 object rows = fld.GetValue(this, BindingFlags.SuppressChangeType | BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance, null, null, null);
                 object row = (rows as Array).GetValue(rowNum);
                 PropertyInfo heightFld = row.GetType().GetProperty("Height", BindingFlags.IgnoreCase | BindingFlags.FlattenHierarchy | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
-                int temphh = (int)heightFld.GetValue(row, BindingFlags.SuppressChangeType | BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance, null, null, null);
+                int obecnaWysokosc = (int)heightFld.GetValue(row, BindingFlags.SuppressChangeType | BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance, null, null, null);
                 // A height below RowMinHeight is raised to the minimum. For example, with a
                 // minimum of 16, a request for 10 sets 16.
-                if (temphh != rowHeight)
+                if (obecnaWysokosc != rowHeight)
                     if (rowHeight < RowMinHeight)
                         heightFld.SetValue(row, RowMinHeight, null);
                     else

@@ -222,7 +222,7 @@ namespace GalleLio.Windows.Forms
         {
             this.WidthChanged -= new EventHandler(KDataGridColumnStyle_WidthChanged);
 
-            int ileOstatnich = 0;
+            int ileAutoSzerokosc = 0;
             int szer = 0;
             int colSize = 0;
             if (DataGridTableStyle != null && autoWidth)
@@ -234,7 +234,7 @@ namespace GalleLio.Windows.Forms
                     if (column is KDataGridColumnStyle && (column as KDataGridColumnStyle).AutoWidth)
                     {
                         colSize += (column as KDataGridColumnStyle).minWidth;
-                        ileOstatnich++;
+                        ileAutoSzerokosc++;
                     }
                     else colSize += column.Width;
                 if (DataGridTableStyle.RowHeadersVisible) colSize += DataGridTableStyle.RowHeaderWidth;
@@ -250,7 +250,7 @@ namespace GalleLio.Windows.Forms
                     // columns, szer = 75 + 179 / 2 = 164.
                     int roznica = DataGridTableStyle.DataGrid.ClientSize.Width - colSize - 4;
                     if (dataGrid is KDataGrid) roznica -= (dataGrid as KDataGrid).VertScrollBarWidth;
-                    szer = this.minWidth + roznica / ileOstatnich;
+                    szer = this.minWidth + roznica / ileAutoSzerokosc;
                     if (maxWidth > 0 && maxWidth < szer) this.Width = maxWidth;
                     else this.Width = szer;
                 }

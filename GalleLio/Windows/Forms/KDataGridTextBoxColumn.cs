@@ -193,10 +193,10 @@ namespace GalleLio
 					SizeF size=g.MeasureString(text,font);
 					// The number of wrapped lines is estimated from the width; e.g. 250 px of text
 					// in a 100 px cell gives 250/100+1 = 3 lines.
-					int temp=(size.ToSize().Width/bounds.Width)+1 ;
+					int liczbaWierszy=(size.ToSize().Width/bounds.Width)+1 ;
 					// Three lines 13 px high give 3*13+2 = 41 px. A zero-width cell makes the
 					// division throw.
-					int height=temp*size.ToSize().Height+2;
+					int height=liczbaWierszy*size.ToSize().Height+2;
 					((KDataGrid)DataGrid).SetRowHeight(rowNum,height);
 				}
 				g.FillRectangle(backgroundBrush, bounds.X, bounds.Y, bounds.Width, bounds.Height);

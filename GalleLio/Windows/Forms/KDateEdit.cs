@@ -725,7 +725,7 @@ namespace GalleLio.Windows.Forms
 				this.posIndex = new Hashtable();
 			else
 				this.posIndex.Clear();
-			int srrlen = 0;
+			int pozycja = 0;
 
 			for (int i = 0; i < s.Length; i++)
 			{
@@ -733,8 +733,8 @@ namespace GalleLio.Windows.Forms
 				// The table maps every position holding an input slot to itself; OnKeyPress casts
 				// the lookup result, so an entry must exist at the caret position.
 				if (s[i] == this.inpChar)
-					this.posIndex.Add(srrlen, i);
-				srrlen ++;
+					this.posIndex.Add(pozycja, i);
+				pozycja ++;
 			}
 		}
 

@@ -228,7 +228,7 @@ namespace GalleLio.Windows.Forms
 
 		private void ColumnsExchangingPaint(PaintEventArgs pe)
 		{
-			Pen redPen=new Pen(SystemColors.ControlDarkDark,4);
+			Pen pioro=new Pen(SystemColors.ControlDarkDark,4);
 			Rectangle tmpRect;
 			try
 			{
@@ -253,7 +253,7 @@ namespace GalleLio.Windows.Forms
 				p1.X = tmpRect.Right;
 				p2.X = tmpRect.Right;
 			}
-			pe.Graphics.DrawLine(redPen, p1, p2);
+			pe.Graphics.DrawLine(pioro, p1, p2);
 		}
 		private void BeginExchangeColumn(int column)
 		{
