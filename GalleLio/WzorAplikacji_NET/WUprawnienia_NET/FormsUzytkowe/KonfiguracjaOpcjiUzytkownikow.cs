@@ -1019,10 +1019,6 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   //pobiera aktualny tekst w kontrolce
                   private string KontrolkaZwrocText()
                   {
-                        string aktualnaTabela="";
-                         //pobranie nazwy aktualnej tabeli
-                         aktualnaTabela=this.aktualnaTabela;
-
                          // The display text can differ from the stored value returned by
                          // KontrolkaZwrocWartosc. Both are passed to ZapiszOpcje.
                          if (this.edPole is KComboBox)
@@ -1071,9 +1067,6 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   //pobiera wartość w kontrolce
                   private string KontrolkaZwrocWartosc()
                   {
-                        string aktualnaTabela="";
-                         //pobranie nazwy aktualnej tabeli
-                         aktualnaTabela=this.aktualnaTabela;
                         if (this.edPole is KComboBox)
                         {
                               // Lookup combos ("C") return the code paired with the selected
@@ -1143,11 +1136,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
                   public void Zapisz()
                   {
                         
-                        string symbolPozUpr="";
-                        string aktualnaTabela="";
-                        //pobranie nazwy aktualnej tabeli
-                        aktualnaTabela=this.aktualnaTabela;
-                        symbolPozUpr=cbPoziom.Text;
+                        string symbolPozUpr=cbPoziom.Text;
                         // With no loaded row to save, only the view is restored.
                         if (aktualnaTabela!="")
                         {
