@@ -315,13 +315,11 @@ namespace KOLKaP_Admin
 
 		private void sbSzyfruj_Click(object sender, System.EventArgs e)
 		{
-			string algText = this.algorytm.ToString();
 			try
 			{
 				//#######   Encrypting data with selected algorithm
 				Szyfrowanie sz = new Szyfrowanie(this.haslo,this.algorytm);
-				string dane =  sz.Encoding(teWartosc.Text,algorytm);
-				teWartosc.Text = dane;
+				teWartosc.Text = sz.Encoding(teWartosc.Text,algorytm);
 			}
 			catch( CryptographicException ex)
 			{
@@ -335,8 +333,7 @@ namespace KOLKaP_Admin
 			try
 			{
 				Szyfrowanie sz = new Szyfrowanie(this.haslo,this.algorytm);
-				string text = sz.Decoding(teWartosc.Text,algorytm);
-				teWartosc.Text = text;
+				teWartosc.Text = sz.Decoding(teWartosc.Text,algorytm);
 			}
 			catch(CryptographicException ex)
 			{

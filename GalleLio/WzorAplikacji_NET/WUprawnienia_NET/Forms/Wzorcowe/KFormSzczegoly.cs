@@ -107,8 +107,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 		{
 			if(this.ShowDialog() == DialogResult.OK)
 			{
-				DataRow dataRow = dsZrodloDanych.Tables[nazwaTabeli].Rows[0];
-				return dataRow;
+				return dsZrodloDanych.Tables[nazwaTabeli].Rows[0];
 			}
 			else return null;
 		}
@@ -128,10 +127,9 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 			DataRow dataRow = dsZrodloDanych.Tables[tableName].NewRow();
 
 			Guid nowyKlucz = Guid.NewGuid();
-			DataColumn[] primaryKey = new DataColumn[1];
-			// The new array is replaced by the table's own PrimaryKey, so the table must have at
-			// least one key column. The new Guid goes into the first key column.
-			primaryKey = dsZrodloDanych.Tables[nazwaTabeli].PrimaryKey;
+			// The table must have at least one key column. The new Guid goes into the first key
+			// column.
+			DataColumn[] primaryKey = dsZrodloDanych.Tables[nazwaTabeli].PrimaryKey;
 			dataRow[primaryKey[0]] =  nowyKlucz;
 
 			if(dsZrodloDanych.Tables[nazwaTabeli].ParentRelations != null)
@@ -155,8 +153,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms.Wzorcowe
 
 			if(this.ShowDialog() == DialogResult.OK)
 			{
-				DataRow dataRow = dsZrodloDanych.Tables[nazwaTabeli].Rows[0];
-				return dataRow;
+				return dsZrodloDanych.Tables[nazwaTabeli].Rows[0];
 			}
 			else return null;
 		}
