@@ -753,8 +753,6 @@ namespace GalleLio.Actions
 		{
 			CodeDomSerializer baseSerializer = (CodeDomSerializer)manager.GetSerializer(typeof(KAction).BaseType,typeof(CodeDomSerializer));
 			object codeObject = baseSerializer.Serialize(manager, value);
-			CodeStatementCollection coll;
-			coll=new CodeStatementCollection();
 
 			if(codeObject is CodeStatementCollection)
 			{

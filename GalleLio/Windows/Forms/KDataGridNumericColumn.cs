@@ -126,8 +126,7 @@ namespace GalleLio.Windows.Forms
 			{
 				try
 				{
-					double v = System.Convert.ToDouble(GetColumnValueAtRow(source, rowNum));
-					svalue = v.ToString(this.Format);
+					svalue = System.Convert.ToDouble(value).ToString(this.Format);
 				}
 				catch(System.InvalidCastException)
 				{

@@ -862,8 +862,7 @@ namespace GalleLio.Windows.Forms
 					new System.Drawing.Point(this.Left, this.Bottom);
 				// Left and Bottom are relative to the parent, so the point is converted using
 				// Parent's coordinates; a box with no parent throws here.
-				System.Drawing.Point screen = this.Parent.PointToScreen(p);
-				this.monthCalendar.Location = screen;
+				this.monthCalendar.Location = this.Parent.PointToScreen(p);
 
 				// A chosen date is applied only on OK; Escape or an outside click leaves Value
 				// unchanged.

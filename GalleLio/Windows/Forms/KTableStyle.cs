@@ -189,7 +189,6 @@ namespace GalleLio.Windows.Forms
 		{
 			DataGrid.SuspendLayout();
 			ArrayList tmpCollection = new ArrayList();
-			ArrayList tmpFonts=new ArrayList();
 			int offset = 0;
 			for(int i = 0; i < GridColumnStyles.Count; i++)
 			{

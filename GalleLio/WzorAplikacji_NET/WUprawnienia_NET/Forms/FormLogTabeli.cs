@@ -429,7 +429,6 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 
     private void actTabela_OnExecute(object sender, System.EventArgs e)
     {
-      String id_tabeli;
       FormSlownikTabel frmSlownikTabel = new FormSlownikTabel(conn);
       frmSlownikTabel.Wybierz(); 
       
@@ -437,7 +436,6 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
       // selected.
       if (frmSlownikTabel.OdczytajParametr("ID_TABELI") != null)
       {
-        id_tabeli = frmSlownikTabel.OdczytajParametr("ID_TABELI").ToString();
         nazwaTabeli = frmSlownikTabel.OdczytajParametr("NAZWA").ToString();
 
         tbTabela.Text = nazwaTabeli; 

@@ -720,7 +720,6 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 			actFiltruj.OnExecute+=new EventHandler(actFiltrujZinnychFirm_OnExecute);
 			actFiltruj.AddEventToControls();
 			// This local value is never read.
-			Point point=this.Location;
 			this.OdswiezDaneZInnychFirm();
 		}
 		/// <summary>
