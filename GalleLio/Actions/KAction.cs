@@ -377,7 +377,7 @@ namespace GalleLio.Actions
 		#endregion
 	}
 	/// <summary>
-	/// U¿ycie atrybutu CompontentModel.Design.DesignTimeVisible  Okresla czy KAction bedzie widoczny na formatce czy nie. Domyslnie ustawione na false
+	/// U¿ycie atrybutu System.ComponentModel.DesignTimeVisible  Okresla czy KAction bedzie widoczny na formatce czy nie. Domyslnie ustawione na false
 	/// Ozn: Dodanie atrybutu powoduje, ze  add to tablicy Akcje powoduje automatycznego dodania komponentu na formatkê.
 	/// </summary>
 	/// 

@@ -80,7 +80,7 @@ namespace GalleLio.Windows.Forms
 		}
 		
 		//<summary>
-		//Metoda podmienia połączenie w SQLCommand oraz SQLConnection
+		//Metoda podmienia połączenie w SqlCommand oraz SqlConnection
 		//</summary>
 
 		//Wartość pierwszego parametru przymuje Application

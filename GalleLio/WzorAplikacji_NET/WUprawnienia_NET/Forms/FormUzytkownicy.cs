@@ -723,7 +723,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 			this.OdswiezDaneZInnychFirm();
 		}
 		/// <summary>
-		/// Potrzebnem do prawidłowego działania tbNazwisko,tbLogin,tbCsk - TextChaged
+		/// Potrzebnem do prawidłowego działania tbNazwisko,tbLogin,tbCsk - TextChanged
 		/// </summary>
 		private void actTextBoxChange_OnExecute(object sender, System.EventArgs e)
 		{
