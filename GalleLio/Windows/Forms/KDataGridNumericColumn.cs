@@ -46,12 +46,7 @@ namespace GalleLio.Windows.Forms
 					// read back when the edit is committed.
 					value = System.Convert.ToDouble(value).ToString(this.Format);
 				}
-				catch(System.InvalidCastException)
-				{
-					MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
-					value = value.ToString();
-				}
-				catch(System.FormatException)
+				catch(Exception ex) when (ex is InvalidCastException || ex is FormatException)
 				{
 					MessageBox.Show("Kolumna przystosowana do wyświetlania wartości numerycznych.\nCzy aby na pewno w kolumnie znajdują się wartości tego typu?");
 					value = value.ToString();
@@ -161,16 +156,12 @@ namespace GalleLio.Windows.Forms
 					cellBackBrush.Color = this.DataGridTableStyle.SelectionBackColor;
 					cellForeBrush.Color = this.DataGridTableStyle.SelectionForeColor;
 				}
-				else
+				// Only a KTableStyle has inactive selection colours; with any other style the row
+				// colours are kept.
+				else if (this.DataGridTableStyle is KTableStyle)
 				{
-					// Uses the inactive selection colours when the table style is a KTableStyle;
-					// with any other style the row colours are kept.
-					KTableStyle kStyle = this.DataGridTableStyle as KTableStyle;
-					if (kStyle != null)
-					{
-						cellBackBrush.Color = kStyle.InactiveSelectionBackColor;
-						cellForeBrush.Color = kStyle.InactiveSelectionForeColor;
-					}
+					cellBackBrush.Color = (this.DataGridTableStyle as KTableStyle).InactiveSelectionBackColor;
+					cellForeBrush.Color = (this.DataGridTableStyle as KTableStyle).InactiveSelectionForeColor;
 				}
 			}
 
