@@ -344,6 +344,11 @@ namespace KOLKaP_Admin
 		{
 			if (OknoKomunikatu.Wyswietl("Użytkownik "+loginAplikacji+" zostanie dodany, kontynuować?", "", OknoKomunikatu.Rodzaj.Pytanie)==DialogResult.Yes)
 			{
+				if (hasloAplikacji.Length==0)
+					OknoKomunikatu.Wyswietl("Błędny parametr Hasło użytkownika aplikacji", "", OknoKomunikatu.Rodzaj.Blad);
+				else if (hasloAplikacji!=hasloAplikacji2)
+					OknoKomunikatu.Wyswietl("Hasło użytkownika aplikacji i powtórzone hasło użytkownika aplikacji różnią się", "", OknoKomunikatu.Rodzaj.Blad);
+				else
 				{
 					DodajLogin(loginAplikacji, hasloAplikacji, baza);
 					UsunUzytkownika(loginAplikacji, baza);
@@ -1697,6 +1702,8 @@ namespace KOLKaP_Admin
 						return false;
 					}
 				}
+				else
+					return false;
 			}
 			else
 				MessageBox.Show("Nie wprowadzono żadnych danych!\r\n",

@@ -54,10 +54,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DodajUzytkownika_ExistingDatabase_GivesAppLoginAccess()
+		public void DodajUzytkownika_ExistingDatabase_GivesAppLoginAccess_OnlyWithConfirmedPassword()
 		{
 			Baza.Skalar("CREATE DATABASE " + baza.Nazwa, "MASTER");
 			Baza.Skalar("CREATE TABLE towar (nazwa varchar(20)); INSERT INTO towar VALUES ('klucz')", baza.Nazwa);
+			baza.Wypelnij(form, skrypt);
+			Okna.Pole<Control>(form, "teAplikacjaHaslo2").Text = "inne";
+			Assert.Equal(new[] { "Użytkownik " + baza.Aplikacja + " zostanie dodany, kontynuować?", "Hasło użytkownika aplikacji i powtórzone hasło użytkownika aplikacji różnią się" },
+				Okna.ZOknami(() => Okna.Klik(form, "sbDodajUzytkownika"), DialogResult.Yes));
+			Assert.Null(Baza.Skalar("SELECT 1 FROM pg_roles WHERE rolname = @p0", "MASTER", Baza.Admin, Baza.AdminHaslo, baza.Aplikacja));
 			baza.Wypelnij(form, skrypt);
 			Assert.Equal(new[] { "Użytkownik " + baza.Aplikacja + " zostanie dodany, kontynuować?" }, Okna.ZOknami(() => Okna.Klik(form, "sbDodajUzytkownika"), DialogResult.Yes));
 			Assert.Equal("klucz", Baza.Skalar("SELECT nazwa FROM towar", baza.Nazwa, baza.Aplikacja, "Haslo'1"));
