@@ -146,11 +146,22 @@ namespace Tests
 		/// <summary>A save the database refuses: the dialog, its question, then the form's error message.</summary>
 		private static string[] Blad(string okno) { return new[] { okno, "Chcesz zapisać wprowadzone zmiany?", "Bląd DataAdapter.Update(...)" }; }
 
+		/// <summary>Answers as odpowiedz does, and adds to otwarte each window still open after its answer.</summary>
+		private static Func<Form, DialogResult> Otwarte(Func<Form, DialogResult> odpowiedz, List<Form> otwarte)
+		{
+			return okno =>
+			{
+				DialogResult wynik = odpowiedz(okno);
+				if (okno.Visible) otwarte.Add(okno);
+				return wynik;
+			};
+		}
+
 		/// <summary>The windows shown but the one that logging the error (W_BLEDY) may add before the form's message.</summary>
 		private static string[] Pierwsze3(List<string> okna) { return new[] { okna[0], okna[1], okna.Last() }; }
 
 		[Fact]
-		public void Prawa_Mistakes_ShowTheFormsMessages()
+		public void Prawa_Mistakes_ShowTheFormsMessages_FailedSaveKeepsTheDialog()
 		{
 			using (Aplikacja app = new Aplikacja())
 			using (FormPrawa form = new FormPrawa(Polaczenie))
@@ -165,8 +176,10 @@ namespace Tests
 					ZBledami<FormPrawaSzczegoly>("tbKlucz", "FAKTURY", "epPrawa", new[] { "tbNazwa", "tbKlucz" }, bledy)));
 				Assert.Equal(new[] { "tbNazwa: nie wprowadziłeś żadnego znaku", "tbKlucz: " }, bledy);
 
+				List<Form> otwarte = new List<Form>();
 				Assert.Equal(Blad("Prawo"), Pierwsze3(Okna.ZOknami(() => Okna.Pole<MenuItem>(form, "menuItem4").PerformClick(),
-					Wpisz<FormPrawaSzczegoly>("tbNazwa", "Drugie prawo użytkowników", "tbKlucz", "ADM__UZYTKOWNICY"))));
+					Otwarte(Wpisz<FormPrawaSzczegoly>("tbNazwa", "Drugie prawo użytkowników", "tbKlucz", "ADM__UZYTKOWNICY"), otwarte))));
+				Assert.Contains(otwarte, okno => okno is FormPrawaSzczegoly);
 				Assert.Equal(11L, app.Skalar("SELECT count(*) FROM operacje"));
 			}
 		}
@@ -218,7 +231,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Opcje_Mistakes_ShowTheFormsMessages()
+		public void Opcje_Mistakes_ShowTheFormsMessages_FailedSaveKeepsTheDialog()
 		{
 			using (Aplikacja app = new Aplikacja())
 			using (FormOpcjeLista form = new FormOpcjeLista(Polaczenie))
@@ -230,13 +243,15 @@ namespace Tests
 					ZBledami<FormOpcjeSzczegoly>("tbNazwa", "Faktury", "epOpcje", new[] { "tbIndex", "tbNazwaAkcji", "tbNazwa" }, bledy)));
 				Assert.Equal(new[] { "tbIndex: nie wprowadziłeś żadnego znaku", "tbNazwaAkcji: nie wprowadziłeś żadnego znaku", "tbNazwa: " }, bledy);
 
-				Assert.Equal(Blad("Opcja"), Pierwsze3(Okna.ZOknami(() => Okna.Klik(panel, "btnDodaj"), Wpisz<FormOpcjeSzczegoly>("tbIndex", "siedem", "tbNazwaAkcji", "actFaktury", "tbNazwa", "Faktury"))));
+				List<Form> otwarte = new List<Form>();
+				Assert.Equal(Blad("Opcja"), Pierwsze3(Okna.ZOknami(() => Okna.Klik(panel, "btnDodaj"), Otwarte(Wpisz<FormOpcjeSzczegoly>("tbIndex", "siedem", "tbNazwaAkcji", "actFaktury", "tbNazwa", "Faktury"), otwarte))));
+				Assert.Contains(otwarte, okno => okno is FormOpcjeSzczegoly);
 				Assert.Equal(5L, app.Skalar("SELECT count(*) FROM opcje"));
 			}
 		}
 
 		[Fact]
-		public void OpcjeUzytkownika_NoneYet_TwoChosenAreShown_DownMovesOne_KeptAfterReopening_RemovedOneIsAvailable()
+		public void OpcjeUzytkownika_NoneYet_TwoChosenAreShown_DownMovesOne_KeptAfterReopening_RemovedOneIsAvailable_FailedClearingSavesNothing()
 		{
 			using (Aplikacja app = new Aplikacja())
 			{
@@ -245,6 +260,7 @@ namespace Tests
 					form.Show();
 					Assert.Equal("Opcje na pasku narzędzi (ADMINISTRATOR  Admin)", form.Text);
 					Control opcje = Okna.Pole<Control>(form, "opcjeUzytkownika");
+					Assert.DoesNotContain(new[] { "btnUp", "btnUsun" }, przycisk => Okna.Pole<Control>(opcje, przycisk).Enabled);
 					DataGrid dostepne = Okna.Pole<DataGrid>(opcje, "dgDostepne");
 					dostepne.CurrentRowIndex = 2;
 					Okna.Klik(opcje, "btnDodaj");
@@ -275,7 +291,12 @@ namespace Tests
 					Okna.Klik(opcje, "btnUsun");
 					Assert.Equal(1, dostepne.VisibleRowCount);
 					Assert.Equal("Prawa", dostepne[0, 0]);
+
+					app.Skalar("CREATE OR REPLACE FUNCTION w_opcje_uzytk_usun_wszystkie(p_id_uzytkownika uuid, p_id_firmy uuid) RETURNS void LANGUAGE plpgsql AS 'BEGIN RAISE EXCEPTION ''zablokowane''; END'");
+					Assert.Equal("Błąd w czasie w czasie wykonywania procedury sql", Okna.ZOknami(() => Okna.Klik(form, "btnOk"), DialogResult.OK).Last());
 				}
+				Assert.Equal("Użytkownicy 1,Prawa 2", app.Skalar("SELECT string_agg(o.nazwa || ' ' || u.lp, ',' ORDER BY u.lp) FROM opcje_uzytk u JOIN opcje o USING (id_opcji)"
+					+ " WHERE u.id_uzytkownika = @p0 AND u.id_firmy = @p1", "00000000-0000-0000-0000-000000000100", "00000000-0000-0000-0000-000000000001"));
 			}
 		}
 	}

@@ -363,8 +363,10 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 					catch(System.Data.SqlClient.SqlException wyjatek)
 					{
 						GalleLio.Windows.Forms.OknoKomunikatu.Wyswietl("Bląd DataAdapter.Update(...)", "" +wyjatek.Procedure+"\n\n"+wyjatek.Message+"\n"+this.ToString()+"" ,GalleLio.Windows.Forms.OknoKomunikatu.Rodzaj.Blad);
+						// A failed save keeps the dialog open with the row unsaved.
+						dsOpcje.W_OPCJE_LISTA.Rows[0].BeginEdit();
+						return;
 					}
-					// Closes whether the save succeeded or failed.
 					this.Close();
 				}
 				else dsOpcje.W_OPCJE_LISTA.Rows[0].BeginEdit();

@@ -700,10 +700,12 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.Forms
 							}
 							catch (SqlException exc)
 							{
-								// After this message, the code goes on to AcceptChanges and Close.
+								// The form stays open with the row unsaved, as after "No" below.
 								OknoKomunikatu.Wyswietl("Bląd DataAdapter.Update(...)",
 									exc.Procedure.ToString() + "\n\n" + exc.Message + "\n"+this.ToString (),
 									OknoKomunikatu.Rodzaj.Blad);
+								dsPrawaSzczegoly.Tables["W_PRAWA_DRZEWO"].Rows[0].BeginEdit ();
+								return;
 							}
 						}
 						else

@@ -95,12 +95,12 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 					btnDodaj.Enabled= true;
 			}
 
-			// These lines run after the checks above and overwrite them, so the final enabled
-			// state follows only the rights on ADM__OPCJE_UZYTK, including in browse mode.
-			btnDodaj.Enabled= prawa.ADM__OPCJE_UZYTK.Dodawanie;
-			btnDown.Enabled= prawa.ADM__OPCJE_UZYTK.Zmiana;
-			btnUp.Enabled= prawa.ADM__OPCJE_UZYTK.Zmiana;
-			btnUsun.Enabled= prawa.ADM__OPCJE_UZYTK.Usuwanie;
+			// The rights on ADM__OPCJE_UZYTK only switch off what the checks above allow; in
+			// browse mode every button is off.
+			btnDodaj.Enabled= !przegladanie && btnDodaj.Enabled && prawa.ADM__OPCJE_UZYTK.Dodawanie;
+			btnDown.Enabled= !przegladanie && btnDown.Enabled && prawa.ADM__OPCJE_UZYTK.Zmiana;
+			btnUp.Enabled= !przegladanie && btnUp.Enabled && prawa.ADM__OPCJE_UZYTK.Zmiana;
+			btnUsun.Enabled= !przegladanie && btnUsun.Enabled && prawa.ADM__OPCJE_UZYTK.Usuwanie;
 			}
 
 		//czytanie listy dostepnych i przydzielonych
@@ -341,7 +341,7 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 			{
 				if (cmdUsunWszystkie.Connection.State!= ConnectionState.Open)
 					cmdUsunWszystkie.Connection.Open();
-				// An error here is only shown in a message, and the insert step below still runs.
+				// An error here is shown, and the insert step below does not run.
 				cmdUsunWszystkie.ExecuteNonQuery();
 			}
 			catch(SqlException se) 
@@ -349,6 +349,8 @@ namespace GalleLio.WzorAplikacji_NET.WUprawnienia_NET.FormsUzytkowe
 				OknoKomunikatu.Wyswietl ("Błąd w czasie w czasie wykonywania procedury sql", 
 					se.Procedure.ToString() +"\n\n" + se.Message+"\n"+ this.ToString(), 
 					OknoKomunikatu.Rodzaj.Blad);
+				cmdUsunWszystkie.Connection.Close();
+				return;
 			}
 			finally
 			{}
