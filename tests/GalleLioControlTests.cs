@@ -78,6 +78,50 @@ namespace Tests
 			});
 		}
 
+		static void Mysz(Control kontrolka, string metoda, int x, int y, MouseButtons przycisk = MouseButtons.None)
+		{
+			Zdarzenie(kontrolka, metoda, new MouseEventArgs(przycisk, 1, x, y, 0));
+		}
+
+		[Fact]
+		public void KGrid_UnsetGridPaints_DefaultsAreTheDesigners_ResizedHeaderMovesNextColumn_CountsAndScrollingKeepCellsInStep()
+		{
+			KGrid siatka = new KGrid { Size = new Size(400, 250) };
+			PropertyDescriptorCollection wlasciwosci = TypeDescriptor.GetProperties(siatka);
+			foreach (string nazwa in new[] { "ColCount", "RowCount", "DefaultColWidth", "FixedColsWidth" })
+				Assert.False(wlasciwosci[nazwa].ShouldSerializeValue(siatka), nazwa);
+			NaOknie(siatka, () =>
+			{
+				Assert.Equal(SystemColors.Info.ToArgb(), Piksel(siatka, siatka[1, 3].Rect.X + 5, siatka[1, 3].Rect.Y + 5).ToArgb());
+				siatka.ColCount = 11;
+				Klawisz(siatka, Keys.Next);
+				Rectangle naglowek = siatka[1, 0].Rect;
+				Mysz(siatka, "OnMouseMove", naglowek.Right - 2, naglowek.Y + 10);
+				Mysz(siatka, "OnMouseDown", naglowek.Right - 2, naglowek.Y + 10, MouseButtons.Left);
+				Mysz(siatka, "OnMouseMove", naglowek.Right + 18, naglowek.Y + 10, MouseButtons.Left);
+				Mysz(siatka, "OnMouseUp", naglowek.Right + 18, naglowek.Y + 10, MouseButtons.Left);
+				Assert.Equal(60, siatka[1, 1].Rect.Width);
+				Assert.Equal(siatka[1, 1].Rect.Right, siatka[2, 1].Rect.X);
+				Klawisz(siatka, Keys.Down);
+				Assert.Equal(7, siatka.KoncSel.Row);
+
+				siatka.RowCount = 4;
+				Klawisz(siatka, Keys.Down);
+				Assert.Equal(2, siatka.KoncSel.Row);
+
+				HScrollBar pasek = Okna.Pole<HScrollBar>(siatka, "hScrollBar");
+				Klawisz(siatka, Keys.End);
+				Assert.True(pasek.Value > 0);
+				siatka.BeginUpdate();
+				siatka.EndUpdate();
+				Assert.Equal(0, pasek.Value);
+				Assert.Equal(80, siatka[1, 1].Rect.X);
+				Klawisz(siatka, Keys.End);
+				siatka.DefaultColWidth = 50;
+				Assert.Equal(80 - pasek.Value, siatka[1, 1].Rect.X);
+			});
+		}
+
 		[Fact]
 		public void KCalendar_WholeMonths_ClickAndArrowsSelectDates()
 		{

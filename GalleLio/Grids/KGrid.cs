@@ -21,6 +21,7 @@ namespace GalleLio.Grids
 			InitializeComponent();
 
 			InicjujWlasciwosci();
+			Ustaw();
 			Invalidate();
 		}
 		/// <summary>
@@ -109,11 +110,15 @@ namespace GalleLio.Grids
 				// to share that width.
 				x+=cells[col,0].Rect.Width;
 			}
+			// The new cells are laid out unscrolled; they move to where the bars stand.
+			OdswiezPolozenie(-hScrollBar.Value,-vScrollBar.Value);
 			UstawScrolle();
 			
-			// Row -1 is the initial "no selection" state set in InicjujWlasciwosci. It assumes at
-			// least one body row and column exist, or the indexing below goes out of range.
-			if( this.poczSel.Row==-1)
+			// Row -1 is the initial "no selection" state set in InicjujWlasciwosci; a selection that
+			// lowered counts leave outside the grid starts again there too. It assumes at least one
+			// body row and column exist, or the indexing below goes out of range.
+			if( this.poczSel.Row==-1 || this.poczSel.Col>=colCount || this.poczSel.Row>=rowCount ||
+				this.koncSel.Col>=colCount || this.koncSel.Row>=rowCount)
 			{
 				this.poczSel.Row=this.fixedRowCount;
 				this.poczSel.Col=this.fixedColCount;
@@ -412,7 +417,7 @@ namespace GalleLio.Grids
 
 		#region Właściwości
 		[DescriptionAttribute("Ilość wszystkich kolumn w gridzie")]
-		[DefaultValueAttribute(5)]
+		[DefaultValueAttribute(2)]
                 
 		[CategoryAttribute("Grid")]
 		public virtual int ColCount
@@ -427,7 +432,7 @@ namespace GalleLio.Grids
 				if(!ustawianie) Ustaw();
 			}
 		}
-		[DefaultValueAttribute(60)]
+		[DefaultValueAttribute(40)]
 		[CategoryAttribute("Grid")]
 		[DescriptionAttribute("Szerokość kolumn \"roboczych\"")]
 		public int DefaultColWidth
@@ -443,7 +448,7 @@ namespace GalleLio.Grids
 			}
 		}
 
-		[DefaultValueAttribute(5)]
+		[DefaultValueAttribute(8)]
 		[DescriptionAttribute("Ilość wszystkich wierszy w gridzie")]
 		[CategoryAttribute("Grid")]
 		public virtual int RowCount
@@ -490,7 +495,7 @@ namespace GalleLio.Grids
 		}
 		
 		[CategoryAttribute("Grid")]
-		[DefaultValueAttribute(60)]
+		[DefaultValueAttribute(80)]
 		[DescriptionAttribute("Szerokość kolumn nagłówkowych")]
 		public int FixedColsWidth
 		{
@@ -1011,18 +1016,19 @@ namespace GalleLio.Grids
 		}
 		/// <summary>
 		/// Unbalanced calls never drive the count below zero. The final EndUpdate resets both bars
-		/// to 0 and recomputes the layout, so any scroll position is lost.
+		/// to 0, with the cells, and recomputes the layout, so any scroll position is lost.
 		/// </summary>
 		public void EndUpdate()
 		{
 			if(updateCount>0)updateCount--;
 			if(updateCount ==0)
 			{
+				int dx=this.hScrollBar.Value, dy=this.vScrollBar.Value;
 				this.hScrollBar.Value=0;
 				this.vScrollBar.Value=0;
 				UstawScrolle();
-				// This passes (0,0), so it does not move any cells.
-				OdswiezPolozenie(0,0);
+				// The cells move back by as much as the bars did.
+				OdswiezPolozenie(dx,dy);
 				Invalidate();
 				
 			}
@@ -1211,18 +1217,25 @@ namespace GalleLio.Grids
 					{
 						if(oldWidth+(e.X-this.deltaX)>0)
 						{
-							// Only the width changes here, not X, so cells to the right keep their
-							// positions.
+							// The columns to the right move by as much as the width changes.
+							int dx=oldWidth+(e.X-this.deltaX)-this.cells[lastSelectedCell.Col,0].rect.Width;
 							for(int x=0; x<rowCount;x++)
 								this.cells[lastSelectedCell.Col,x].rect.Width=oldWidth+(e.X-this.deltaX);
+							for(int c=lastSelectedCell.Col+1; c<colCount;c++)
+								for(int x=0; x<rowCount;x++)
+									this.cells[c,x].rect.X+=dx;
 						}
 					}
 					else if (this.Cursor==Cursors.HSplit)
 					{
 						if(oldHeight+(e.Y-this.deltaY)>0)
 							{
+							int dy=oldHeight+(e.Y-this.deltaY)-this.cells[0,lastSelectedCell.Row].rect.Height;
 							for(int x=0; x<colCount;x++)
 								this.cells[x,lastSelectedCell.Row].rect.Height=oldHeight+(e.Y-this.deltaY);
+							for(int r=lastSelectedCell.Row+1; r<rowCount;r++)
+								for(int x=0; x<colCount;x++)
+									this.cells[x,r].rect.Y+=dy;
 						}
 					}
 					
@@ -1295,8 +1308,8 @@ namespace GalleLio.Grids
 		/// </summary>
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			int col=this.lastSelectedCell.Col;
-			int row=this.lastSelectedCell.Row;
+			int col=this.koncSel.Col;
+			int row=this.koncSel.Row;
 			switch (e.KeyCode.ToString())
 			{
 				case "Tab":
