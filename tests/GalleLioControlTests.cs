@@ -315,6 +315,40 @@ namespace Tests
 		}
 
 		[Fact]
+		public void KDataGrid_RowSelect_ShiftClickSelectsRange_ReleasedKeyHoldsNoShift_DragFromHeader_ArrowsWithoutData_DetachedStyle()
+		{
+			KDataGrid siatka = new KDataGrid { Dock = DockStyle.Fill };
+			KTableStyle styl = new KTableStyle { MappingName = "OSOBY", DataGrid = siatka };
+			styl.GridColumnStyles.Add(new KDataGridTextBoxColumn { MappingName = "NAZWISKO", HeaderText = "Nazwisko", Width = 80, ReadOnly = true });
+			siatka.TableStyles.Add(styl);
+			MethodInfo klawiszPolecenia = typeof(KDataGrid).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic);
+			NaOknie(siatka, () =>
+			{
+				Assert.False((bool)klawiszPolecenia.Invoke(siatka, new object[] { new Message(), Keys.Right }));
+				siatka.DataSource = Osoby();
+				Application.DoEvents();
+				Func<int, Point> wiersz = w => new Point(siatka.GetCellBounds(w, 0).X + 5, siatka.GetCellBounds(w, 0).Y + 5);
+				Mysz(siatka, "OnMouseDown", wiersz(0).X, wiersz(0).Y, MouseButtons.Left);
+				Zdarzenie(siatka, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey | Keys.Shift));
+				Mysz(siatka, "OnMouseDown", wiersz(2).X, wiersz(2).Y, MouseButtons.Left);
+				Assert.True(siatka.IsSelected(0) && siatka.IsSelected(1) && siatka.IsSelected(2));
+				Zdarzenie(siatka, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+				Zdarzenie(siatka, "OnKeyUp", new KeyEventArgs(Keys.A));
+				Mysz(siatka, "OnMouseDown", wiersz(1).X, wiersz(1).Y, MouseButtons.Left);
+				Assert.Equal(new[] { false, true, false }, new[] { 0, 1, 2 }.Select(siatka.IsSelected));
+
+				Rectangle naglowek = siatka.GetCellBounds(0, 0);
+				Mysz(siatka, "OnMouseDown", naglowek.X + 5, naglowek.Y - 5, MouseButtons.Left);
+				Mysz(siatka, "OnMouseMove", wiersz(1).X, wiersz(1).Y, MouseButtons.Left);
+
+				KTableStyle odlaczony = new KTableStyle { DataGrid = siatka };
+				odlaczony.DataGrid = null;
+				Mysz(siatka, "OnMouseMove", wiersz(1).X, wiersz(1).Y);
+				Mysz(siatka, "OnMouseUp", wiersz(1).X, wiersz(1).Y, MouseButtons.Left);
+			});
+		}
+
+		[Fact]
 		public void KTreeView_BuildsTree_SelectionFollowsPosition()
 		{
 			DataTable prawa = new DataTable("PRAWA");

@@ -176,9 +176,9 @@ namespace GalleLio.Windows.Forms
 			Point p=new Point(e.X,e.Y);
 			HitTestInfo h=base.HitTest(p);
 
-			// The anchor is overwritten before the shift branch below uses it, so shift-click
-			// selects only the clicked row.
-			lastSelectedRow=h.Row;
+			// A shift-click on a row keeps the anchor, so the shift branch below selects the range.
+			if(!(shiftKey && h.Type==HitTestType.Cell && lastSelectedRow>=0))
+				lastSelectedRow=h.Row;
 			if(h.Type==HitTestType.ColumnHeader)
 			{
 				OnColumnHeaderClicked(e);
@@ -236,9 +236,9 @@ namespace GalleLio.Windows.Forms
 			HitTestInfo h=base.HitTest(p);
 
 			// Dragging with the left button extends the selection from the anchor to the row under
-			// the cursor, unless Ctrl is held.
+			// the cursor, unless Ctrl is held or the press was on no row (a header).
 			if( RowSelect==true && e.Button== MouseButtons.Left &&
-				h.Type==HitTestType.Cell && ctrlKey==false)
+				h.Type==HitTestType.Cell && ctrlKey==false && lastSelectedRow>=0)
 			{
 				ZaznaczWiersze(lastSelectedRow,h.Row);
 			}
@@ -273,10 +273,9 @@ namespace GalleLio.Windows.Forms
 
 		protected override void OnKeyUp(KeyEventArgs e)
 		{
-			// On release of any other key these flags become true, so Ctrl and Shift can appear
-			// pressed when they are not.
-			ctrlKey=(e.KeyCode==Keys.ControlKey)?false:true;
-			shiftKey=(e.KeyCode==Keys.ShiftKey)?false:true;
+			// Releasing Ctrl or Shift clears its flag; releasing any other key leaves both as they are.
+			ctrlKey=(e.KeyCode==Keys.ControlKey)?false:ctrlKey;
+			shiftKey=(e.KeyCode==Keys.ShiftKey)?false:shiftKey;
 			base.OnKeyUp (e);
 		}
 
@@ -332,7 +331,7 @@ namespace GalleLio.Windows.Forms
 
 			// Arrow keys on a read-only column move the cell manually, wrapping at the row ends.
 			// Moving right from the last cell of the last row goes back to (0,0).
-			if(keyData==Keys.Right && TableStyles.Count>0)
+			if(keyData==Keys.Right && TableStyles.Count>0 && CurrentTableStyle!=null)
             {
                 if (CurrentTableStyle.GridColumnStyles[CurrentCell.ColumnNumber].ReadOnly == true)
                 {
@@ -350,7 +349,7 @@ namespace GalleLio.Windows.Forms
                     return true;
                 }
 			}
-			if(keyData==Keys.Left && TableStyles.Count>0)
+			if(keyData==Keys.Left && TableStyles.Count>0 && CurrentTableStyle!=null)
 			{
                 if (CurrentTableStyle.GridColumnStyles[CurrentCell.ColumnNumber].ReadOnly == true)
                 {

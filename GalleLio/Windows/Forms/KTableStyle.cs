@@ -67,21 +67,22 @@ namespace GalleLio.Windows.Forms
 		}
 		/// <summary>
 		/// Handlers and row settings are pushed only to a different KDataGrid. The previous grid's
-		/// handlers are removed first, so events never fire twice. The base grid is always set.
+		/// handlers are removed first, whatever the new grid (null too), so events never fire
+		/// twice or on a detached style. The base grid is always set.
 		/// </summary>
 		public override DataGrid DataGrid
 		{
 			set
 			{
+				if(value!=DataGrid && DataGrid is KDataGrid)
+				{
+					(DataGrid as KDataGrid).ColumnHeaderClicked-=new MouseEventHandler(DataGridColumnHeader_MouseDown);
+					DataGrid.MouseUp -= new MouseEventHandler(DataGrid_MouseUp);
+					DataGrid.MouseMove -= new MouseEventHandler(DataGrid_MouseMove);
+					DataGrid.Paint -= new PaintEventHandler(DataGrid_Paint);
+				}
 				if(value!=DataGrid && value is KDataGrid )
 				{
-					if(DataGrid!=null)
-					{
-						(DataGrid as KDataGrid).ColumnHeaderClicked-=new MouseEventHandler(DataGridColumnHeader_MouseDown);
-						DataGrid.MouseUp -= new MouseEventHandler(DataGrid_MouseUp);
-						DataGrid.MouseMove -= new MouseEventHandler(DataGrid_MouseMove);
-						DataGrid.Paint -= new PaintEventHandler(DataGrid_Paint);
-					}
 					(value as KDataGrid).ColumnHeaderClicked+=new MouseEventHandler(DataGridColumnHeader_MouseDown);
 					value.MouseUp += new MouseEventHandler(DataGrid_MouseUp);
 					value.MouseMove += new MouseEventHandler(DataGrid_MouseMove);
