@@ -192,7 +192,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void KDateEdit_TypedDigitsGiveDate_DropDownPicksDate()
+		public void KDateEdit_TypedDigitsGiveDate_DigitAtCaretReplacesSlot_DropDownPicksDate_DateFillsMaskInAnyCulture()
 		{
 			CultureInfo kultura = Thread.CurrentThread.CurrentCulture;
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("pl-PL");
@@ -206,8 +206,11 @@ namespace Tests
 					foreach (char znak in "24122024")
 						Zdarzenie(pole, "OnKeyPress", new KeyPressEventArgs(znak));
 					Assert.Equal("24.12.2024", pole.Text);
+					pole.Select(3, 0);
+					Zdarzenie(pole, "OnKeyPress", new KeyPressEventArgs('0'));
+					Assert.Equal("24.02.2024", pole.Text);
 					Zdarzenie(pole, "OnValidating", new CancelEventArgs());
-					Assert.Equal(new DateTime(2024, 12, 24), pole.Value);
+					Assert.Equal(new DateTime(2024, 2, 24), pole.Value);
 
 					Func<Form, DialogResult> wybierz = okno =>
 					{
@@ -222,6 +225,8 @@ namespace Tests
 					Assert.Single(Okna.ZOknami(() => Zdarzenie(pole, "OnMouseDown", przycisk), wybierz));
 					Assert.Equal(new DateTime(2025, 1, 15), pole.Value);
 				});
+				Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+				Assert.Equal("05/06/2024", new KDateEdit { Value = new DateTime(2024, 5, 6) }.Text);
 			}
 			finally
 			{

@@ -174,7 +174,8 @@ namespace GalleLio.Windows.Forms
 					else if (value is DateTime)
 					{
 						this.date = (System.DateTime)value;
-						this.Text = this.date.ToShortDateString();
+						// Two-digit day and month, as in the mask, whatever the culture's short pattern.
+						this.Text = this.date.ToString(this.convert);
 						if (!this.realDate)
 						{
 							this.realDate = true;
@@ -581,7 +582,8 @@ namespace GalleLio.Windows.Forms
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
 			int pos = this.SelectionStart;
-			int len = this.SelectionLength;
+			// An empty selection counts as the one slot at the caret.
+			int len = Math.Max(this.SelectionLength, 1);
 
 			//obsługa backspace;
 			if (e.KeyChar == 8)
