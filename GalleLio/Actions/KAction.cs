@@ -144,12 +144,12 @@ namespace GalleLio.Actions
 						// And drop it down
 						this.edSvc.DropDownControl(lst);
 
-						// Once the user has made a selection, get the new value
-						value = lst.SelectedItem;
+						// Once the user has made a selection, get the new value; closed without
+						// one, the drop-down keeps the action that was there.
+						if (lst.SelectedItem != null)
+							value = lst.SelectedItem;
 					} 
 				} 
-				// If the drop-down closes without a selection, SelectedItem is null and the
-				// property is cleared.
 				return value;
 			}
 			// The ValueChanged event handler....
