@@ -41,6 +41,8 @@ namespace Tests
 		{
 			Button przycisk = okno.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
 			if (przycisk == null) return DialogResult.OK;
+			// Mono's dialog falls back to the desktop folder when the last folder it used is gone, and takes no name while that one is missing.
+			System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			okno.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = sciezka;
 			przycisk.PerformClick();
 			return okno.DialogResult;
